@@ -1,0 +1,36 @@
+using UnityEngine;
+
+/// <summary>
+/// 奖励关卡背景层
+/// </summary>
+public class AwardLevelBg : MonoBehaviour {
+
+    // Update is called once per frame
+    void Update()
+    {
+        //判断距离情况
+        if (Time.frameCount % 30 == 0)
+        {
+
+            //跟进摄像机 销毁
+            if (CheckIsDestroy())
+            {
+                //回收这个对象
+                ItemPool.GetInstance().Recover(this.gameObject.name, this.gameObject);
+            }
+
+        }
+
+    }
+
+    /// <summary>
+    /// 判断距离并把他回收掉
+    /// </summary>
+    /// <returns><c>true</c>, if is destroy was checked, <c>false</c> otherwise.</returns>
+    private bool CheckIsDestroy()
+    {
+        // Recovered every 30th frame once the background is further behind the camera than
+        // destoryDistance.
+        return (this.transform.position.x - Camera.main.transform.position.x) < TempValue.GetInstance().destoryDistance;
+    }
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public enum CurrentLandType
+{
+    Dusk=1,
+    Malu=2,
+    Haibin=3,
+}

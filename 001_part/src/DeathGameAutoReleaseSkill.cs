@@ -1,0 +1,9 @@
+using UnityEngine;
+//死亡性技能
+public class DeathGameAutoReleaseSkill : SubjectiveSkill
+{
+    public void ReleaseSkill(int skillId)
+    {
+
+    }
+}

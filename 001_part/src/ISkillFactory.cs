@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public interface ISkillFactory
+{
+    void ShowSkill(int skillId);
+}

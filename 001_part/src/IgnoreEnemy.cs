@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class IgnoreEnemy : ObjectiveSkill{
+
+	/// <summary>
+	/// Only sets the flag; nothing here clears it.
+	/// </summary>
+	public void ReleaseSkill(){
+	    SkillConfig.GetInstance().ignoreEnemy = true;
+	}
+}

@@ -1,0 +1,21 @@
+using UnityEngine;
+using PureMVC.Patterns;
+using Assets.Scripts.Model;
+using com.nucleus.h1.logic.core.modules.chat.request;
+using PureMVC.Interfaces;
+using Assets.Scripts.Model.Facade;
+
+public class MailDeleteCommand : SimpleCommand {
+
+    public static new string Name = "MailDeleteCommand";
+
+    /// <summary>
+    /// Expects a DelMailRequest as the notification body and hands it to MailProxy.MailDelete.
+    /// </summary>
+    public override void Execute(INotification notification)
+    {
+        MailProxy mailProxy = Facade.RetrieveProxy(MailProxy.NAME) as MailProxy;
+        DelMailRequest delMailRequest = notification.Body as DelMailRequest;
+        mailProxy.MailDelete(delMailRequest);
+    }
+}

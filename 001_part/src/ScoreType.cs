@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public enum  ScoreType
+{
+    OnePointFive=1,
+    Two=2,
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public interface SubjectiveSkill
+{
+    void ReleaseSkill(int skillId);
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+using jd.net;
+/// <summary>
+/// Holds no members.
+/// </summary>
+public class ThornChild : MonoBehaviour {
+
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class KickOffManage  {
+
+	public static bool isKickOff = false;
+}

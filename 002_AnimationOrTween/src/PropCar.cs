@@ -1,0 +1,31 @@
+using UnityEngine;
+
+/// <summary>
+/// Raises idEvent with tempId when the car sprite is clicked.
+/// </summary>
+public class PropCar : MonoBehaviour {
+
+	public UISprite prop_Car;
+	public int tempId;
+	//声明委托
+	public delegate void PropIdEventHandler(int num);
+	//声明事件
+	public PropIdEventHandler idEvent;
+
+
+	void Start () {
+		//给图片设置事件监听
+		UIEventListener.Get(prop_Car.gameObject).onClick=PropIdHandler;
+	}
+
+	//添加监听事件执行的方法
+	void PropIdHandler(GameObject ob)
+	{
+		if (idEvent!=null) {
+			//执行事件，并传值给事件监听者
+			idEvent(tempId);
+		}
+	}
+
+
+}

@@ -1,0 +1,19 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Cost of a reward: currency type and amount.
+/// </summary>
+public class RewardCostEntity
+{
+    public RewardCostEntity()
+    {
+    
+    }
+
+    public int rewardCostId { get; set; }
+
+    public int rewardCostType { get; set; }
+
+    public int rewardCostNum { get; set; }
+}
