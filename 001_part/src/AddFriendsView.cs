@@ -1,5 +1,4 @@
 using UnityEngine;
-using Protocol.Bean;
 
 /// <summary>
 /// Button that opens the find-friend popup.

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using PureMVC.Patterns;
 
 using UnityEngine;
-using Glogger;
 
 
 /// <summary>

@@ -1,5 +1,4 @@
 using UnityEngine;
-using jd.net;
 
 /// <summary>
 /// Purchase result message keyed as module 2, command 10.

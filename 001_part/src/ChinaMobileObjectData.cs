@@ -1,5 +1,4 @@
 using LitJson;
-using Glogger;
 
 /// <summary>
 /// Holder for a product id and a trade number; both start null.

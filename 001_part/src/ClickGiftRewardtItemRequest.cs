@@ -1,4 +1,3 @@
-using PERTCP;
 
 //客户端网络
 

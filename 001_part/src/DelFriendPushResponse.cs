@@ -1,5 +1,4 @@
 using UnityEngine;
-using com.nucleus.h1.logic.core.modules.chat.response;
 
 public class DelFriendPushResponse : ResponseVo
 {

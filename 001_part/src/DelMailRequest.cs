@@ -1,5 +1,4 @@
 using UnityEngine;
-using com.nucleus.h1.logic.core.modules.chat.request;
 
 public class DelMailRequest : RequestVO {
     private long _mailId;

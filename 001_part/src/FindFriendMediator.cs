@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Text;
 using UnityEngine;
 using PureMVC.Patterns;
-using Protocol.Bean;
 
 /// <summary>
 /// Mediator for the find-friend popup; it is registered in FindFriendView.Start and removed in

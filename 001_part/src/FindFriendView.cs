@@ -1,8 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Protocol.Bean;
-using Protocol.Common;
-using Protocol.Context.Request;
 using PureMVC.Patterns;
 
 /// <summary>

@@ -1,4 +1,3 @@
-using PERTCP;
 
 //描叙：客户端请求服务器(首冲回报给服务端发送的request)
 

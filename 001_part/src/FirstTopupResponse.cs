@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using PERTCP;
 
 public class FirstTopupResponse : ResponseVo
 {

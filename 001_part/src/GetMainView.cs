@@ -1,6 +1,5 @@
 using UnityEngine;
 using PureMVC.Interfaces;
-using GameDefine;
 
 public class GetMainView : MonoBehaviour {
 	public UIButton mainViewBtn;

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using PERTCP;
 
 #region 首充礼包
 

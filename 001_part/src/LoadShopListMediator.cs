@@ -1,15 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using Assets.Scripts.Model.PropCfg;
-using com.nucleus.h1.logic.core.modules.game.response;
 using PureMVC.Patterns;
-using Assets.Scripts.Model;
-using com.nucleus.h1.logic.core.modules.user.request;
-using Assets.Scripts.UI.Common;
-using Assets.Scripts.UI.Panel;
-using Assets.Scripts.Common.Sound;
-using Assets.Scripts.Model.Facade;
 
 /// <summary>
 /// Mediator for the buff shop: builds one row per type-4 prop, sends buy requests, and after a

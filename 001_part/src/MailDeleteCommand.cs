@@ -1,9 +1,6 @@
 using UnityEngine;
 using PureMVC.Patterns;
-using Assets.Scripts.Model;
-using com.nucleus.h1.logic.core.modules.chat.request;
 using PureMVC.Interfaces;
-using Assets.Scripts.Model.Facade;
 
 public class MailDeleteCommand : SimpleCommand {
 

@@ -1,4 +1,3 @@
-using Glogger;
 using UnityEngine;
 
 

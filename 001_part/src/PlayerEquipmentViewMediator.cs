@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using PureMVC.Patterns;
 using LitJson;
-using GameDefine;
 
 /**
    此页面不在对行为做处理，交由command操作

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using PureMVC.Patterns;
 using PureMVC.Interfaces;
-using Glogger;
 
 /// <summary>
 /// 用于游戏通用对象Mediator

@@ -1,5 +1,4 @@
 using LitJson;
-using Glogger;
 using System.Collections.Generic;
 
 public class RandomReferResponse : ResponseVo

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Proto;
 
 /// <summary>
 /// Leaderboard row: fills rank, name, score and avatar from a ranking entry and opens that player's

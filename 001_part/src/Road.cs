@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using GartatiaFramework;
 
 /// <summary>
 /// Spawns the running track ahead of the player. It lays ground tiles and then the elements on

@@ -1,8 +1,5 @@
 using UnityEngine;
 using System;
-using System.Runtime.InteropServices.WindowsRuntime;
-using Assets.Scripts.Model.shop;
-using Assets.Scripts.UI.Common;
 using System.IO;
 
 /// <summary>

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using PureMVC.Patterns;
 
 using UnityEngine;
-using Glogger;
 
 /// <summary>
 /// Handles the like and challenge buttons of one friend-list entry and their server replies.

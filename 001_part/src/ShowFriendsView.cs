@@ -3,7 +3,6 @@ using UnityEngine;
 using PureMVC.Interfaces;
 
 using PureMVC.Patterns;
-using PureMVC.Core;
 
 /// <summary>
 /// One entry in the friend list: rank badge or number, name, best score, avatar, and like and

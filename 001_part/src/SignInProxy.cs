@@ -1,4 +1,3 @@
-using socket;
 using UnityEngine;
 using PureMVC.Interfaces;
 

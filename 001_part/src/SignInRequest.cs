@@ -1,4 +1,3 @@
-using socket;
 
 /// <summary>
 /// Daily sign-in request. The server routes it by module 14 and cmd 1, and it has no body fields.

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Glibs.Logger;
 /// <summary>
 /// Maps a configured effect entity onto SkillConfig and GameBuff fields. The entity's type array
 /// picks the branch and its subType picks where the value comes from. The instance keeps the last

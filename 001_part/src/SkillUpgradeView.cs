@@ -1,5 +1,4 @@
 using UnityEngine;
-using Proto;
 using PureMVC.Interfaces;
 
 /// <summary>

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Glibs.Logger;
 /// <summary>
 /// Handles subjective skills according to the first value of the skill's condition array.
 /// </summary>

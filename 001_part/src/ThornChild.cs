@@ -1,5 +1,4 @@
 using UnityEngine;
-using jd.net;
 /// <summary>
 /// Holds no members.
 /// </summary>

@@ -1,5 +1,3 @@
-using Common;
-using Main.UI;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

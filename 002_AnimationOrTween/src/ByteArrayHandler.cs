@@ -131,7 +131,7 @@ public class ByteArrayHandler {
 		int packageValueLen = newReader.ReadInt32()-4;
 		int readableLen = Convert.ToInt32(newReader.BaseStream.Length - newReader.BaseStream.Position);
 		GLogger.Log(packageValueLen+ "  /*************"+readableLen);
-		if (packageValueLen > readableLen) {
+		if (packageValueLen + 4 > readableLen) {
 			writeByteToCache(newBytes);
 			return;
 		}

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Xml;
 using System.Collections;
 using UnityEngine;
-using UnityEngine.UI;
 
 
 
