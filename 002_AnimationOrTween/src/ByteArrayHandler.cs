@@ -113,9 +113,9 @@ public class ByteArrayHandler {
 		MemoryStream newStream = new MemoryStream(newBytes);
 		BinaryReader newReader = new BinaryReader(newStream);
 		int packageLen = newBytes.Length;
-		// If there are too few bytes to hold the flag, everything is kept and parsing waits for
+		// If there are too few bytes to hold the flag and the length, everything is kept and parsing waits for
 		// more data.
-		if (packageLen < SocketConstant.HEADER_LENGTH) {
+		if (packageLen < SocketConstant.HEADER_LENGTH + SocketConstant.HEADER_FLAG_LENGTH) {
 			writeByteToCache(newBytes);
 			return;
 		}

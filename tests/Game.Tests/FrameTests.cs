@@ -23,8 +23,9 @@ public class FrameTests
         var got = new List<Response>();
         var handler = new ByteArrayHandler(null, got.Add);
         byte[] first = Frame(2, 1, 0, new byte[] { 1, 2, 3, 4, 5, 6, 7, 8 });
-        // Split two bytes before the end: the frame must wait for its tail.
-        handler.processBytes(first[..^2]);
+        // Split inside the length field and two bytes before the end: the frame waits for its tail.
+        handler.processBytes(first[..6]);
+        handler.processBytes(first[6..^2]);
         Assert.Empty(got);
         handler.processBytes(first[^2..]);
         Assert.Single(got);
