@@ -26,4 +26,5 @@ public enum AchievementId
     anotherPlayer = 28,//分身
     pressMonster = 29,//碾压怪物
     mouse = 31,//触发老鼠计数
+    DeadByFire = 33,//被火烧死
 }

@@ -144,3 +144,83 @@ public class EquipmentsNotification : SimpleCommand
 
     public static string MainSignInView = "MainSignInView";	
 }
+
+/// <summary>
+/// The program's one facade. StartUp registers what the program needs before the first
+/// notification: the four registration commands (run at once), and every other proxy and command
+/// that the code retrieves or sends to and that nothing else registers.
+/// </summary>
+public class ApplicationFacade : Facade
+{
+    public static ApplicationFacade GetInstance()
+    {
+        if (instance == null)
+        {
+            instance = new ApplicationFacade();
+        }
+        return instance as ApplicationFacade;
+    }
+
+    public void StartUp()
+    {
+        RegisterCommand(LoginRegCommand.Name, typeof(LoginRegCommand));
+        RegisterCommand(GameRegCommand.Name, typeof(GameRegCommand));
+        RegisterCommand(FriendRegCommand.Name, typeof(FriendRegCommand));
+        RegisterCommand(FinishGameRegCommand.Name, typeof(FinishGameRegCommand));
+        SendNotification(LoginRegCommand.Name);
+        SendNotification(GameRegCommand.Name);
+        SendNotification(FriendRegCommand.Name);
+        SendNotification(FinishGameRegCommand.Name);
+
+        // Server pushes and the heartbeat.
+        RegisterProxy(new PublicProxy());
+        RegisterProxy(new HeartProxy());
+        RegisterProxy(new PKProxy());
+        RegisterProxy(new MailProxy());
+        // Main menu.
+        RegisterProxy(new SignInProxy());
+        RegisterProxy(new SignInCheckedProxy());
+        RegisterProxy(new PlayerTaskProxy());
+        RegisterProxy(new SelectedPetProxy());
+        RegisterProxy(new ClickAchievementItemProxy());
+        RegisterProxy(new ClickGiftRewardtItemProxy());
+        RegisterProxy(new FirstTopupProxy());
+        RegisterProxy(new RoleUpgradeProxy());
+        RegisterProxy(new CarUpgradeProxy());
+        RegisterProxy(new SkillUpgradeProxy());
+        // Shop and equipment.
+        RegisterProxy(new BuyCornProxy());
+        RegisterProxy(new BuyDiamondProxy());
+        RegisterProxy(new ShopListProxy());
+        RegisterProxy(new HandleProp0Proxy());
+        RegisterProxy(new HandlePendantProxy());
+        RegisterProxy(new PlayerEquipmentViewProxy());
+        RegisterProxy(new BuffEquipmentProxy());
+        RegisterProxy(new CarEquipmentProxy());
+        RegisterProxy(new WheelEquipmentProxy());
+
+        RegisterCommand(AcceptPkCommand.Name, typeof(AcceptPkCommand));
+        RegisterCommand(MailCommand.Name, typeof(MailCommand));
+        RegisterCommand(MailTitleCommand.Name, typeof(MailTitleCommand));
+        RegisterCommand(MailContentCommand.Name, typeof(MailContentCommand));
+        RegisterCommand(MailDeleteCommand.Name, typeof(MailDeleteCommand));
+        RegisterCommand(SignInCommand.Name, typeof(SignInCommand));
+        RegisterCommand(SignInCheckedCommand.Name, typeof(SignInCheckedCommand));
+        RegisterCommand(PlayerTaskCommand.Name, typeof(PlayerTaskCommand));
+        RegisterCommand(SelectedPetCommand.Name, typeof(SelectedPetCommand));
+        RegisterCommand(ClickAchievementItemCommand.Name, typeof(ClickAchievementItemCommand));
+        RegisterCommand(ClickGiftRewardtItemCommand.Name, typeof(ClickGiftRewardtItemCommand));
+        RegisterCommand(FirstTopupCommand.Name, typeof(FirstTopupCommand));
+        RegisterCommand(RoleUpgradeCommand.Name, typeof(RoleUpgradeCommand));
+        RegisterCommand(CarUpgradeCommand.Name, typeof(CarUpgradeCommand));
+        RegisterCommand(SkillUpgradeCommand.Name, typeof(SkillUpgradeCommand));
+        RegisterCommand(BuyCornCommand.Name, typeof(BuyCornCommand));
+        RegisterCommand(BuyDiamondCommand.Name, typeof(BuyDiamondCommand));
+        RegisterCommand(BuyDiamondSuccessCommand.Name, typeof(BuyDiamondSuccessCommand));
+        RegisterCommand(ShopListCommand.Name, typeof(ShopListCommand));
+        RegisterCommand(HandleProp0Command.Name, typeof(HandleProp0Command));
+        RegisterCommand(HandlePendantCommand.Name, typeof(HandlePendantCommand));
+        RegisterCommand(PlayerEquipmentCommand.Name, typeof(PlayerEquipmentCommand));
+        RegisterCommand(BuffEquipmentCommand.Name, typeof(BuffEquipmentCommand));
+    }
+}

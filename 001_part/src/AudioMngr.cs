@@ -41,6 +41,7 @@ public class AudioConfig{
 /// awoken.
 /// </summary>
 public class AudioMngr : MonoBehaviour {
+	public static class EffectType { public const int BGMUSIC = 1, BGEFFCT = 2; } // SetVolume types
 	public static AudioMngr _this;
 	public bool bgMusicON;
 	public bool bgEffectON;

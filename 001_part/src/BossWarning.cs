@@ -2,6 +2,7 @@ using UnityEngine;
 
 public class BossWarning : MonoBehaviour
 {
+    public const int Nothing = 10, FireFlare = 1, Flag = 2, AnimStop = 3; // bossWarningShow codes (see ChangeWarningStatus)
 
 	private Transform myTransform;
 	private Animator anim;

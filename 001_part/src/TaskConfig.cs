@@ -4,6 +4,8 @@ using System.Collections.Generic;
 /// Task config.
 /// </summary>
 public class TaskConfig{
+	public enum TaskId { ONCE_FLY_DISTANCE = 11, FLY_TOTALDISTANCE = 12, STOP_BOSS_FORWARD_TIMES = 33 } // ids of taskConfig.xml (see the global TaskId)
+	public enum Receive_Task_Type { TASK_UNCOMPLETE = 0, TASK_COMPLETE = 1 } // PlayerTaskVO.state
 	/// <summary>
 	/// Lazy singleton with no locking; it is meant for use from the main thread.
 	/// </summary>

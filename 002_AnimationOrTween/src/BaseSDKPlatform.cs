@@ -8,6 +8,7 @@ using LitJson;
 /// </summary>
 public class BaseSDKPlatform : MonoBehaviour
 {
+    public const int SDK_TYPE_INIT = 0, SDK_TYPE_CHINAMOBLIE = 4, SDK_TYPE_TELECOM = 5, SDK_TYPE_UNICOM = 6; // SDKPlatformFactory.platformType values
 
     public delegate void RechargeFinishCallback(System.Object value);
     public RechargeFinishCallback rechargeFinishCallback;

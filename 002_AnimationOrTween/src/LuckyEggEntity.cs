@@ -5,8 +5,8 @@ using LitJson;
 /// <summary>
 /// Lucky egg item with up to seven child and content pairs.
 /// </summary>
-public class LuckyEgg {
-    public LuckyEgg(){
+public class LuckyEggEntity {
+    public LuckyEggEntity(){
     }
     public int Item {
         get;

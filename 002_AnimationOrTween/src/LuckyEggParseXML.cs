@@ -15,7 +15,7 @@ public class LuckyEggParseXML : BaseParseXML
     /// <summary>
     /// Row order in the file is the only key; GetLand looks rows up by position.
     /// </summary>
-    public static List<LuckyEgg> landList = new List<LuckyEgg>();
+    public static List<LuckyEggEntity> landList = new List<LuckyEggEntity>();
     //xml解析
     public override void parseXML(WWW www)
     {
@@ -28,7 +28,7 @@ public class LuckyEggParseXML : BaseParseXML
         foreach (XmlNode node in map)
         {
             XmlElement element = (XmlElement)node;
-            LuckyEgg land = new LuckyEgg();
+            LuckyEggEntity land = new LuckyEggEntity();
             land.Item = int.Parse(element.GetAttribute("Item"));
             land.Child1 = int.Parse(element.GetAttribute("Child1"));
             land.Content1 = int.Parse(element.GetAttribute("Content1"));
@@ -52,7 +52,7 @@ public class LuckyEggParseXML : BaseParseXML
     }
 
     //按索引获取
-    public static LuckyEgg GetLand(int index)
+    public static LuckyEggEntity GetLand(int index)
     {
         // The loop only matches i to index; a negative or too large index falls through to the
         // default.
@@ -65,6 +65,6 @@ public class LuckyEggParseXML : BaseParseXML
         }
 
         // Out of range gives an egg with every field zero instead of throwing.
-        return new LuckyEgg();
+        return new LuckyEggEntity();
     }
 }

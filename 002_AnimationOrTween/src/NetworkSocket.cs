@@ -197,6 +197,7 @@ public class NetworkSocket
             BinaryReader reader = new BinaryReader(mStream);  //将内存流写入读二进制流
 
             vo = (ResponseVo)Reflection.ReadObject(tp, reader);//开始读字段，确定类型，写入key:value
+            vo.status = response.statuseCode; // the body holds no status: take the header's
 
         }
         else

@@ -7,6 +7,8 @@ using UnityEngine;
 /// </summary>
 public class Prop
 {
+    public enum PROP_TYPES { PROP_TYPE_CHARACTER = 1, PROP_TYPE_CAR = 2 } // propType
+    public enum Handle_Type { HANDLE_SET = 1 } // HandleProp0Request.handleType: equip
     public int propId;
     public int propType;
     public string propName;

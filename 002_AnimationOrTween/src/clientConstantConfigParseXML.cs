@@ -2,11 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using System.Xml;
 
-public class ClientEntity{
-	public string codeId { get; set;} //字段名称	
-	public float value { get;set;}//字段值	
-	public string desc{ get;set;}//说明
-}
 /// <summary>
 /// Reads clientConstantConfig.xml into two static dictionaries keyed by codeId, one for values and
 /// one for descriptions.

@@ -17,6 +17,8 @@ public enum PayPlatformType
     ChinaMobileMessage,
     ChinaTelecomMessage,
     ChinaUnicomMessage,
+    WEIXIN = WeChat,
+    ZHIFUBAO = ZhiFuBao,
 }
 
 public enum SceneLandType
@@ -273,7 +275,7 @@ public enum RandomStatusType
 /// <summary>
 /// 关卡小车飞行类型
 /// </summary>
-public enum CarFlyType
+public enum LevelCarFlyType
 {
     extraFly = 1,
     normalFly = 2,

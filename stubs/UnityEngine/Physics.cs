@@ -1,0 +1,93 @@
+// Stand-in for the Unity engine's ray casting (Ray, RaycastHit, RaycastHit2D, Physics, Physics2D) and
+// LayerMask (Unity 4.x/5.0 API). There is no physics engine here: every ray cast misses.
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public struct Ray
+    {
+        Vector3 _direction;
+
+        public Ray(Vector3 origin, Vector3 direction)
+        {
+            this.origin = origin;
+            _direction = direction.normalized;
+        }
+
+        public Vector3 origin { get; set; }
+        public Vector3 direction
+        {
+            get { return _direction; }
+            set { _direction = value.normalized; }
+        }
+
+        public Vector3 GetPoint(float distance) { return origin + _direction * distance; }
+    }
+
+    public struct RaycastHit
+    {
+        public Collider collider { get; set; }
+        public Vector3 point { get; set; }
+        public Vector3 normal { get; set; }
+        public float distance { get; set; }
+        public Transform transform { get { return collider != null ? collider.transform : null; } }
+    }
+
+    public struct RaycastHit2D
+    {
+        public Collider2D collider { get; set; }
+        public Vector2 point { get; set; }
+        public Vector2 normal { get; set; }
+        public float distance { get; set; }
+        public Transform transform { get { return collider != null ? collider.transform : null; } }
+    }
+
+    public static class Physics
+    {
+        /// No 3D physics world: the ray hits nothing, hitInfo is empty.
+        public static bool Raycast(Ray ray, out RaycastHit hitInfo)
+        {
+            hitInfo = new RaycastHit();
+            return false;
+        }
+    }
+
+    public static class Physics2D
+    {
+        public const int DefaultRaycastLayers = -5;
+
+        /// No 2D physics world: the ray hits nothing, so the result's collider is null.
+        public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction, float distance = Mathf.Infinity, int layerMask = DefaultRaycastLayers)
+        {
+            return new RaycastHit2D();
+        }
+    }
+
+    public struct LayerMask
+    {
+        // Unity's built-in layers, then the game's layers ("Land" is layer 10, as CameraFollowCar's mask 1 << 10
+        // expects). Unknown names take the next free user layer; -1 once all 32 are taken.
+        static readonly Dictionary<string, int> layers = new Dictionary<string, int>
+        {
+            { "Default", 0 }, { "TransparentFX", 1 }, { "Ignore Raycast", 2 }, { "Water", 4 }, { "UI", 5 },
+            { "UILayer", 8 }, { "Prop", 9 }, { "Land", 10 }, { "monster", 11 }, { "Mouse", 12 },
+        };
+
+        public static int NameToLayer(string layerName)
+        {
+            if (layerName == null) return -1;
+            lock (layers)
+            {
+                int layer;
+                if (layers.TryGetValue(layerName, out layer)) return layer;
+                for (layer = 8; layer < 32; layer++)
+                {
+                    if (layer == 13 || layers.ContainsValue(layer)) continue; // 13: the wheel layer TriggerWheel sets by number
+                    layers[layerName] = layer;
+                    return layer;
+                }
+                return -1;
+            }
+        }
+    }
+}
