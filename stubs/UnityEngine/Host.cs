@@ -453,7 +453,13 @@ namespace UnityEngine
                 if (!moved)
                 {
                     co.stack.Pop();
-                    if (co.stack.Count == 0) co.done = true;
+                    if (co.stack.Count == 0)
+                    {
+                        co.done = true;
+                        // A coroutine waiting on this one goes on at once, as in Unity.
+                        foreach (Coroutine waiter in coroutines.ToArray())
+                            if (!waiter.done && waiter.wait == co) Step(waiter);
+                    }
                     continue;
                 }
                 object y = top.Current;
