@@ -405,7 +405,7 @@ namespace Server
         }
 
         /// <summary>Adds a mail and pushes NewMailResponse to the owner when connected.</summary>
-        Mail NewMail(Player to, byte listType, byte contentType, string title, string description, long senderId)
+        Mail NewMail(Player to, byte listType, byte contentType, string title, string description, long senderId, IEnumerable<PropVO> items = null)
         {
             Mail m = new Mail();
             m.mailId = nextMailId++;
@@ -414,6 +414,7 @@ namespace Server
             m.title = title;
             m.description = description;
             m.senderId = senderId;
+            if (items != null) m.items.AddRange(items);
             to.mails.Insert(0, m);
             Account a = AccountOf(to);
             if (a != null && a.session != null)

@@ -146,9 +146,7 @@ namespace Server
             {
                 Account a = FindAccount(userName);
                 if (a == null || a.player == null) return 0;
-                Mail m = NewMail(a.player, listType, contentType, title, description, 0);
-                m.items.AddRange(items);
-                return m.mailId;
+                return NewMail(a.player, listType, contentType, title, description, 0, items).mailId;
             }
         }
 
@@ -227,7 +225,17 @@ namespace Server
                     // without RequestVO's trailing module and cmd).
                     byte[] body = new byte[len - 6];
                     Array.Copy(rest, 6, body, 0, body.Length);
-                    lock (gate) Dispatch(s, rest[0], rest[1], body);
+                    lock (gate)
+                    {
+                        try
+                        {
+                            Dispatch(s, rest[0], rest[1], body);
+                        }
+                        catch (Exception e)
+                        {
+                            Report("error in " + rest[0] + "_" + rest[1] + ": " + e);
+                        }
+                    }
                 }
             }
             catch (IOException)
@@ -303,8 +311,7 @@ namespace Server
                 CopySameNamed(request, response);
             }
             // Any change of corn, diamonds or records reaches the client as the PlayerAttributeResponse push.
-            p = s.player;
-            if (p != null && (p.corn != corn || p.diamonds != diamonds || p.scoreMax != score || p.distanceMax != distance
+            if (p != null && p == s.player && (p.corn != corn || p.diamonds != diamonds || p.scoreMax != score || p.distanceMax != distance
                 || p.boughtCorn != 0 || p.boughtDiamonds != 0))
             {
                 s.Send(Attributes(p), 0);
@@ -345,6 +352,8 @@ namespace Server
             {
                 this.server = server;
                 this.client = client;
+                // A client that stops reading must not hold the server's lock for long.
+                client.SendTimeout = 5000;
                 stream = client.GetStream();
             }
 

@@ -180,8 +180,8 @@ namespace UnityEngine
             frameCount = 0;
             time = 0;
             realtime = 0;
-            deltaTime = 0;
-            unscaledDeltaTime = 0;
+            deltaTime = FrameStep;
+            unscaledDeltaTime = FrameStep;
             fixedAccumulator = 0;
             timeScale = 1f;
             fixedDeltaTime = 0.02f;
@@ -217,8 +217,8 @@ namespace UnityEngine
         internal static int frameCount;
         internal static double time;
         internal static double realtime;
-        internal static float deltaTime;
-        internal static float unscaledDeltaTime;
+        internal static float deltaTime = 1f / 30f;
+        internal static float unscaledDeltaTime = 1f / 30f;
         internal static float timeScale = 1f;
         internal static float fixedDeltaTime = 0.02f;
         static float fixedAccumulator;
@@ -240,6 +240,19 @@ namespace UnityEngine
                 this.due = due;
                 this.rate = rate;
             }
+        }
+
+        // Lists of engine objects compare by reference: Object.Equals treats destroyed objects as null.
+        internal static bool ContainsRef<T>(List<T> list, T item) where T : class
+        {
+            foreach (T x in list) if (ReferenceEquals(x, item)) return true;
+            return false;
+        }
+
+        internal static void RemoveRef<T>(List<T> list, T item) where T : class
+        {
+            int i = list.FindIndex(x => ReferenceEquals(x, item));
+            if (i >= 0) list.RemoveAt(i);
         }
 
         // ---- logging
@@ -374,7 +387,7 @@ namespace UnityEngine
         {
             if (suspend > 0)
             {
-                if (!deferred.Contains(go)) deferred.Add(go);
+                if (!ContainsRef(deferred, go)) deferred.Add(go);
                 return;
             }
             RefreshNow(go);
@@ -406,7 +419,7 @@ namespace UnityEngine
             {
                 b.m_live = true;
                 Send(b, "OnEnable");
-                if (!b.m_started && !startQueue.Contains(b)) startQueue.Add(b);
+                if (!b.m_started && !ContainsRef(startQueue, b)) startQueue.Add(b);
             }
             else if (!want && b.m_live)
             {
@@ -570,7 +583,7 @@ namespace UnityEngine
                 Forget(b);
             }
             c.m_destroyed = true;
-            if ((object)c.gameObject != null) c.gameObject.m_components.Remove(c);
+            if ((object)c.gameObject != null) RemoveRef(c.gameObject.m_components, c);
         }
 
         static void DestroyGameObject(GameObject root)
@@ -599,10 +612,10 @@ namespace UnityEngine
                     if ((object)b != null) Forget(b);
                 }
                 go.m_destroyed = true;
-                objects.Remove(go);
+                RemoveRef(objects, go);
             }
             Transform p = root.transform.m_parent;
-            if ((object)p != null) p.m_children.Remove(root.transform);
+            if ((object)p != null) RemoveRef(p.m_children, root.transform);
         }
 
         static void Gather(Transform t, List<GameObject> all)
@@ -613,8 +626,8 @@ namespace UnityEngine
 
         static void Forget(MonoBehaviour b)
         {
-            behaviours.Remove(b);
-            startQueue.Remove(b);
+            RemoveRef(behaviours, b);
+            RemoveRef(startQueue, b);
             StopCoroutines(b);
             foreach (InvokeEntry e in invokes)
                 if ((object)e.owner == b) e.cancelled = true;

@@ -73,7 +73,7 @@ namespace UnityEngine
             Vector3 worldPos = position;
             Quaternion worldRot = rotation;
             Vector3 worldScale = lossyScale;
-            if ((object)m_parent != null) m_parent.m_children.Remove(this);
+            if ((object)m_parent != null) Host.RemoveRef(m_parent.m_children, this);
             m_parent = value;
             if ((object)value != null) value.m_children.Add(this);
             position = worldPos;

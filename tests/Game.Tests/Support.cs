@@ -43,3 +43,42 @@ public static class Pump
         }
     }
 }
+
+/// <summary>The server stand-in for the test run (free ports on 127.0.0.1) and the game joined to it.</summary>
+public static class Stand
+{
+    static Server.StubServer server;
+
+    public static string Root
+    {
+        get
+        {
+            var dir = new System.IO.DirectoryInfo(AppContext.BaseDirectory);
+            while (!System.IO.File.Exists(System.IO.Path.Combine(dir.FullName, "Game.csproj"))) dir = dir.Parent;
+            return dir.FullName;
+        }
+    }
+
+    public static Server.StubServer Server
+    {
+        get
+        {
+            if (server == null)
+            {
+                server = new Server.StubServer();
+                server.Start(0, 0, System.IO.Path.Combine(Root, "data"));
+            }
+            return server;
+        }
+    }
+
+    /// <summary>As GoLoginScene does: StartUp registers proxies and commands, then the socket connects.</summary>
+    public static void Connect()
+    {
+        NetworkSocket.GetInstance().Disconnect();
+        KickOffManage.isKickOff = false;
+        ApplicationFacade.GetInstance().StartUp();
+        CoreConstant.PORT = Server.TcpPort;
+        NetworkSocket.GetInstance().SetHostAndPort(CoreConstant.IP, CoreConstant.PORT);
+    }
+}
