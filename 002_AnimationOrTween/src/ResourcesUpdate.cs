@@ -428,7 +428,8 @@ public class ResourcesUpdate : MonoBehaviour
     {
         AssetBundle ab = www.assetBundle;
         var asset = ab.Load(codeDllName, typeof(TextAsset)) as TextAsset;
-        LocalResourceManager.assembly = Assembly.Load(asset.bytes);
+        // The loaded code's name resolves to the copy already running, so static state is shared.
+        LocalResourceManager.assembly = Assembly.Load(Assembly.Load(asset.bytes).GetName());
         isLoadingCode = false;
         LocalResourceManager.GetInstance().LoadCodeDll();
         OpenGameObject();

@@ -664,12 +664,10 @@ namespace UnityEngine
                     op.isDone = true;
                 }
             }
-            while (pendingLevels.Count > 0)
-            {
-                string name = pendingLevels[0];
-                pendingLevels.RemoveAt(0);
-                SwitchScene(name);
-            }
+            // Loads asked for while the new scene starts up wait for the next frame.
+            string[] levels = pendingLevels.ToArray();
+            pendingLevels.Clear();
+            foreach (string name in levels) SwitchScene(name);
         }
 
         static void SwitchScene(string name)

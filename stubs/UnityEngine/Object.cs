@@ -8,7 +8,9 @@
 // not static, readonly, [NonSerialized] or delegate fields, and only of serializable types (primitives,
 // enums, strings, structs, Object references, arrays and List<T> of those, [Serializable] classes).
 // Object references that point into the copied hierarchy are remapped to the copies. Other fields keep
-// the values the clone's constructor gave them.
+// the values the clone's constructor gave them. A copy of a template (a prefab-like asset, see GameObject)
+// also takes its non-public fields of those types: nothing has run on a template, so all its state is what
+// its "file" holds (the NGUI and other stand-ins keep their state in private fields).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -111,7 +113,7 @@ namespace UnityEngine
                 Transform rt = root.transform, st = srcGo.transform;
                 rt.m_pos = setPose ? position : st.position;
                 rt.m_rot = setPose ? rotation : st.rotation;
-                foreach (var p in pairs) CopyComponent(p.Key, p.Value, map);
+                foreach (var p in pairs) CopyComponent(p.Key, p.Value, map, srcGo.m_isAsset);
                 Host.Refresh(root);
             }
             finally
@@ -153,11 +155,11 @@ namespace UnityEngine
             return go;
         }
 
-        static void CopyComponent(Component src, Component dst, Dictionary<Object, Object> map)
+        static void CopyComponent(Component src, Component dst, Dictionary<Object, Object> map, bool allFields)
         {
             Behaviour sb = src as Behaviour;
             if ((object)sb != null) ((Behaviour)dst).m_enabled = sb.m_enabled;
-            foreach (FieldInfo f in ComponentFields(src.GetType()))
+            foreach (FieldInfo f in ComponentFields(src.GetType(), allFields))
             {
                 object v;
                 if (TryCopy(f.GetValue(src), map, 0, out v)) f.SetValue(dst, v);
@@ -165,24 +167,26 @@ namespace UnityEngine
         }
 
         static readonly Dictionary<Type, FieldInfo[]> componentFields = new Dictionary<Type, FieldInfo[]>();
+        static readonly Dictionary<Type, FieldInfo[]> componentAllFields = new Dictionary<Type, FieldInfo[]>();
         static readonly Dictionary<Type, FieldInfo[]> classFields = new Dictionary<Type, FieldInfo[]>();
 
         /// The fields copied from a component: those of its own classes (below Component/Behaviour/MonoBehaviour).
-        static FieldInfo[] ComponentFields(Type type)
+        static FieldInfo[] ComponentFields(Type type, bool all)
         {
-            lock (componentFields)
+            Dictionary<Type, FieldInfo[]> cache = all ? componentAllFields : componentFields;
+            lock (cache)
             {
                 FieldInfo[] r;
-                if (componentFields.TryGetValue(type, out r)) return r;
+                if (cache.TryGetValue(type, out r)) return r;
                 var list = new List<FieldInfo>();
                 for (Type t = type; t != null && t != typeof(MonoBehaviour) && t != typeof(Behaviour)
                      && t != typeof(Component) && t != typeof(Object); t = t.BaseType)
                 {
                     foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                        if (IsCopied(f, true)) list.Add(f);
+                        if (IsCopied(f, true, all)) list.Add(f);
                 }
                 r = list.ToArray();
-                componentFields[type] = r;
+                cache[type] = r;
                 return r;
             }
         }
@@ -197,7 +201,7 @@ namespace UnityEngine
                 for (Type t = type; t != null && t != typeof(object); t = t.BaseType)
                 {
                     foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                        if (IsCopied(f, false)) list.Add(f);
+                        if (IsCopied(f, false, false)) list.Add(f);
                 }
                 r = list.ToArray();
                 classFields[type] = r;
@@ -205,11 +209,11 @@ namespace UnityEngine
             }
         }
 
-        static bool IsCopied(FieldInfo f, bool backingFields)
+        static bool IsCopied(FieldInfo f, bool backingFields, bool nonPublic)
         {
             if (f.IsInitOnly || f.IsNotSerialized) return false;
             bool backing = backingFields && f.Name.StartsWith("<") && f.Name.EndsWith(">k__BackingField");
-            if (!f.IsPublic && !backing && !f.IsDefined(typeof(SerializeField), true)) return false;
+            if (!f.IsPublic && !backing && !nonPublic && !f.IsDefined(typeof(SerializeField), true)) return false;
             return IsSerializable(f.FieldType, true);
         }
 

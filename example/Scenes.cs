@@ -1,0 +1,104 @@
+// The host's part: what the engine would create from the scene and prefab files on the start chain.
+// Scenes hold the scripts the code implies for them; prefabs are answered through Host.PrefabFactory.
+// What is off this chain stays a blank placeholder (the engine stand-in gives one).
+using System;
+using System.Collections.Generic;
+using System.IO;
+using UnityEngine;
+
+public static class Scenes
+{
+    /// <summary>Scenes entered, in order.</summary>
+    public static readonly List<string> Entered = new List<string>();
+
+    /// <summary>
+    /// Points the engine at the data folder and a fresh persistent folder, the URL hosts and the
+    /// socket at the server stand-in on this machine, and answers scene loads and prefab loads.
+    /// </summary>
+    public static void Install(string dataDir, string persistentDir, int tcpPort, int httpPort)
+    {
+        Host.StreamingAssetsPath = Path.Combine(dataDir, "StreamingAssets");
+        Host.PersistentDataPath = persistentDir;
+        Directory.CreateDirectory(persistentDir);
+        foreach (string host in new[] { "res.example", "login.example", "pay.example", "trade.example" })
+        {
+            Host.UrlHostMap[host] = "127.0.0.1:" + httpPort;
+        }
+        CoreConstant.IP = "127.0.0.1";
+        CoreConstant.PORT = tcpPort;
+        Host.SceneLoaded = Build;
+        Host.PrefabFactory = Prefab;
+    }
+
+    /// <summary>The boot scene: its one object holds ChinaMobileLogin.</summary>
+    public static void Boot()
+    {
+        Entered.Add("Boot");
+        Host.Build(() => new GameObject("ChinaMobileLogin").AddComponent<ChinaMobileLogin>());
+    }
+
+    static void Build(string scene)
+    {
+        Entered.Add(scene);
+        UiRoot();
+        switch (scene)
+        {
+            case "LoadResources":
+                LoadResources();
+                break;
+            case "Login":
+                Blank.Holder("LoginView", new[] { "LoginView" }, 5);
+                break;
+            case "LoginStart":
+                Blank.Holder("GetMainView", new[] { "GetMainView" }, 1);
+                break;
+        }
+    }
+
+    /// <summary>Every scene's NGUI root, with the UI camera under it where pop-ups are placed.</summary>
+    public static GameObject UiRoot()
+    {
+        var root = new GameObject("UI Root");
+        root.AddComponent<UIRoot>();
+        var camera = new GameObject("Camera");
+        camera.transform.parent = root.transform;
+        camera.AddComponent<Camera>();
+        camera.AddComponent<UICamera>();
+        return root;
+    }
+
+    // ResourcesUpdate with the version check, and the object it activates once the code bundle is
+    // loaded: the scripts there are added by class name from the loaded code, as the prefab does.
+    static void LoadResources()
+    {
+        var update = new GameObject("ResourcesUpdate");
+        var child = Blank.Widget("child", update.transform);
+        var root = Blank.Widget("root", update.transform);
+        child.SetActive(false);
+        root.SetActive(false);
+        var parseBaseXml = Blank.Holder("parseBaseXml", new[]
+        {
+            "AudioMngr", "ChangeScene", "CommonMesgTips", "ParseXMLManager", "PublicGameObject",
+            "SDKPlatformFactory", "GoLoginScene",
+        }, 9);
+        parseBaseXml.SetActive(false);
+        update.AddComponent<ParseVersion>();
+        var manager = update.AddComponent<LocalResourceManager>();
+        manager.Child = child;
+        manager.Root = root;
+        manager.parseBaseXml = parseBaseXml;
+        var resources = update.AddComponent<ResourcesUpdate>();
+        resources.child = child;
+        resources.root = root;
+    }
+
+    static UnityEngine.Object Prefab(string path)
+    {
+        switch (path)
+        {
+            case "Prefab/RandomName/NameDialoge":
+                return Blank.Holder("NameDialoge", new[] { "LoginRandomNameView" }, 4);
+        }
+        return null;
+    }
+}
