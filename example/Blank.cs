@@ -34,13 +34,13 @@ public static class Blank
     }
 
     /// <summary>
-    /// A prefab-like object: a GetCommponent holding `children` blank widgets and naming the scripts
-    /// it adds by class name (through LocalResourceManager, as the prefabs do), plus any scripts
-    /// added directly.
+    /// A prefab-like object: a GetCommponent holding `children` blank widgets, the scripts named in
+    /// classNames (added by class name through LocalResourceManager, as the prefabs do), and the
+    /// scripts given as types, with their public widget fields filled.
     /// </summary>
     public static GameObject Holder(string name, string[] classNames, int children, params Type[] scripts)
     {
-        var go = new GameObject(name);
+        var go = Widget(name);
         var holder = go.AddComponent<GetCommponent>();
         holder.className = classNames;
         holder.defaultGameObject = new GameObject[children];
@@ -53,6 +53,12 @@ public static class Blank
             Fill(go.AddComponent(t));
         }
         return go;
+    }
+
+    /// <summary>A view as its prefab or scene holds it: blank widgets and the view's scripts.</summary>
+    public static GameObject View(string name, int children, params Type[] scripts)
+    {
+        return Holder(name, null, children, scripts);
     }
 
     /// <summary>Public GameObject and component fields left empty get a blank widget child, as wired in the editor.</summary>

@@ -20,6 +20,7 @@ public static class Program
                 case "--data": data = args[i + 1]; break;
                 case "--frames": frames = int.Parse(args[i + 1]); break;
                 case "--persistent": persistent = args[i + 1]; break;
+                case "--device": Host.DeviceUniqueIdentifier = args[i + 1]; break;
             }
         }
         Host.LogToConsole = false;
@@ -31,15 +32,39 @@ public static class Program
         return reached ? 0 : 1;
     }
 
-    /// <summary>Runs the player loop until LoginStart has answered its sign-in request, or the frame limit.</summary>
+    /// <summary>
+    /// Runs the player loop until LoginStart has its sign-in answer, or the frame limit. The player's
+    /// one action on this chain: a new account takes the nickname the dialog offers.
+    /// </summary>
     public static bool Run(int frames)
     {
-        return Host.RunUntil(() => Application.loadedLevelName == "LoginStart" && UserInfos.GetInstance().signInMonth != 0, frames);
+        LoginRandomNameView answered = null;
+        return Host.RunUntil(() =>
+        {
+            LoginRandomNameView[] dialogs = UnityEngine.Object.FindObjectsOfType<LoginRandomNameView>();
+            LoginRandomNameView dialog = dialogs.Length > 0 ? dialogs[0] : null;
+            if (dialog != null && dialog != answered && !string.IsNullOrEmpty(dialog.playName.text))
+            {
+                answered = dialog;
+                Console.WriteLine("player: takes the nickname " + dialog.playName.text);
+                UIEventListener.Get(dialog.login.gameObject).onClick(dialog.login.gameObject);
+            }
+            return Application.loadedLevelName == "LoginStart" && UserInfos.GetInstance().signInMonth != 0;
+        }, frames);
     }
 
     static void Print(string line)
     {
-        if (line.StartsWith("Scene loaded") || line.Contains("Exception") || line.StartsWith("[net]"))
+        if (line.StartsWith("Scene loaded"))
+        {
+            Console.WriteLine("scene: " + line.Substring(line.IndexOf(':') + 1).Trim());
+        }
+        else if (line.Contains("receive server response"))
+        {
+            string[] parts = line.Split(new[] { ' ', '*' }, StringSplitOptions.RemoveEmptyEntries);
+            Console.WriteLine("answered: " + parts[parts.Length - 2] + "_" + parts[parts.Length - 1]);
+        }
+        else if (line.Contains("Exception"))
         {
             Console.WriteLine(line);
         }

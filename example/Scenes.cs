@@ -47,10 +47,10 @@ public static class Scenes
                 LoadResources();
                 break;
             case "Login":
-                Blank.Holder("LoginView", new[] { "LoginView" }, 5);
+                Blank.View("LoginView", 5, typeof(LoginView));
                 break;
             case "LoginStart":
-                Blank.Holder("GetMainView", new[] { "GetMainView" }, 1);
+                Blank.View("GetMainView", 1, typeof(GetMainView));
                 break;
         }
     }
@@ -79,7 +79,8 @@ public static class Scenes
         var parseBaseXml = Blank.Holder("parseBaseXml", new[]
         {
             "AudioMngr", "ChangeScene", "CommonMesgTips", "ParseXMLManager", "PublicGameObject",
-            "SDKPlatformFactory", "GoLoginScene",
+            "SDKPlatformFactory", "SDKPlatformShare", "PlatformLogin", "HttpLogin", "ValidateManage",
+            "GoLoginScene",
         }, 9);
         parseBaseXml.SetActive(false);
         update.AddComponent<ParseVersion>();
@@ -92,13 +93,27 @@ public static class Scenes
         resources.root = root;
     }
 
-    static UnityEngine.Object Prefab(string path)
+    /// <summary>Prefabs whose script is not named after the prefab.</summary>
+    public static readonly Dictionary<string, Type[]> PrefabScripts = new Dictionary<string, Type[]>
     {
-        switch (path)
+        { "Prefab/RandomName/NameDialoge", new[] { typeof(LoginRandomNameView) } },
+    };
+
+    /// <summary>
+    /// A prefab: the scripts the table names for its path, else the game's script named like the
+    /// prefab, or like it with "View" (as ".../SignIn" holds SignInView), on a view with blank widgets;
+    /// null for art, which the engine stand-in answers with a blank placeholder.
+    /// </summary>
+    public static UnityEngine.Object Prefab(string path)
+    {
+        string name = path.Substring(path.LastIndexOf('/') + 1);
+        Type[] scripts;
+        if (!PrefabScripts.TryGetValue(path, out scripts))
         {
-            case "Prefab/RandomName/NameDialoge":
-                return Blank.Holder("NameDialoge", new[] { "LoginRandomNameView" }, 4);
+            Type t = typeof(GetCommponent).Assembly.GetType(name) ?? typeof(GetCommponent).Assembly.GetType(name + "View");
+            if (t == null || !typeof(MonoBehaviour).IsAssignableFrom(t)) return null;
+            scripts = new[] { t };
         }
-        return null;
+        return Blank.View(name, 16, scripts);
     }
 }
