@@ -62,7 +62,10 @@ public static class Program
         else if (line.Contains("receive server response"))
         {
             string[] parts = line.Split(new[] { ' ', '*' }, StringSplitOptions.RemoveEmptyEntries);
-            Console.WriteLine("answered: " + parts[parts.Length - 2] + "_" + parts[parts.Length - 1]);
+            string key = parts[parts.Length - 2] + "_" + parts[parts.Length - 1];
+            Type type;
+            NetworkSocket.GetInstance().TypeDic.TryGetValue(key, out type);
+            Console.WriteLine("answered: " + key + " " + (type == null ? "" : type.Name));
         }
         else if (line.Contains("Exception"))
         {

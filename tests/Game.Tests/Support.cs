@@ -75,10 +75,58 @@ public static class Stand
     /// <summary>As GoLoginScene does: StartUp registers proxies and commands, then the socket connects.</summary>
     public static void Connect()
     {
+        World.Spoiled = true;
         NetworkSocket.GetInstance().Disconnect();
         KickOffManage.isKickOff = false;
         ApplicationFacade.GetInstance().StartUp();
         CoreConstant.PORT = Server.TcpPort;
         NetworkSocket.GetInstance().SetHostAndPort(CoreConstant.IP, CoreConstant.PORT);
+    }
+}
+
+/// <summary>
+/// The program as the example starts it, once per test run: boot scene, resource update, configs,
+/// login of a new player through the nickname dialog, LoginStart. Job tests start from here.
+/// </summary>
+public static class World
+{
+    public const string Device = "world-device";
+    static bool booted;
+
+    /// <summary>Set by tests that point the socket elsewhere; Ready logs the world's player in again.</summary>
+    public static bool Spoiled;
+
+    public static void Ready()
+    {
+        if (!booted)
+        {
+            booted = true;
+            UnityEngine.Host.Reset();
+            UnityEngine.Host.LogToConsole = false;
+            UnityEngine.Host.DeviceUniqueIdentifier = Device;
+            string persistent = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
+            Scenes.Install(System.IO.Path.Combine(Stand.Root, "data"), persistent, Stand.Server.TcpPort, Stand.Server.HttpPort);
+            Scenes.Boot();
+            Assert.True(Program.Run(3000), "the start chain did not reach LoginStart");
+            Spoiled = false;
+        }
+        if (Spoiled)
+        {
+            LoginAgain();
+        }
+    }
+
+    /// <summary>The Login scene again (a fresh connection): the known account takes the PlayerLogin path.</summary>
+    public static void LoginAgain()
+    {
+        NetworkSocket.GetInstance().Disconnect();
+        KickOffManage.isKickOff = false;
+        ApplicationFacade.GetInstance().StartUp();
+        CoreConstant.PORT = Stand.Server.TcpPort;
+        NetworkSocket.GetInstance().SetHostAndPort(CoreConstant.IP, CoreConstant.PORT);
+        UserInfos.GetInstance().signInMonth = 0;
+        UnityEngine.Application.LoadLevel("Login");
+        Assert.True(Program.Run(3000), "the login did not reach LoginStart");
+        Spoiled = false;
     }
 }
