@@ -4,9 +4,10 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
 using UnityEngine;
 
-public static class Scenes
+public static partial class Scenes
 {
     /// <summary>Scenes entered, in order.</summary>
     public static readonly List<string> Entered = new List<string>();
@@ -37,22 +38,32 @@ public static class Scenes
         Host.Build(() => new GameObject("ChinaMobileLogin").AddComponent<ChinaMobileLogin>());
     }
 
+    // Each scene's contents come from a method named "Scene" + the scene's name (in this file or
+    // in another part of this class), so each area of the game keeps its scenes beside its prefabs.
     static void Build(string scene)
     {
         Entered.Add(scene);
         UiRoot();
-        switch (scene)
+        MethodInfo build = typeof(Scenes).GetMethod("Scene" + scene, BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public);
+        if (build != null)
         {
-            case "LoadResources":
-                LoadResources();
-                break;
-            case "Login":
-                Blank.View("LoginView", 5, typeof(LoginView));
-                break;
-            case "LoginStart":
-                Blank.View("GetMainView", 1, typeof(GetMainView));
-                break;
+            build.Invoke(null, null);
         }
+    }
+
+    static void SceneLoadResources()
+    {
+        LoadResources();
+    }
+
+    static void SceneLogin()
+    {
+        Blank.View("LoginView", 5, typeof(LoginView));
+    }
+
+    static void SceneLoginStart()
+    {
+        Blank.View("GetMainView", 1, typeof(GetMainView));
     }
 
     /// <summary>Every scene's NGUI root, with the UI camera under it where pop-ups are placed.</summary>
@@ -93,22 +104,34 @@ public static class Scenes
         resources.root = root;
     }
 
-    /// <summary>Prefabs whose script is not named after the prefab.</summary>
-    public static readonly Dictionary<string, Type[]> PrefabScripts = new Dictionary<string, Type[]>
+    /// <summary>Prefabs of the start chain whose script is not named after the prefab.</summary>
+    static Type[] PrefabsOfLogin(string path)
     {
-        { "Prefab/RandomName/NameDialoge", new[] { typeof(LoginRandomNameView) } },
-    };
+        switch (path)
+        {
+            case "Prefab/RandomName/NameDialoge": return new[] { typeof(LoginRandomNameView) };
+        }
+        return null;
+    }
 
     /// <summary>
-    /// A prefab: the scripts the table names for its path, else the game's script named like the
-    /// prefab, or like it with "View" (as ".../SignIn" holds SignInView), on a view with blank widgets;
-    /// null for art, which the engine stand-in answers with a blank placeholder.
+    /// A prefab: the scripts a "PrefabsOf..." method of this class names for its path, else the
+    /// game's script named like the prefab, or like it with "View" (as ".../SignIn" holds
+    /// SignInView), on a view with blank widgets; null for art, which the engine stand-in answers
+    /// with a blank placeholder.
     /// </summary>
     public static UnityEngine.Object Prefab(string path)
     {
         string name = path.Substring(path.LastIndexOf('/') + 1);
-        Type[] scripts;
-        if (!PrefabScripts.TryGetValue(path, out scripts))
+        Type[] scripts = null;
+        foreach (MethodInfo m in typeof(Scenes).GetMethods(BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public))
+        {
+            if (scripts == null && m.Name.StartsWith("PrefabsOf"))
+            {
+                scripts = (Type[])m.Invoke(null, new object[] { path });
+            }
+        }
+        if (scripts == null)
         {
             Type t = typeof(GetCommponent).Assembly.GetType(name) ?? typeof(GetCommponent).Assembly.GetType(name + "View");
             if (t == null || !typeof(MonoBehaviour).IsAssignableFrom(t)) return null;
