@@ -1,0 +1,82 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class ResourceTests
+{
+    [Fact]
+    public void ParsingTheShippedConfigsFinishesAndFillsTheTablesTheJobsRead()
+    {
+        World.Ready();
+        Assert.True(ParseXMLManager.GetInstance().allFinish);
+        Assert.Equal(2, NewPropParseXML.GetPropById(20001).propType);
+        Assert.NotNull(NewSkillParseXml.GetSkill(1, 0));
+        Assert.NotNull(TaskParseXml.GetTaskById(1));
+        Assert.NotNull(SignInParseXML.GetSignInByTimes(12, 7));
+        Assert.NotNull(PetParseXml.GetPetEntityById(80001));
+        Assert.NotEmpty(LandConfigParseXML.GetLandList("1_1_1"));
+        Assert.NotEmpty(LandConfigParseXML.GetLandList("200_1"));
+    }
+
+    [Fact]
+    public void UpdateUnpacksTheConfigsWritesTheVersionsAndDownloadsAgainOnlyForAChangedVersion()
+    {
+        World.Ready();
+        string keptPersistent = Host.PersistentDataPath;
+        string keptHost = Host.UrlHostMap["res.example"];
+        string persistent = Path.Combine(Path.GetTempPath(), "game-update-" + System.Guid.NewGuid().ToString("N"));
+        Directory.CreateDirectory(persistent);
+        var gets = new List<string>();
+        try
+        {
+            Host.PersistentDataPath = persistent;
+            using (var server = new Server.StubServer(resVersion: 7, codeVersion: 7))
+            {
+                server.Log = line => { lock (gets) if (line.StartsWith("http GET")) gets.Add(line); };
+                server.Start(0, 0, Path.Combine(Stand.Root, "data"));
+                Host.UrlHostMap["res.example"] = "127.0.0.1:" + server.HttpPort;
+
+                Update();
+                Assert.Contains(gets, g => g.EndsWith("xmlConfig.zip"));
+                Assert.Contains(gets, g => g.EndsWith(ResourcesUpdate.SERVER_CODE_DLL));
+                foreach (string file in Directory.GetFiles(Path.Combine(Stand.Root, "data", "Config")))
+                {
+                    Assert.Equal(File.ReadAllBytes(file), File.ReadAllBytes(Path.Combine(persistent, "Config", Path.GetFileName(file))));
+                }
+                string written = File.ReadAllText(persistent + ResourcesUpdate.LOCAL_PERSISTENT_VERSION_FILE);
+                ParseVersion.GetInstance().LoadVersion(written);
+                Assert.Equal(7, ParseVersion.GetInstance().GetResVersionNum());
+
+                gets.Clear();
+                Update();
+                Assert.DoesNotContain(gets, g => g.EndsWith("xmlConfig.zip"));
+                Assert.Contains(gets, g => g.EndsWith("ServerVersion.txt"));
+            }
+        }
+        finally
+        {
+            Host.PersistentDataPath = keptPersistent;
+            Host.UrlHostMap["res.example"] = keptHost;
+        }
+    }
+
+    // The LoadResources scene's update object again, as a new start would create it.
+    static void Update()
+    {
+        GameObject go = null;
+        Host.Build(() =>
+        {
+            go = new GameObject("ResourcesUpdate-again");
+            go.AddComponent<ParseVersion>();
+            var update = go.AddComponent<ResourcesUpdate>();
+            update.child = Blank.Widget("child", go.transform);
+            update.root = Blank.Widget("root", go.transform);
+        });
+        ResourcesUpdate resources = go.GetComponent<ResourcesUpdate>();
+        Assert.True(Host.RunUntil(() => resources.bundle != null && !resources.isLoadingCode, 300));
+        Object.Destroy(go);
+        Host.Frame();
+    }
+}
