@@ -93,6 +93,8 @@ public static partial class Scenes
             "SDKPlatformFactory", "SDKPlatformShare", "PlatformLogin", "HttpLogin", "ValidateManage",
             "GoLoginScene",
         }, 9);
+        // Under the kept object: PublicGameObject places its prompts beside itself, under its parent.
+        parseBaseXml.transform.parent = update.transform;
         parseBaseXml.SetActive(false);
         update.AddComponent<ParseVersion>();
         var manager = update.AddComponent<LocalResourceManager>();

@@ -143,6 +143,7 @@ public class LoginMediator : BaseMediator {
     public void TeldaLorRegisterUser() {
         GetLoginView().deviceName = SystemInfo.deviceUniqueIdentifier;
         GetLoginView().appkey = "teldaLor";
+        HttpLogin.GetInstance().checkLogin = JudgeTeldaLorUser;
         HttpLogin.GetInstance().SingInPressed(GetLoginView().deviceName, GetLoginView().appkey);
     }
     //判断是否是登录的平台用户

@@ -89,10 +89,8 @@ public class LoginRandomNameView : MonoBehaviour
 		strs = strText.Split(',');
 		first = strs[0].Split('|');
 		last = strs[1].Split('|');
-		// The int overload of Random.Range excludes the max, so Length-1 never picks the final
-		// entry; a list with one entry always yields index 0. Last name goes in front of first
-		// name.
-		playName.text = last[UnityEngine.Random.Range(0,last.Length-1)] + first[UnityEngine.Random.Range(0,first.Length-1)];
+		// Last name goes in front of first name.
+		playName.text = last[UnityEngine.Random.Range(0,last.Length)] + first[UnityEngine.Random.Range(0,first.Length)];
 	}
 	
 	public string  GetInputName ()

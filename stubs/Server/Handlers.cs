@@ -97,7 +97,8 @@ namespace Server
                     rs.status = (short)ResponseStatus.PLAYER_LOGIN_FAILED;
                     return;
                 }
-                found.reconnectId = NewReconnectId();
+                // The id stays until the next login: one lost connection makes the client send it twice
+                // (NetworkSocket's reconnect callback, then again on the status 5 of the resent request).
                 found.session = s;
                 s.account = found;
                 s.player = found.player;
