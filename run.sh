@@ -6,8 +6,8 @@ set -euo pipefail
 cd "$(dirname "$0")"
 dotnet build example/Example.csproj -v q -nologo >/dev/null
 dotnet build stubs/Server/Server.csproj -v q -nologo >/dev/null
-dotnet run --no-build --project stubs/Server -- --tcp 47100 --http 47180 --data data | sed -u 's/^/[server] /' &
+dotnet stubs/Server/bin/Debug/net10.0/Server.dll --tcp 47100 --http 47180 --data data > >(sed -u 's/^/[server] /') &
 server=$!
-trap 'kill $server 2>/dev/null; pkill -f "stubs/Server/bin/.*/Server" 2>/dev/null || true' EXIT
-sleep 3
-dotnet run --no-build --project example -- --tcp 47100 --http 47180 --data data "$@"
+trap 'kill $server 2>/dev/null || true' EXIT
+sleep 2
+dotnet example/bin/Debug/net10.0/Example.dll --tcp 47100 --http 47180 --data data "$@"
