@@ -450,6 +450,7 @@ namespace Server
                 Player p = s.player;
                 p.corn += Math.Max(rq.corns, 0);
                 p.lastScore = rq.score;
+                JudgePk(s);
                 p.scoreMax = Math.Max(p.scoreMax, rq.score);
                 p.distanceMax = Math.Max(p.distanceMax, rq.distance);
                 UseProps(s, rq.propDictionary);
@@ -574,6 +575,9 @@ namespace Server
                 if (p.applied.Contains(to.playerId)) { rs.status = 804; return; }
                 p.applied.Add(to.playerId);
                 NewMail(to, 1, 4, p.nickName + " wants to be your friend", p.nickName + " wants to be your friend.", p.playerId);
+                ApplayPushResponse asked = new ApplayPushResponse();
+                asked.friendId = p.playerId;
+                PushTo(to, asked);
             });
             On<ApplyReplyRequest, ApplyReplyResponse>((s, rq, rs) =>
             {
@@ -650,12 +654,25 @@ namespace Server
                     rs.status = (short)ResponseStatus.PK_FRIENDS_NOT_EXIST;
                     return;
                 }
-                if (p.challenged.TryGetValue(rq.friendId, out day) && day == Today())
+                int today = 0;
+                foreach (DateTime d in p.challenged.Values) if (d == Today()) today++;
+                if ((p.challenged.TryGetValue(rq.friendId, out day) && day == Today()) || today >= PkPerDay)
                 {
                     rs.status = (short)ResponseStatus.PK_FRIENDS_NOT_MEET_CONDITION;
                     return;
                 }
+                if (p.corn < PkCost)
+                {
+                    rs.status = (short)ResponseStatus.PK_NO_MONEY;
+                    return;
+                }
+                p.corn -= PkCost;
                 p.challenged[rq.friendId] = Today();
+                PkCountResponse count = new PkCountResponse();
+                count.curCount = today + 1;
+                count.maxCount = PkPerDay;
+                count.state = (byte)(today + 1 >= PkPerDay ? 1 : 0); // 1: no PK left today (FriendsListControl.canNotPk)
+                s.Send(count, 0);
                 Mail m = NewMail(friend, 1, 2, p.nickName + " challenges you", p.nickName + " scored " + p.lastScore + ". Can you beat it?", p.playerId);
                 m.senderScore = p.lastScore;
             });
@@ -672,12 +689,11 @@ namespace Server
                 }
                 p.mails.Remove(m);
                 AcceptPkPushResponse result = new AcceptPkPushResponse();
-                result.score = p.lastScore;
                 List<int> driver = Equipped(sender);
                 result.senderDriverId = driver.Count > 0 ? driver[0] : 0;
                 result.senderName = sender.nickName;
                 result.senderScore = m.senderScore;
-                s.Send(result, 0);
+                pkAccepted[p] = result;
             });
             On<PlayerRankingRequest, PlayerRankingResponse>((s, rq, rs) =>
             {
