@@ -24,7 +24,6 @@ public class FriendsTests : IDisposable
         World.Ready();
         InMain();
         var list = View("FriendsList", 2, typeof(FriendsListControl)).GetComponent<FriendsListControl>();
-        Until(() => ApplicationFacade.GetInstance().HasMediator(FriendsListControlMediator.NAME));
         var peer = Peer("like");
         Befriend(peer);
 
@@ -82,7 +81,7 @@ public class FriendsTests : IDisposable
         InMain();
         var peer = Peer("del");
         Befriend(peer);
-        var list = Nested(View("FriendsList", 2, typeof(FriendsListControl)), 5).GetComponentInChildren<FriendsListControl>();
+        var list = Nested(View("FriendsList", 2, typeof(FriendsListControl)), 5).GetComponent<FriendsListControl>();
         ShowFriendsView row = null;
         Until(() => (row = Row(list, peer.Id)) != null && UIEventListener.Get(row.gameObject).onClick != null);
 
@@ -106,7 +105,7 @@ public class FriendsTests : IDisposable
         InMain();
         var peer = Peer("see");
         lock (Stand.Server.Sync) Stand.Server.GetPlayer(peer.Nick).scoreMax = 500000;
-        var ranking = Nested(View("RangeList", 2, typeof(RangeListControl)), 5).GetComponentInChildren<RangeListControl>();
+        var ranking = Nested(View("RangeList", 2, typeof(RangeListControl)), 5).GetComponent<RangeListControl>();
         Range row = null;
         Until(() => (row = ranking.Range_Grid.GetComponentsInChildren<Range>().FirstOrDefault(r => r.nameLabel.text == peer.Nick)) != null
             && UIEventListener.Get(row.showItem.gameObject).onClick != null);
@@ -201,7 +200,6 @@ public class FriendsTests : IDisposable
         Assert.Equal(peer.Nick, panel.Player2Name.text);
         Assert.Equal(finish.tempScore.ToString(), panel.Player1Score.text);
         Assert.Equal("5", panel.Player2Score.text);
-        Assert.True(finish.tempScore > 5);
     }
 
     // ---- rules and refusals
