@@ -1,41 +1,50 @@
-// The host's part for the friend, ranking and PK views: their prefabs as the engine would make them
-// from the files, where the script is not named like the prefab or looks up more than blank widgets.
+// The host's part for the friend, ranking and PK views: the friend and ranking rows, whose scripts are
+// not named after their prefabs, what the find-friend and player-info pop-ups hold beyond blank
+// widgets, and the tip these views show (Prefab/Common/MsgTips).
 using System;
 using UnityEngine;
 
 public static partial class Scenes
 {
-    /// <summary>Friend and ranking rows and the tip these views show, whose scripts are not named after their prefabs.</summary>
     static Type[] PrefabsOfFriends(string path)
     {
         switch (path)
         {
-            case "Prefab/Common/MsgTips": return new[] { typeof(MsgTipsItem) };
             case "Prefab/Test_Range_Friend/showFriendDetails": return new[] { typeof(ShowFriendsView) };
             case "Prefab/Test_Range_Friend/RangeDetails": return new[] { typeof(Range) };
+            case "Prefab/Friend/AddFriends": return new[] { typeof(AddFriendsPrefab), typeof(FindFriendView) };
+            case "Prefab/Friend/SeePlayerInfo": return new[] { typeof(SeePlayerInfoPrefab), typeof(SeePlayerInfoView) };
+            case "Prefab/Common/MsgTips": return new[] { typeof(MsgTipsItem) };
         }
         return null;
     }
+}
 
-    /// <summary>The find-friend pop-up: the found name sits in its own panel; the add button has an icon child.</summary>
-    static GameObject PrefabAddFriends()
+/// <summary>
+/// Layout of Prefab/Friend/AddFriends: 18 slots, the found name (slot 1) in its own panel, an icon in
+/// the add button (slot 3). Runs before FindFriendView's Awake.
+/// </summary>
+public class AddFriendsPrefab : MonoBehaviour
+{
+    void Awake()
     {
-        GameObject view = Blank.View("AddFriends", 18);
-        GameObject[] slots = view.GetComponent<GetCommponent>().defaultGameObject;
-        slots[1].transform.parent = Blank.Widget("PlayerInfo", view.transform).transform;
+        GetCommponent holder = GetComponent<GetCommponent>();
+        GameObject[] slots = holder.defaultGameObject;
+        Array.Resize(ref slots, 18);
+        for (int i = 16; i < slots.Length; i++) slots[i] = Blank.Widget(name + "_" + i, transform);
+        holder.defaultGameObject = slots;
+        slots[1].transform.parent = Blank.Widget("PlayerInfo", transform).transform;
         Blank.Widget("Icon", slots[3].transform);
-        view.AddComponent<FindFriendView>();
-        return view;
     }
+}
 
-    /// <summary>Another player's info: the button holds its caption sprite "BtnName" and a "Label".</summary>
-    static GameObject PrefabSeePlayerInfo()
+/// <summary>Layout of Prefab/Friend/SeePlayerInfo: the button (slot 7) holds "BtnName" and "Label". Runs before SeePlayerInfoView's Awake.</summary>
+public class SeePlayerInfoPrefab : MonoBehaviour
+{
+    void Awake()
     {
-        GameObject view = Blank.View("SeePlayerInfo", 12);
-        Transform btn = view.GetComponent<GetCommponent>().defaultGameObject[7].transform;
+        Transform btn = GetComponent<GetCommponent>().defaultGameObject[7].transform;
         Blank.Widget("BtnName", btn);
         Blank.Widget("Label", btn);
-        view.AddComponent<SeePlayerInfoView>();
-        return view;
     }
 }

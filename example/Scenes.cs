@@ -123,9 +123,6 @@ public static partial class Scenes
     public static UnityEngine.Object Prefab(string path)
     {
         string name = path.Substring(path.LastIndexOf('/') + 1);
-        // A prefab laid out beyond blank widgets comes from a method named "Prefab" + its name.
-        MethodInfo build = typeof(Scenes).GetMethod("Prefab" + name, BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public, null, Type.EmptyTypes, null);
-        if (build != null) return (UnityEngine.Object)build.Invoke(null, null);
         Type[] scripts = null;
         foreach (MethodInfo m in typeof(Scenes).GetMethods(BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public))
         {
