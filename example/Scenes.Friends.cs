@@ -1,6 +1,6 @@
 // The host's part for the friend, ranking and PK views: the friend and ranking rows, whose scripts are
 // not named after their prefabs, what the find-friend and player-info pop-ups hold beyond blank
-// widgets, and the tip these views show (Prefab/Common/MsgTips).
+// widgets.
 using System;
 using UnityEngine;
 
@@ -14,7 +14,6 @@ public static partial class Scenes
             case "Prefab/Test_Range_Friend/RangeDetails": return new[] { typeof(Range) };
             case "Prefab/Friend/AddFriends": return new[] { typeof(AddFriendsPrefab), typeof(FindFriendView) };
             case "Prefab/Friend/SeePlayerInfo": return new[] { typeof(SeePlayerInfoPrefab), typeof(SeePlayerInfoView) };
-            case "Prefab/Common/MsgTips": return new[] { typeof(MsgTipsItem) };
         }
         return null;
     }

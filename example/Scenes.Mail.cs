@@ -1,6 +1,6 @@
 // The host's part for the mail area: Prefab/Mail/Mail (MailView), MailTitle (MailTitleView) and
 // MailContent (MailContentView) are found by name; this adds what their files hold beyond blank
-// widgets, the reward icon they show (Prefab/Main/Icon) and the tip of a claim (Prefab/Common/MsgTips).
+// widgets, the reward icon they show (Prefab/Main/Icon).
 using System;
 using UnityEngine;
 
@@ -13,7 +13,6 @@ public static partial class Scenes
             case "Prefab/Mail/MailTitle": return new[] { typeof(MailTitlePrefab), typeof(MailTitleView) };
             case "Prefab/Mail/MailContent": return new[] { typeof(MailContentPrefab), typeof(MailContentView) };
             case "Prefab/Main/Icon": return new[] { typeof(AwardIcon) };
-            case "Prefab/Common/MsgTips": return new[] { typeof(MsgTipsItem) };
         }
         return null;
     }
