@@ -13,14 +13,16 @@ public static partial class Scenes
     public static readonly List<string> Entered = new List<string>();
 
     /// <summary>
-    /// Points the engine at the data folder and a fresh persistent folder, the URL hosts and the
-    /// socket at the server stand-in on this machine, and answers scene loads and prefab loads.
+    /// Points the engine at the data folder and a fresh persistent folder (which keeps PlayerPrefs,
+    /// as the device does), the URL hosts and the socket at the server stand-in on this machine,
+    /// and answers scene loads and prefab loads.
     /// </summary>
     public static void Install(string dataDir, string persistentDir, int tcpPort, int httpPort)
     {
         Host.StreamingAssetsPath = Path.Combine(dataDir, "StreamingAssets");
         Host.PersistentDataPath = persistentDir;
         Directory.CreateDirectory(persistentDir);
+        Host.PlayerPrefsFile = Path.Combine(persistentDir, "PlayerPrefs.txt");
         foreach (string host in new[] { "res.example", "login.example", "pay.example", "trade.example" })
         {
             Host.UrlHostMap[host] = "127.0.0.1:" + httpPort;
@@ -117,12 +119,13 @@ public static partial class Scenes
     /// <summary>
     /// A prefab: the scripts a "PrefabsOf..." method of this class names for its path, else the
     /// game's script named like the prefab, or like it with "View" (as ".../SignIn" holds
-    /// SignInView), on a view with blank widgets; null for art, which the engine stand-in answers
-    /// with a blank placeholder.
+    /// SignInView), on a view with blank widgets; a sound under Audio/ is its clip; null for other
+    /// art, which the engine stand-in answers with a blank placeholder.
     /// </summary>
     public static UnityEngine.Object Prefab(string path)
     {
         string name = path.Substring(path.LastIndexOf('/') + 1);
+        if (path.StartsWith("Audio/")) return new AudioClip { name = name };
         Type[] scripts = null;
         foreach (MethodInfo m in typeof(Scenes).GetMethods(BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public))
         {
