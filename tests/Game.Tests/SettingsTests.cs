@@ -99,6 +99,8 @@ public class SettingsTests
         SettingsStage();
         SettingCtrl bar = SettingsBar();
         AudioMngr audio = AudioMngr.GetInstance();
+        Assert.True(audio.bgMusic.isPlaying);
+        Assert.Equal("menu", audio.bgMusic.clip.name);
         SettingsClick(bar.setBtn);
         Assert.Equal("Zhujiemian06_Bth", bar.bgBtn.GetComponent<UISprite>().spriteName);
         Assert.Equal("Zhujiemian05_Bth", bar.efbtn.GetComponent<UISprite>().spriteName);
