@@ -142,8 +142,6 @@ public static partial class Scenes
             if (t == null || !typeof(MonoBehaviour).IsAssignableFrom(t)) return null;
             scripts = new[] { t };
         }
-        GameObject view = Blank.View(name, 16, scripts);
-        if (path == "Prefab/Common/MsgTips") view.tag = AllPrefabsInfo.TIPS; // CommonMesgTips keeps one tip by this tag
-        return view;
+        return Blank.View(name, 16, scripts);
     }
 }
