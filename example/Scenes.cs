@@ -115,15 +115,20 @@ public static partial class Scenes
     }
 
     /// <summary>
-    /// A prefab: the scripts a "PrefabsOf..." method of this class names for its path, else the
-    /// game's script named like the prefab, or like it with "View" (as ".../SignIn" holds
-    /// SignInView), on a view with blank widgets; null for art, which the engine stand-in answers
-    /// with a blank placeholder.
+    /// A prefab: the object a "PrefabOf..." method of this class builds whole for its path, else
+    /// the scripts a "PrefabsOf..." method names for it, else the game's script named like the
+    /// prefab, or like it with "View" (as ".../SignIn" holds SignInView), on a view with blank
+    /// widgets; null for art, which the engine stand-in answers with a blank placeholder.
     /// </summary>
     public static UnityEngine.Object Prefab(string path)
     {
         string name = path.Substring(path.LastIndexOf('/') + 1);
         Type[] scripts = null;
+        foreach (MethodInfo m in typeof(Scenes).GetMethods(BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public))
+        {
+            GameObject built = m.Name.StartsWith("PrefabOf") ? (GameObject)m.Invoke(null, new object[] { path }) : null;
+            if (built != null) return built;
+        }
         foreach (MethodInfo m in typeof(Scenes).GetMethods(BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public))
         {
             if (scripts == null && m.Name.StartsWith("PrefabsOf"))

@@ -1,5 +1,7 @@
 // Stand-in for the Unity engine's ray casting (Ray, RaycastHit, RaycastHit2D, Physics, Physics2D) and
-// LayerMask (Unity 4.x/5.0 API). There is no physics engine here: every ray cast misses.
+// LayerMask (Unity 4.x/5.0 API). There is no physics engine here: every ray cast misses, unless the host
+// answers 2D ray casts through Physics2D.RaycastAnswer as the physics engine would.
+using System;
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -56,10 +58,15 @@ namespace UnityEngine
     {
         public const int DefaultRaycastLayers = -5;
 
-        /// No 2D physics world: the ray hits nothing, so the result's collider is null.
+        /// NOT a Unity member: the host's answer to a 2D ray cast (origin, direction, distance, layerMask), as
+        /// the physics engine would give it from the scene's colliders; null: every ray misses.
+        public static Func<Vector2, Vector2, float, int, RaycastHit2D> RaycastAnswer;
+
+        /// No 2D physics world: the host's answer, else the ray hits nothing (the result's collider is null).
         public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction, float distance = Mathf.Infinity, int layerMask = DefaultRaycastLayers)
         {
-            return new RaycastHit2D();
+            Func<Vector2, Vector2, float, int, RaycastHit2D> answer = RaycastAnswer;
+            return answer != null ? answer(origin, direction, distance, layerMask) : new RaycastHit2D();
         }
     }
 
