@@ -13,9 +13,11 @@ public class RunTests : IDisposable
 {
     static bool grounded;
 
-    /// <summary>No run scene, ray answer or world spoiling outlives a test.</summary>
+    /// <summary>No run scene, ray answer, owned buff or pet outlives a test.</summary>
     public void Dispose()
     {
+        UserInfos.GetInstance().buffDictId.Remove(40004);
+        UserInfos.GetInstance().PlayPetNowId = 0;
         Physics2D.RaycastAnswer = null;
         Time.timeScale = 1;
         Host.LoadScene("AfterRun");
@@ -141,25 +143,28 @@ public class RunTests : IDisposable
     }
 
     [Fact]
-    public void TheRoadLaysTheStartPiecesThenThePiecesEachMapListsAndTheNextMapWhenTheCarNears()
+    public void TheRoadLaysTheStartPiecesThenThePiecesAndItemsEachMapListsAndTheNextMapWhenTheCarNears()
     {
-        CarControlor car = RunEnter();
+        RunMenu();
+        RunEquip(10001, 20002);
+        UserInfos.GetInstance().isNewPlayer = true; // a first run is always on the dusk land (theme 1)
+        Application.LoadLevel("TestGame");
+        CarControlor car = RunStarted();
         GameObject[] parents = GameObject.FindGameObjectWithTag("NewLand").GetComponent<GetCommponent>().defaultGameObject;
         Transform land = parents[0].transform;
-        int type = GameController.instance.landAndBgType;
-        Func<string, float, float, bool> laid = (name, x, y) => Enumerable.Range(0, land.childCount).Select(land.GetChild)
-            .Any(t => t.name == name + "(Clone)" && Mathf.Abs(t.localPosition.x - x) < 0.01f && Mathf.Abs(t.localPosition.y - y) < 0.01f);
-        string start = new[] { "", "Dusk_land_Mid_1", "Malu_land_Mid_1", "Haibin_land_Mid_1" }[type];
+        Func<Transform, string, float, float, Transform> at = (parent, name, x, y) => Enumerable.Range(0, parent.childCount).Select(parent.GetChild)
+            .FirstOrDefault(t => t.name == name + "(Clone)" && Mathf.Abs(t.localPosition.x - x) < 0.01f && Mathf.Abs(t.localPosition.y - y) < 0.01f);
         for (int i = 0; i < 10; i++)
         {
-            Assert.True(laid(start, -11.52f + 3 * i, new[] { 0, -2.01f, -2.2f, -2f }[type]), "start piece " + i);
+            Assert.True(at(land, "Dusk_land_Mid_1", -11.52f + 3 * i, -2.01f) != null, "start piece " + i);
         }
 
-        // The first map's pieces from 0; the next map's after the first map's last piece.
+        // Each map's pieces from the last piece of the one before (the first from 0); the third
+        // once the car is within 14 of the second's last piece.
         float offset = 0;
-        foreach (string map in new[] { type + "_1_1", type + "_1_2", type + "_2_1" })
+        foreach (string map in new[] { "1_1_1", "1_1_2", "1_2_1" })
         {
-            if (map.EndsWith("_2_1"))
+            if (map == "1_2_1")
             {
                 car.transform.position = new Vector3(offset - 13, 1, car.transform.position.z);
                 Host.RunFrames(3);
@@ -168,13 +173,28 @@ public class RunTests : IDisposable
             foreach (RandomLand piece in LandConfigParseXML.GetLandList(map))
             {
                 last = piece.x / 100f + offset;
-                Assert.True(laid(piece.resource, last, -piece.y / 100f + 3.2f + (piece.resource == "b" ? 0.8f : 0)), map + " " + piece.resource + " at " + last);
+                Assert.True(at(land, piece.resource, last, -piece.y / 100f + 3.2f + (piece.resource == "b" ? 0.8f : 0)) != null, map + " " + piece.resource + " at " + last);
             }
             offset = last;
         }
-        Transform corns = parents[3].transform;
-        RandomlandElement corn = LandConfigParseXML.GetLandElement(type + "_1_2").First(e => e.type == 2);
-        Assert.Contains(Enumerable.Range(0, corns.childCount).Select(corns.GetChild), t => Mathf.Abs(t.localPosition.x - (corn.x / 100f + LandConfigParseXML.GetLandList(type + "_1_1").Last().x / 100f)) < 0.01f);
+
+        // 1_1_2's items: a corn, a random prop (RandomEventInGame) and a named one, after 1_1_1's last piece.
+        float start = LandConfigParseXML.GetLandList("1_1_1").Last().x / 100f;
+        foreach (RandomlandElement item in LandConfigParseXML.GetLandElement("1_1_2"))
+        {
+            float x = item.x / 100f + start, y = -item.y / 100f + 3.2f;
+            if (item.type == 2)
+            {
+                Assert.True(at(parents[3].transform, "CommonCorn", x, y + 0.73f) != null, "corn at " + x);
+                continue;
+            }
+            Transform prop = at(parents[2].transform, "ExtraProp", x, y + 0.5f);
+            Assert.True(prop != null, "prop at " + x);
+            Assert.Equal(LayerMask.NameToLayer("Prop"), prop.gameObject.layer);
+            int id = prop.GetComponent<AwardPropInGame>().GetPropId();
+            if (item.type == 5) Assert.Equal(40012, id);
+            else Assert.InRange(id, 40010, 40014);
+        }
     }
 
     [Fact]
@@ -337,8 +357,7 @@ public class RunTests : IDisposable
         UIEventListener.Get(fly.carFlyIcon.gameObject).onClick(fly.carFlyIcon.gameObject);
         Host.RunFrames(2);
         Assert.True(car.isFly);
-        Assert.Equal(1, GameBuff.GetInstance().startGameFlyCarState);
-        UserInfos.GetInstance().buffDictId.Remove(40004);
+        Assert.Equal(1, TaskConfig.GetInstance().GetTaskDict()[21]);
     }
 
     [Fact]
@@ -353,6 +372,5 @@ public class RunTests : IDisposable
         Pet pet = UnityEngine.Object.FindObjectsOfType<Pet>().Single();
         Assert.Equal(car.transform.position.x - 1.7f, pet.transform.position.x, 2);
         Assert.Equal(car.transform.position.y + 1.3f, pet.transform.position.y, 2);
-        UserInfos.GetInstance().PlayPetNowId = 0;
     }
 }
