@@ -29,6 +29,7 @@ public static partial class Scenes
         CoreConstant.PORT = tcpPort;
         Host.SceneLoaded = Build;
         Host.PrefabFactory = Prefab;
+        Host.AndroidCall += DevicePay;
     }
 
     /// <summary>The boot scene: its one object holds ChinaMobileLogin.</summary>

@@ -1,7 +1,8 @@
 // Stand-in for the Unity engine's Android bridge AndroidJavaClass/AndroidJavaObject (Unity 4.x/5.0 API). There
 // is no Java VM (device SDKs are not here): each Call and GetStatic is recorded in AndroidJavaObject.Calls for the
 // host to read, and answers with the type's default (GetStatic<AndroidJavaObject> gives a new recording object
-// named "<class>.<field>", e.g. "com.unity3d.player.UnityPlayer.currentActivity").
+// named "<class>.<field>", e.g. "com.unity3d.player.UnityPlayer.currentActivity"); Host.AndroidCall lets the host
+// answer a call as the device's native code would.
 using System;
 using System.Collections.Generic;
 
@@ -52,6 +53,7 @@ namespace UnityEngine
         {
             var r = new Record { target = className, member = member, args = args ?? new object[0] };
             lock (Calls) Calls.Add(r);
+            if (Host.AndroidCall != null) Host.AndroidCall(r);
         }
     }
 

@@ -54,6 +54,8 @@ namespace UnityEngine
         public static Func<string, Object> PrefabFactory;
         /// Called with every log line (Debug.Log*, script exceptions).
         public static Action<string> Log;
+        /// Called with every recorded Android call, so the host can answer as the device's native code would.
+        public static Action<AndroidJavaObject.Record> AndroidCall;
 
         // ---- input for the next frame (cleared after each frame, except MousePosition)
 
