@@ -18,11 +18,9 @@ public static partial class Scenes
             case "Prefab/Main/Shop/Sale_CornDetails": return new[] { typeof(BuyCornView) };
             case "Prefab/Main/Shop/Sale_DiamondDetails": return new[] { typeof(BuyDiamondView) };
             case "Prefab/Main/Corn_Diamond_Sale": return new[] { typeof(CornDiamondPopWindow) };
-            case "Prefab/Pay/PayUI": return new[] { typeof(PayUIView) };
-            case "Prefab/Pay/ChinaMobilePay": return new[] { typeof(ChinaMobilePayView) };
             case "Prefab/Common/ConfirmBuyWindow": return new[] { typeof(ConfirmBuyView) };
             case "Prefab/Common/ConfirmBuyBuffWindow": return new[] { typeof(ConfirmBuyBuffView) };
-            case "Prefab/Main/Equipment/Player": return new[] { typeof(PlayerEquipmentView) };
+            case "Prefab/Main/Equipment/Player": return new[] { typeof(EquipmentPanelLayout), typeof(PlayerEquipmentView) };
             case "Prefab/Main/Equipment/EquipmentItems": return new[] { typeof(ClickEquipmentItem) };
             case "Prefab/Main/ShowPlayerProp": return new[] { typeof(showPlayerProp) };
             case "Prefab/Common/MsgTips": return new[] { typeof(MsgTipsItem) };
@@ -43,5 +41,24 @@ public static partial class Scenes
             paid = (int)JsonMapper.ToObject(http.GetStringAsync(check).Result)["code"] == 200;
         }
         SDKPlatformFactory.GetInstance().gameObject.SendMessage("SDKPayCallBack", paid ? "true" : "false");
+    }
+}
+
+/// <summary>
+/// The equipment panel's layout (Prefab/Main/Equipment/Player), set before the panel's own Awake reads
+/// it: 28 widgets in its list, and the price label, currency icon and buy button (widgets 1 to 3)
+/// under one parent, which the panel hides for an owned item.
+/// </summary>
+public class EquipmentPanelLayout : MonoBehaviour
+{
+    void Awake()
+    {
+        GetCommponent list = GetComponent<GetCommponent>();
+        GameObject[] widgets = new GameObject[28];
+        Array.Copy(list.defaultGameObject, widgets, list.defaultGameObject.Length);
+        for (int i = list.defaultGameObject.Length; i < widgets.Length; i++) widgets[i] = Blank.Widget(name + "_" + i, transform);
+        list.defaultGameObject = widgets;
+        Transform line = Blank.Widget("PriceLine", transform).transform;
+        for (int i = 1; i <= 3; i++) widgets[i].transform.parent = line;
     }
 }

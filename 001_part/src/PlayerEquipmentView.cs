@@ -194,6 +194,7 @@ public class PlayerEquipmentView : MonoBehaviour
                 ApplicationFacade.GetInstance().RegisterMediator(new PlayerEquipmentViewMediator(PlayerEquipmentViewMediator.NAME, this));
                 break;
             case 4:
+                ApplicationFacade.GetInstance().RegisterMediator(new BuffEquipmentMediator(BuffEquipmentMediator.NAME, this));
                 break;
         }
     }

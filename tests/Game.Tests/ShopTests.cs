@@ -29,10 +29,12 @@ public class ShopTests
         return Blank.Widget("ShopMenu", Blank.Widget("Panel", camera).transform);
     }
 
-    static void Close(GameObject menu)
+    // Back to the start screen, as the main menu's back button goes: the scene's views and pop-ups go.
+    static void Close()
     {
-        UnityEngine.Object.Destroy(menu.transform.parent.gameObject);
-        Host.RunFrames(1);
+        Application.LoadLevel("LoginStart");
+        Assert.True(Host.RunUntil(() => UnityEngine.Object.FindObjectsOfType<GetMainView>().Length == 1, 100), "the start screen did not open");
+        Host.RunFrames(2);
     }
 
     // The corn/diamond pop-up of the main menu (MainStartGameControl's Corn_Diamond_Sale).
@@ -90,18 +92,26 @@ public class ShopTests
         }
         finally
         {
-            Close(menu);
+            Close();
         }
     }
 
     // The diamond pack 2001 (10 diamonds for 1 RMB) through the pay window's WeChat button.
-    static PayUIView PayForTenDiamonds(GameObject menu)
+    static PayUIView PayForTenDiamonds(CornDiamondPopWindow sale)
     {
-        BuyDiamondView pack = Sale(menu).DiamondGrid.GetComponentsInChildren<BuyDiamondView>()[0];
+        BuyDiamondView pack = sale.DiamondGrid.GetComponentsInChildren<BuyDiamondView>()[0];
         Click(pack.buyDiamondBtn);
         PayUIView pay = Shown<PayUIView>();
         Click(pay.weChatPay);
         return pay;
+    }
+
+    // The order exists once the server has the request: the player pays it before the device's SDK answers.
+    static void PayTheNewOrder(string before)
+    {
+        DateTime end = DateTime.UtcNow.AddSeconds(5);
+        while (Stand.Server.LastTradeNo == before && DateTime.UtcNow < end) System.Threading.Thread.Sleep(5);
+        Assert.True(Stand.Server.MarkPaid(Stand.Server.LastTradeNo), "no order");
     }
 
     [Fact]
@@ -111,18 +121,49 @@ public class ShopTests
         try
         {
             string before = Stand.Server.LastTradeNo;
-            PayUIView pay = PayForTenDiamonds(menu);
-            // The order exists once the server has the request; the player pays it before the SDK answers.
-            DateTime end = DateTime.UtcNow.AddSeconds(5);
-            while (Stand.Server.LastTradeNo == before && DateTime.UtcNow < end) System.Threading.Thread.Sleep(5);
-            Assert.True(Stand.Server.MarkPaid(Stand.Server.LastTradeNo));
+            PayUIView pay = PayForTenDiamonds(Sale(menu));
+            PayTheNewOrder(before);
             Assert.True(Host.RunUntil(() => UserInfos.GetInstance().diamondNum == 30, 300), "the diamonds did not arrive");
             Assert.Equal(30, ServerDiamonds());
             Assert.True(pay == null, "the pay window stayed open");
         }
         finally
         {
-            Close(menu);
+            Close();
+        }
+    }
+
+    [Fact]
+    public void OnACarrierPlatformTheCarrierPayWindowBuysTheDiamonds()
+    {
+        GameObject menu = ShopMenu(500, 20);
+        PlatformUserInfos platform = PlatformUserInfos.GetInstance();
+        int type = platform.currentPlatformType;
+        try
+        {
+            // As after the carrier SDK login (ChinaMobileLogin.SDKLoginCallBack).
+            platform.currentPlatformType = BaseSDKPlatform.SDK_TYPE_CHINAMOBLIE;
+            platform.isPlatformLogin = true;
+            platform.platformType = CNString2.ChinaMobile;
+            string before = Stand.Server.LastTradeNo;
+            BuyDiamondView pack = Sale(menu).DiamondGrid.GetComponentsInChildren<BuyDiamondView>()[0];
+            Click(pack.buyDiamondBtn);
+            ChinaMobilePayView pay = Shown<ChinaMobilePayView>();
+            Click(pay.messagePay);
+            PayTheNewOrder(before);
+            Assert.True(Host.RunUntil(() => UserInfos.GetInstance().diamondNum == 30, 300), "the diamonds did not arrive");
+            Assert.True(AndroidJavaObject.Calls.Any(c => c.member == "gotoPay" && (string)c.args[0] == "2001"), "no carrier pay call");
+            Assert.True(pay == null, "the pay window stayed open");
+        }
+        finally
+        {
+            platform.currentPlatformType = type;
+            platform.isPlatformLogin = false;
+            platform.platformType = null;
+            // A device keeps its platform: the carrier SDK goes with the platform, as its pay window's close does.
+            SDKPlatformFactory.GetInstance().platformType = BaseSDKPlatform.SDK_TYPE_INIT;
+            UnityEngine.Object.Destroy(SDKPlatformFactory.GetInstance().GetComponent<ChinaMobileSDKPlatform>());
+            Close();
         }
     }
 
@@ -131,10 +172,12 @@ public class ShopTests
     {
         GameObject menu = ShopMenu(500, 20);
         Action<AndroidJavaObject.Record> device = Host.AndroidCall;
+        Action<string> log = Stand.Server.Log;
         try
         {
             // The device's pay SDK answers not paid: the player is told, no diamonds.
-            PayForTenDiamonds(menu);
+            CornDiamondPopWindow sale = Sale(menu);
+            PayForTenDiamonds(sale);
             Assert.True(Host.RunUntil(() => Told(CNString2.PayFailure), 100), "no failure shown");
             Assert.Equal(20, UserInfos.GetInstance().diamondNum);
             UnityEngine.Object.Destroy(Shown<PayUIView>().gameObject);
@@ -142,15 +185,16 @@ public class ShopTests
 
             // A device that reports success for an order nobody paid: the trade check answers not
             // paid seven times, the player is told the top-up failed, and nothing is added.
-            Host.AndroidCall = call => SDKPlatformFactory.GetInstance().gameObject.SendMessage("SDKPayCallBack", "true");
+            Host.AndroidCall = call =>
+            {
+                if (call.member == "weixinpay") SDKPlatformFactory.GetInstance().gameObject.SendMessage("SDKPayCallBack", "true");
+            };
             int checks = 0;
-            Action<string> log = Stand.Server.Log;
             Stand.Server.Log = line => { if (line.Contains("checkTrade?orderNo=" + Stand.Server.LastTradeNo)) System.Threading.Interlocked.Increment(ref checks); };
-            PayForTenDiamonds(menu);
+            PayForTenDiamonds(sale);
             Assert.True(Host.RunUntil(() => Told(CNString2.WaitingValidate), 100), "no validation started");
             Assert.True(Host.RunUntil(() => Told("充值失败!"), 400), "no failure shown");
             Host.RunFrames(60);
-            Stand.Server.Log = log;
             Assert.Equal(7, checks);
             Assert.Equal(20, UserInfos.GetInstance().diamondNum);
             Assert.Equal(20, ServerDiamonds());
@@ -159,7 +203,152 @@ public class ShopTests
         finally
         {
             Host.AndroidCall = device;
-            Close(menu);
+            Stand.Server.Log = log;
+            Close();
+        }
+    }
+
+    // The equipment panel as MainStartGameControl opens it (the driver, car or wheel button), with
+    // the equipped items the main menu read from GetMainView.
+    static PlayerEquipmentView Equipment(GameObject menu, int type)
+    {
+        foreach (PlayerPropVO vo in UserInfos.GetInstance().tempPlayerPropVO)
+        {
+            if (vo.isEquiped != 1) continue;
+            switch (NewPropParseXML.GetPropById(vo.propId).propType)
+            {
+                case 1: UserInfos.GetInstance().driverNowPropId = vo.propId; break;
+                case 2: UserInfos.GetInstance().carNowPropId = vo.propId; break;
+                case 3: UserInfos.GetInstance().wheelNowPropId = vo.propId; break;
+            }
+        }
+        PlayerEquipmentView view = NGUITools.AddChild(menu, ResManager.Load("Prefab/Main/Equipment/Player")).GetComponent<PlayerEquipmentView>();
+        view.Start2(type);
+        Host.RunFrames(2);
+        return view;
+    }
+
+    static ClickEquipmentItem Row(PlayerEquipmentView view, int propId)
+    {
+        return view.Grid.GetComponentsInChildren<ClickEquipmentItem>().Single(r => r.itemId == propId);
+    }
+
+    static PlayerPropVO ServerProp(int propId)
+    {
+        lock (Stand.Server.Sync)
+        {
+            PlayerPropVO vo;
+            return Stand.Server.GetPlayer(World.Device).props.TryGetValue(propId, out vo) ? vo : null;
+        }
+    }
+
+    static int Count(int propId)
+    {
+        PlayerPropVO vo = ServerProp(propId);
+        return vo == null ? 0 : vo.count;
+    }
+
+    [Fact]
+    public void BuyingADriverUnlocksItForItsPriceAndClosingThePanelEquipsItAndTooFewDiamondsAreRefused()
+    {
+        GameObject menu = ShopMenu(7000, 20);
+        try
+        {
+            PlayerEquipmentView view = Equipment(menu, 1);
+            // 10004 costs 50 diamonds: the panel offers the top-up instead of the purchase.
+            Click(Row(view, 10004).propName);
+            Click(view.buyBtn);
+            Assert.Equal("[b]钻石不足，是否需要更多钻石？[-]", Shown<MoneyIsNotEnough>().content.text);
+            Assert.Empty(UnityEngine.Object.FindObjectsOfType<ConfirmBuyView>());
+
+            // 10002 costs 2000 corn.
+            Click(Row(view, 10002).propName);
+            Click(view.buyBtn);
+            Click(Shown<ConfirmBuyView>().yes);
+            Assert.True(Host.RunUntil(() => UserInfos.GetInstance().buyedProp(10002), 300), "the driver was not bought");
+            Assert.True(Host.RunUntil(() => Told("购买成功！角色司机2已解锁。"), 10), "no success shown");
+            Assert.Equal(5000, UserInfos.GetInstance().cornNum);
+            Assert.Equal(20, ServerDiamonds());
+            Assert.False(Row(view, 10002).isBuyed);
+            Assert.Empty(UnityEngine.Object.FindObjectsOfType<ConfirmBuyView>());
+
+            // Closing the panel equips the previewed driver (HandleProp0 3_1).
+            Click(view.closeBtn);
+            Assert.True(Host.RunUntil(() => UserInfos.GetInstance().hasBuyedPropId == 10002, 300), "the driver was not equipped");
+            Assert.Equal(1, ServerProp(10002).isEquiped);
+            Assert.Equal(0, ServerProp(10001).isEquiped);
+        }
+        finally
+        {
+            Close();
+        }
+    }
+
+    // The main menu's buff shop (LoadShopList, a scene object of Main holding the row grid).
+    static LoadShopList BuffShop(GameObject menu)
+    {
+        LoadShopList[] inScene = UnityEngine.Object.FindObjectsOfType<LoadShopList>();
+        if (inScene.Length > 0) return inScene[0];
+        GameObject shop = Blank.View("ShopList", 1, typeof(LoadShopList));
+        shop.transform.parent = menu.transform;
+        Host.RunFrames(2);
+        return shop.GetComponent<LoadShopList>();
+    }
+
+    static ShopListView ShopRow(LoadShopList shop, int propId)
+    {
+        return shop.Grid.GetComponentsInChildren<ShopListView>().Single(r => r.propId == propId);
+    }
+
+    [Fact]
+    public void BuyingABuffInTheShopEquipsItAndTooLittleCornIsRefused()
+    {
+        GameObject menu = ShopMenu(1000, 20);
+        try
+        {
+            int had = Count(40001), had2 = Count(40002);
+            LoadShopList shop = BuffShop(menu);
+            int shown = int.Parse(ShopRow(shop, 40001).countLabel.text);
+            Click(ShopRow(shop, 40001).buyBtn);
+            Assert.True(Host.RunUntil(() => Told("购买成功，小车发光+1！"), 300), "the buff was not bought and equipped");
+            Assert.Equal(500, UserInfos.GetInstance().cornNum);
+            Assert.Equal(had + 1, Count(40001));
+            Assert.Equal(1, ServerProp(40001).isEquiped);
+            Assert.Equal((shown + 1).ToString(), ShopRow(shop, 40001).countLabel.text);
+
+            // 500 corn left for a 500 corn buff: the shop offers more corn instead.
+            Click(ShopRow(shop, 40002).buyBtn);
+            Assert.Equal("[b]玉米不足，是否需要更多玉米？[-]", Shown<MoneyIsNotEnough>().content.text);
+            Host.RunFrames(10);
+            Assert.Equal(had2, Count(40002));
+        }
+        finally
+        {
+            Close();
+        }
+    }
+
+    [Fact]
+    public void TheBuffPanelBuysTheCountThePlayerTypes()
+    {
+        GameObject menu = ShopMenu(3000, 20);
+        try
+        {
+            int had = Count(40001);
+            TempValue.GetInstance().clickInBuffTimes = 1;
+            PlayerEquipmentView view = Equipment(menu, 4);
+            view.isInput.GetComponent<UIInput>().value = "2";
+            Click(view.buyBtn);
+            ConfirmBuyBuffView confirm = Shown<ConfirmBuyBuffView>();
+            Assert.Equal(40001, confirm.Id);
+            Assert.Equal(2, confirm.Count);
+            Click(confirm.yes);
+            Assert.True(Host.RunUntil(() => UserInfos.GetInstance().cornNum == 2000, 300), "the buffs were not bought");
+            Assert.Equal(had + 2, Count(40001));
+        }
+        finally
+        {
+            Close();
         }
     }
 }
