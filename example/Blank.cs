@@ -29,6 +29,7 @@ public static class Blank
         go.AddComponent<TweenAlpha>().enabled = false;
         go.AddComponent<SpriteRenderer>();
         go.AddComponent<Animator>();
+        go.AddComponent<Animation>();
         go.AddComponent<AudioSource>();
         return go;
     }

@@ -137,6 +137,6 @@ public static partial class Scenes
             if (t == null || !typeof(MonoBehaviour).IsAssignableFrom(t)) return null;
             scripts = new[] { t };
         }
-        return Blank.View(name, 16, scripts);
+        return Blank.View(name, 41, scripts);
     }
 }

@@ -1618,7 +1618,7 @@ public class MainStartGameControl : MonoBehaviour
     }
 
     //设置宠物图片
-    void SetPet()
+    public void SetPet()
     {
         UISpriteAnimation sprityAniamtion = PetIcon.GetComponent<UISpriteAnimation>();
 

@@ -42,6 +42,7 @@ public class MainStartGameMediator : BaseMediator
         AddToHandlerFunList(GetMainViewNotification.SingleAchievementRequest, SingleAchievementRequestHandler);
         AddToHandlerFunList(GetMainViewNotification.SingleGiftBagFinishRequest, SingleGiftBagFinishRequestHandler);
         AddToHandlerFunList(GetMainViewNotification.OpenSpecialUI, OpenASpecialUI);
+        AddToHandlerFunList(EquipmentsNotification.SelectedPetView, SelectedPetHandler);
 
 		return new List<string>(HandlerFun.Keys);
 	}
@@ -101,6 +102,17 @@ public class MainStartGameMediator : BaseMediator
         {
             GetMainStartGameControl().IsShowTaskRedPoint(0);
         }
+    }
+
+    /// <summary>
+    /// The server's answer to the pet chosen in the pet panel: the pet it holds in play (the one
+    /// chosen, or the one kept when it refuses the choice) is shown on the main screen.
+    /// </summary>
+    private void SelectedPetHandler(object value)
+    {
+        SelectedPetResponse response = value as SelectedPetResponse;
+        UserInfos.GetInstance().PlayPetNowId = response.SelectedPetID;
+        GetMainStartGameControl().SetPet();
     }
 
     private void ShowMailRedPointsHandler(object value)

@@ -11,6 +11,15 @@ public class PetView : MonoBehaviour
     public Action petResetState;
     public Action setMainInterfacePet;
 
+    /// <summary>
+    /// The player's choice in the panel: that pet becomes the one in play. MainStartGameControl
+    /// sends it to the server when it closes the panel.
+    /// </summary>
+    public void SelectPet(int petId)
+    {
+        UserInfos.GetInstance().PlayPetNowId = petId;
+    }
+
     public void DestorySelf()
     {
         if (setMainInterfacePet != null)

@@ -825,8 +825,9 @@ namespace Server
             s.Send(push, 0);
         }
 
-        // Role or car upgrade by the grade config (currency 1 corn, 2 diamonds): status 1 top grade or not
-        // owned, 2 not enough corn, 3 not enough diamonds. Reaching an upgrade gift's grade makes it claimable.
+        // Role or car upgrade by the grade config (currency 1 corn, 2 diamonds); the row of the current grade
+        // holds the cost of the next one, as UpgradeView shows it: status 1 top grade or not owned, 2 not
+        // enough corn, 3 not enough diamonds. Reaching an upgrade gift's grade makes it claimable.
         byte Upgrade(Session s, int propId, string file, string idAttribute, out short status)
         {
             Player p = s.player;
@@ -837,18 +838,20 @@ namespace Server
                 status = 1;
                 return 0;
             }
-            Dictionary<string, string> next = null;
+            Dictionary<string, string> now = null, next = null;
             foreach (Dictionary<string, string> row in config.Rows(file))
             {
-                if (ServerConfig.Int(row, idAttribute) == propId && ServerConfig.Int(row, "grade") == have.grade + 1) next = row;
+                if (ServerConfig.Int(row, idAttribute) != propId) continue;
+                if (ServerConfig.Int(row, "grade") == have.grade) now = row;
+                if (ServerConfig.Int(row, "grade") == have.grade + 1) next = row;
             }
             if (next == null)
             {
                 status = 1;
                 return have.grade;
             }
-            int cost = ServerConfig.Int(next, "costNum");
-            bool diamonds = ServerConfig.Int(next, "currency") == 2;
+            int cost = ServerConfig.Int(now, "costNum");
+            bool diamonds = ServerConfig.Int(now, "currency") == 2;
             if (diamonds ? p.diamonds < cost : p.corn < cost)
             {
                 status = (short)(diamonds ? 3 : 2);
