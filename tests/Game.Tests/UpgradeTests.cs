@@ -27,8 +27,8 @@ public class UpgradeTests
         if (control == null)
         {
             Host.Build(() => control = Blank.View("MainStartGameControl", 41, typeof(MainStartGameControl)).GetComponent<MainStartGameControl>());
-            Host.RunFrames(1);
         }
+        Assert.True(Host.RunUntil(() => ApplicationFacade.GetInstance().HasMediator(MainStartGameMediator.NAME), 5));
         try
         {
             body(control);
