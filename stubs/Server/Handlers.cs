@@ -178,7 +178,8 @@ namespace Server
                 int type, id, num;
                 if (reward.Length >= 3 && int.TryParse(reward[0], out type) && int.TryParse(reward[1], out id) && int.TryParse(reward[2], out num))
                 {
-                    GiveReward(p, type, id, num, null, null);
+                    // A task's reward names corn by id 1 and diamonds by id 2 (as PlayerTaskView reads it).
+                    GiveReward(p, id == 1 ? 5 : id == 2 ? 6 : type, id, num, null, null);
                 }
             });
             On<ClickAchievementItemRequest, ClickAchievementItemResponse>((s, rq, rs) =>
