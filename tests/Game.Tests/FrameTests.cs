@@ -4,7 +4,7 @@ using Xunit;
 
 public class FrameTests
 {
-    static byte[] Frame(byte module, byte cmd, short status, byte[] body)
+    internal static byte[] Frame(byte module, byte cmd, short status, byte[] body)
     {
         var ms = new MemoryStream();
         var w = new BinaryWriter(ms);
