@@ -15,7 +15,9 @@ public static partial class Scenes
         GameObject sale = Slot(menu, 27, Blank.View("Corn_Diamond_Sale", 5, typeof(CornDiamondPopWindow)));
         sale.SetActive(false);
         Slot(menu, 16, Blank.View("goo", 0, typeof(GameView)));
-        Slot(menu, 18, Blank.View("midRightShop", 1, typeof(LoadShopList)));
+        // The buff shop list sits four levels under the menu, where it places its money prompt.
+        Transform shop = Blank.Widget("ScrollView", Blank.Widget("Panel", menu.GetComponent<GetCommponent>().defaultGameObject[18].transform).transform).transform;
+        Blank.View("ShopList", 1, typeof(LoadShopList)).transform.parent = shop;
 
         // Tabs: slot 2 the ranking, slot 3 the friends; child 1/0/1 is the ranking background.
         GameObject tabs = Slot(menu, 23, Blank.View("TabFriendAndRange", 4, typeof(FriendAndRangController)));

@@ -46,7 +46,7 @@ public static partial class Scenes
 
 /// <summary>
 /// The equipment panel's layout (Prefab/Main/Equipment/Player), set before the panel's own Awake reads
-/// it: 28 widgets in its list, and the price label, currency icon and buy button (widgets 1 to 3)
+/// it: at least 28 widgets in its list, and the price label, currency icon and buy button (widgets 1 to 3)
 /// under one parent, which the panel hides for an owned item.
 /// </summary>
 public class EquipmentPanelLayout : MonoBehaviour
@@ -54,7 +54,7 @@ public class EquipmentPanelLayout : MonoBehaviour
     void Awake()
     {
         GetCommponent list = GetComponent<GetCommponent>();
-        GameObject[] widgets = new GameObject[28];
+        GameObject[] widgets = new GameObject[Math.Max(28, list.defaultGameObject.Length)];
         Array.Copy(list.defaultGameObject, widgets, list.defaultGameObject.Length);
         for (int i = list.defaultGameObject.Length; i < widgets.Length; i++) widgets[i] = Blank.Widget(name + "_" + i, transform);
         list.defaultGameObject = widgets;

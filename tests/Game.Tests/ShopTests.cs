@@ -1,25 +1,38 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
 
 public class ShopTests
 {
-    // The main menu as the player enters it (GetMainView's button), the player's money set on both
-    // sides, and a panel a few levels under the UI camera, where the menu's pop-ups are placed.
+    // The main menu as the player enters it from the start screen (GetMainView's button), the
+    // player's money set on both sides, and a panel a few levels under the UI camera, where the
+    // menu's pop-ups are placed.
     static GameObject ShopMenu(int corn, int diamonds)
     {
         World.Ready();
         if (Application.loadedLevelName != "Main")
         {
+            Application.LoadLevel("LoginStart");
+            Host.RunFrames(2);
             GetMainView start = UnityEngine.Object.FindObjectsOfType<GetMainView>()[0];
             Click(start.mainViewBtn);
             Assert.True(Host.RunUntil(() => Application.loadedLevelName == "Main", 300), "the main menu did not open");
             Host.RunFrames(2);
         }
+        UserInfos u = UserInfos.GetInstance();
         lock (Stand.Server.Sync)
         {
             Server.Player p = Stand.Server.GetPlayer(World.Device);
+            shopKept = new ShopKept
+            {
+                money = new[] { p.corn, p.diamonds, u.cornNum, u.diamondNum },
+                ids = new[] { u.driverNowPropId, u.carNowPropId, u.wheelNowPropId, u.hasBuyedPropId },
+                serverProps = p.props.Values.Select(ShopCopy).ToList(),
+                clientProps = u.tempPlayerPropVO.Select(ShopCopy).ToList(),
+                buffs = new Dictionary<int, int>(u.buffDictId),
+            };
             p.corn = corn;
             p.diamonds = diamonds;
         }
@@ -29,12 +42,47 @@ public class ShopTests
         return Blank.Widget("ShopMenu", Blank.Widget("Panel", camera).transform);
     }
 
-    // Back to the start screen, as the main menu's back button goes: the scene's views and pop-ups go.
+    // What ShopMenu found of the World player: its money and its owned and equipped props (buffs
+    // included) on both sides, which Close puts back for the tests that follow.
+    class ShopKept
+    {
+        public int[] money, ids;
+        public List<PlayerPropVO> serverProps, clientProps;
+        public Dictionary<int, int> buffs;
+    }
+
+    static ShopKept shopKept;
+
+    static PlayerPropVO ShopCopy(PlayerPropVO vo)
+    {
+        return new PlayerPropVO { propId = vo.propId, count = vo.count, isEquiped = vo.isEquiped, grade = vo.grade };
+    }
+
+    // Back to the start screen, as the main menu's back button goes: the scene's views and pop-ups go,
+    // and the player is as ShopMenu found it.
     static void Close()
     {
         Application.LoadLevel("LoginStart");
         Assert.True(Host.RunUntil(() => UnityEngine.Object.FindObjectsOfType<GetMainView>().Length == 1, 100), "the start screen did not open");
         Host.RunFrames(2);
+        UserInfos u = UserInfos.GetInstance();
+        lock (Stand.Server.Sync)
+        {
+            Server.Player p = Stand.Server.GetPlayer(World.Device);
+            p.corn = shopKept.money[0];
+            p.diamonds = shopKept.money[1];
+            p.props.Clear();
+            foreach (PlayerPropVO vo in shopKept.serverProps) p.props[vo.propId] = ShopCopy(vo);
+        }
+        u.cornNum = shopKept.money[2];
+        u.diamondNum = shopKept.money[3];
+        u.driverNowPropId = shopKept.ids[0];
+        u.carNowPropId = shopKept.ids[1];
+        u.wheelNowPropId = shopKept.ids[2];
+        u.hasBuyedPropId = shopKept.ids[3];
+        u.tempPlayerPropVO = shopKept.clientProps.Select(ShopCopy).ToList();
+        u.buffDictId.Clear();
+        foreach (KeyValuePair<int, int> buff in shopKept.buffs) u.buffDictId.Add(buff.Key, buff.Value);
     }
 
     // The corn/diamond pop-up of the main menu (MainStartGameControl's Corn_Diamond_Sale).
