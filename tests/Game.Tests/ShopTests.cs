@@ -332,17 +332,6 @@ public class ShopTests
         }
     }
 
-    // The main menu's buff shop (LoadShopList, a scene object of Main holding the row grid).
-    static LoadShopList BuffShop(GameObject menu)
-    {
-        LoadShopList[] inScene = UnityEngine.Object.FindObjectsOfType<LoadShopList>();
-        if (inScene.Length > 0) return inScene[0];
-        GameObject shop = Blank.View("ShopList", 1, typeof(LoadShopList));
-        shop.transform.parent = menu.transform;
-        Host.RunFrames(2);
-        return shop.GetComponent<LoadShopList>();
-    }
-
     static ShopListView ShopRow(LoadShopList shop, int propId)
     {
         return shop.Grid.GetComponentsInChildren<ShopListView>().Single(r => r.propId == propId);
@@ -351,11 +340,12 @@ public class ShopTests
     [Fact]
     public void BuyingABuffInTheShopEquipsItAndTooLittleCornIsRefused()
     {
-        GameObject menu = ShopMenu(1000, 20);
+        ShopMenu(1000, 20);
         try
         {
             int had = Count(40001), had2 = Count(40002);
-            LoadShopList shop = BuffShop(menu);
+            // The main menu's buff shop (a scene object of Main holding the row grid).
+            LoadShopList shop = Shown<LoadShopList>();
             int shown = int.Parse(ShopRow(shop, 40001).countLabel.text);
             Click(ShopRow(shop, 40001).buyBtn);
             Assert.True(Host.RunUntil(() => Told("购买成功，小车发光+1！"), 300), "the buff was not bought and equipped");
