@@ -36,8 +36,6 @@ public static partial class Scenes
         {
             case "Prefab/Main/ShowPlayerProp": return new[] { typeof(showPlayerProp) };
             case "Prefab/Test_Range_Friend/RangeDetails": return new[] { typeof(Range) };
-            case "Prefab/StoryAnim/StoryAnim": return new Type[0];
-            case "Prefab/Game/GuidePaying": return new[] { typeof(GuidePayNewView) };
             case "Prefab/Main/SignInSystem/SignInItem": return new[] { typeof(SignInItemLayout), typeof(SignInItemView) };
             case "Prefab/GetReward/getRewardItem": return new[] { typeof(GetRewardItemLayout), typeof(GetRewardItem) };
             case "Prefab/Main/Task/NewTask": return new[] { typeof(PlayerTaskNewView) };

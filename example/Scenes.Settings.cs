@@ -11,9 +11,7 @@ public static partial class Scenes
         {
             case "Prefab/StoryAnim/StoryAnim": return new[] { typeof(StoryAnimPrefab) };
             case "Prefab/Game/GuidePaying": return new[] { typeof(GuidePayNewView) };
-            case "Prefab/Main/ShowPlayerProp": return new[] { typeof(showPlayerProp) };
             case "Prefab/Main/Corn_Diamond_Sale": return new[] { typeof(CornDiamondPopWindow) };
-            case "Prefab/Main/GiftBagSystem/GiftBag": return new[] { typeof(GiftBagView) };
         }
         return null;
     }

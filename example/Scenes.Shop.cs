@@ -22,7 +22,6 @@ public static partial class Scenes
             case "Prefab/Common/ConfirmBuyBuffWindow": return new[] { typeof(ConfirmBuyBuffView) };
             case "Prefab/Main/Equipment/Player": return new[] { typeof(EquipmentPanelLayout), typeof(PlayerEquipmentView) };
             case "Prefab/Main/Equipment/EquipmentItems": return new[] { typeof(ClickEquipmentItem) };
-            case "Prefab/Main/ShowPlayerProp": return new[] { typeof(showPlayerProp) };
             case "Prefab/Common/MsgTips": return new[] { typeof(MsgTipsItem) };
         }
         return null;

@@ -8,7 +8,6 @@ public static partial class Scenes
     {
         switch (path)
         {
-            case "Prefab/Main/ShowPlayerProp": return new[] { typeof(showPlayerProp) };
             case "Prefab/Main/Equipment/EquipmentItems": return new[] { typeof(ClickEquipmentItem) };
             case "Prefab/Main/PetSystem/Pet": return new[] { typeof(PetView) };
             case "Prefab/Common/MsgTips": return new[] { typeof(MsgTipsItem) };

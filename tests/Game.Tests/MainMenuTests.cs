@@ -313,6 +313,27 @@ public class MainMenuTests
     public void AFinishedGiftBagPushShowsThePromptAndTheGiftIsClaimedOnce()
     {
         World.Ready();
+        // Gifts other tests finished are put back to unfinished until the end, so the prompt starts off.
+        List<Action> restore = new List<Action>();
+        lock (Stand.Server.Sync)
+        {
+            Server.Player p = MainMenuPlayer();
+            foreach (GiftTopUpVO x in p.topUpGifts.Where(x => x.state == 1)) { x.state = 0; restore.Add(() => x.state = 1); }
+            foreach (GiftUpgradeVO x in p.upgradeGifts.Where(x => x.state == 1)) { x.state = 0; restore.Add(() => x.state = 1); }
+            foreach (GiftGameVO x in p.gameGifts.Where(x => x.state == 1)) { x.state = 0; restore.Add(() => x.state = 1); }
+        }
+        try
+        {
+            MainMenuGiftClaim();
+        }
+        finally
+        {
+            lock (Stand.Server.Sync) restore.ForEach(r => r());
+        }
+    }
+
+    static void MainMenuGiftClaim()
+    {
         InMainMenu(menu =>
         {
             GiftGameVO g;

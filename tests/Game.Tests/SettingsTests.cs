@@ -9,8 +9,8 @@ using Xunit;
 /// sharing (ShareGameToPlatfom, RewardShare -> SDKPlatformShare -> the device's share SDK), the pay
 /// guide (GamMediator, MainStartGameControl -> GuidePayNewView/Mediator -> OpenSpecialUI ->
 /// MainStartGameMediator; GoToSpecialUI) and the common pop-ups (CommonMesgTips, MaskPanel,
-/// MoneyIsNotEnough). The views are built here as the Main and GameOver scenes hold them, on a stage
-/// scene of their own.
+/// MoneyIsNotEnough). The menu is the Main scene's; the other views are built here as the Main and
+/// GameOver scenes hold them, on a stage scene of their own.
 /// </summary>
 public class SettingsTests
 {
@@ -45,18 +45,8 @@ public class SettingsTests
         }
         SettingsClick(SettingsOne<GetMainView>().mainViewBtn);
         Assert.True(Host.RunUntil(() => Application.loadedLevelName == "Main", 300), "no main view data");
-        SettingsStage();
-        GameObject menu = null;
-        Host.Build(() =>
-        {
-            menu = Blank.View("1_MainMenu", 38);
-            menu.tag = "MainMenu";
-            menu.GetComponent<GetCommponent>().defaultGameObject[37].AddComponent<Animation>();
-            menu.AddComponent<MainStartGameControl>();
-            Blank.View("goo", 0, typeof(GameView)).transform.parent = menu.transform;
-        });
         Host.RunFrames(1);
-        return menu.GetComponent<MainStartGameControl>();
+        return SettingsOne<MainStartGameControl>();
     }
 
     // The settings bar under the UI camera; its list slides out to (0, -100), the about page starts hidden.
@@ -286,7 +276,7 @@ public class SettingsTests
         GuidePayNewView guide = SettingsOne<GuidePayNewView>();
         Assert.Same(menu.transform, guide.transform.parent);
         Assert.Equal(0, CarConfig.GetInstance().carDeathTimes);
-        Assert.Equal("SettingsStage", Application.loadedLevelName);
+        Assert.Equal("Main", Application.loadedLevelName);
         SpecialUI type = guide.openSpecialUIType;
         Assert.Equal(type, GuidePayManage.GetInstance().specialUI);
         Assert.Contains(type == SpecialUI.CarUI ? "换一辆车" : "换一个角色", guide.content.text);
