@@ -169,6 +169,7 @@ namespace UnityEngine
             objects.Clear();
             behaviours.Clear();
             startQueue.Clear();
+            queued.Clear();
             coroutines.Clear();
             invokes.Clear();
             destroyQueue.Clear();
@@ -204,6 +205,8 @@ namespace UnityEngine
         internal static readonly List<GameObject> objects = new List<GameObject>();
         internal static readonly List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
         internal static readonly List<MonoBehaviour> startQueue = new List<MonoBehaviour>();
+        // The scripts in startQueue, looked up without a walk through the list.
+        static readonly HashSet<MonoBehaviour> queued = new HashSet<MonoBehaviour>(ReferenceEqualityComparer.Instance);
         internal static readonly List<Coroutine> coroutines = new List<Coroutine>();
         internal static readonly List<InvokeEntry> invokes = new List<InvokeEntry>();
         static readonly List<KeyValuePair<Object, double>> destroyQueue = new List<KeyValuePair<Object, double>>();
@@ -358,6 +361,8 @@ namespace UnityEngine
 
         static void CallAll(string name)
         {
+            // Destroyed scripts leave the list here, not one by one as they go.
+            behaviours.RemoveAll(b => b.m_destroyed);
             foreach (MonoBehaviour b in behaviours.ToArray())
             {
                 if (b.m_started && b.m_live && !b.m_destroyed) Send(b, name);
@@ -421,7 +426,7 @@ namespace UnityEngine
             {
                 b.m_live = true;
                 Send(b, "OnEnable");
-                if (!b.m_started && !ContainsRef(startQueue, b)) startQueue.Add(b);
+                if (!b.m_started && queued.Add(b)) startQueue.Add(b);
             }
             else if (!want && b.m_live)
             {
@@ -437,6 +442,7 @@ namespace UnityEngine
             {
                 MonoBehaviour[] list = startQueue.ToArray();
                 startQueue.Clear();
+                queued.Clear();
                 foreach (MonoBehaviour b in list)
                 {
                     if (b.m_started || !b.m_live || b.m_destroyed) continue;
@@ -628,8 +634,7 @@ namespace UnityEngine
 
         static void Forget(MonoBehaviour b)
         {
-            RemoveRef(behaviours, b);
-            RemoveRef(startQueue, b);
+            if (queued.Remove(b)) RemoveRef(startQueue, b);
             StopCoroutines(b);
             foreach (InvokeEntry e in invokes)
                 if ((object)e.owner == b) e.cancelled = true;

@@ -96,6 +96,33 @@ public class MainMenuTests
         }
     }
 
+    /// <summary>
+    /// Runs a test with the world player's finished, unclaimed tasks, achievements and gift bags (other
+    /// areas' runs and upgrades finish some) put back to unfinished, so the menu's red points and prompts
+    /// start off; they are finished again afterwards.
+    /// </summary>
+    static void MainMenuNoneFinished(Action test)
+    {
+        List<Action> restore = new List<Action>();
+        lock (Stand.Server.Sync)
+        {
+            Server.Player p = MainMenuPlayer();
+            foreach (PlayerTaskVO x in p.tasks.Where(x => x.state == 1)) { x.state = 0; restore.Add(() => x.state = 1); }
+            foreach (AchievementVO x in p.achievements.Where(x => x.status == 1)) { x.status = 0; restore.Add(() => x.status = 1); }
+            foreach (GiftTopUpVO x in p.topUpGifts.Where(x => x.state == 1)) { x.state = 0; restore.Add(() => x.state = 1); }
+            foreach (GiftUpgradeVO x in p.upgradeGifts.Where(x => x.state == 1)) { x.state = 0; restore.Add(() => x.state = 1); }
+            foreach (GiftGameVO x in p.gameGifts.Where(x => x.state == 1)) { x.state = 0; restore.Add(() => x.state = 1); }
+        }
+        try
+        {
+            test();
+        }
+        finally
+        {
+            lock (Stand.Server.Sync) restore.ForEach(r => r());
+        }
+    }
+
     static SignInItemView SignInDay(SignInView view, int day)
     {
         return view.SignInGrid.GetComponentsInChildren<SignInItemView>().First(i => i.itemId == day);
@@ -192,7 +219,7 @@ public class MainMenuTests
     public void AFinishedTaskPushLightsTheRedPointAndItsRewardIsClaimed()
     {
         World.Ready();
-        InMainMenu(menu =>
+        MainMenuNoneFinished(() => InMainMenu(menu =>
         {
             PlayerTaskVO t;
             lock (Stand.Server.Sync)
@@ -214,7 +241,7 @@ public class MainMenuTests
             int reward = TaskParseXml.GetTaskById(t.taskId).rewardList[2];
             Assert.True(Host.RunUntil(() => TaskConfig.GetInstance().currentTaskList.First(x => x.taskId == t.taskId).state == 2 && U.cornNum == corn + reward, 100));
             Assert.Equal(2, t.state);
-        });
+        }));
     }
 
     [Fact]
@@ -229,7 +256,7 @@ public class MainMenuTests
             claimed.curNum = claimed.targetNum;
             claimed.state = 2;
         }
-        InMainMenu(menu =>
+        MainMenuNoneFinished(() => InMainMenu(menu =>
         {
             Probe probe = Probe.Listen(GetMainViewNotification.TASK00);
             try
@@ -249,14 +276,14 @@ public class MainMenuTests
             {
                 probe.Stop();
             }
-        });
+        }));
     }
 
     [Fact]
     public void AFinishedAchievementPushShowsThePromptAndItsRewardIsClaimed()
     {
         World.Ready();
-        InMainMenu(menu =>
+        MainMenuNoneFinished(() => InMainMenu(menu =>
         {
             AchievementVO a;
             lock (Stand.Server.Sync)
@@ -280,7 +307,7 @@ public class MainMenuTests
             Assert.True(Host.RunUntil(() => row.CompleteIcon.gameObject.activeSelf && U.cornNum == corn + reward, 100));
             Assert.Equal(2, U.achievementList.First(x => x.achievementId == a.achievementId).status);
             Assert.Equal(2, a.status);
-        });
+        }));
     }
 
     [Fact]
@@ -294,7 +321,7 @@ public class MainMenuTests
             claimed = MainMenuPlayer().achievements[2];
             claimed.status = 2;
         }
-        InMainMenu(menu =>
+        MainMenuNoneFinished(() => InMainMenu(menu =>
         {
             MainMenuClick(menu.AchievementBtn);
             Host.RunFrames(2);
@@ -306,35 +333,14 @@ public class MainMenuTests
             }
             Assert.Equal(0, open.status);
             Assert.Equal(corn, U.cornNum);
-        });
+        }));
     }
 
     [Fact]
     public void AFinishedGiftBagPushShowsThePromptAndTheGiftIsClaimedOnce()
     {
         World.Ready();
-        // Gifts other tests finished are put back to unfinished until the end, so the prompt starts off.
-        List<Action> restore = new List<Action>();
-        lock (Stand.Server.Sync)
-        {
-            Server.Player p = MainMenuPlayer();
-            foreach (GiftTopUpVO x in p.topUpGifts.Where(x => x.state == 1)) { x.state = 0; restore.Add(() => x.state = 1); }
-            foreach (GiftUpgradeVO x in p.upgradeGifts.Where(x => x.state == 1)) { x.state = 0; restore.Add(() => x.state = 1); }
-            foreach (GiftGameVO x in p.gameGifts.Where(x => x.state == 1)) { x.state = 0; restore.Add(() => x.state = 1); }
-        }
-        try
-        {
-            MainMenuGiftClaim();
-        }
-        finally
-        {
-            lock (Stand.Server.Sync) restore.ForEach(r => r());
-        }
-    }
-
-    static void MainMenuGiftClaim()
-    {
-        InMainMenu(menu =>
+        MainMenuNoneFinished(() => InMainMenu(menu =>
         {
             GiftGameVO g;
             lock (Stand.Server.Sync)
@@ -374,7 +380,7 @@ public class MainMenuTests
             {
                 probe.Stop();
             }
-        });
+        }));
     }
 
     [Fact]
