@@ -23,7 +23,10 @@ public class RunTests : IDisposable
         Host.LoadScene("AfterRun");
     }
 
-    /// <summary>The main menu as the player reaches it: LoginStart's button and the GetMainView answer.</summary>
+    /// <summary>
+    /// The main menu as the player reaches it: LoginStart's button and the GetMainView answer, then
+    /// the menu's Start (it equips the owned driver, car and buffs and sends its own requests).
+    /// </summary>
     static void RunMenu()
     {
         World.Ready();
@@ -32,15 +35,19 @@ public class RunTests : IDisposable
         GetMainView menu = UnityEngine.Object.FindObjectsOfType<GetMainView>().First();
         UIEventListener.Get(menu.mainViewBtn.gameObject).onClick(menu.mainViewBtn.gameObject);
         Assert.True(Host.RunUntil(() => Application.loadedLevelName == "Main", 300), "no main menu");
+        Assert.True(Host.RunUntil(() => ApplicationFacade.GetInstance().HasMediator(MainStartGameMediator.NAME), 5), "the menu did not start");
+        Host.RunFrames(5);
     }
 
     /// <summary>
-    /// What the menu leaves for a run: the equipped driver and car, and the last run's state
-    /// cleared as the game-over and menu screens clear it (FinishGameMediator.CleanGameData,
-    /// MainStartGameControl.CleanSkillStatus).
+    /// What the menu leaves for a run: the equipped driver and car, no buff or pet (a test adds
+    /// those it needs), and the last run's state cleared as the game-over and menu screens clear
+    /// it (FinishGameMediator.CleanGameData, MainStartGameControl.CleanSkillStatus).
     /// </summary>
     static void RunEquip(int driver, int car)
     {
+        UserInfos.GetInstance().buffDictId.Clear();
+        UserInfos.GetInstance().PlayPetNowId = 0;
         UserInfos.GetInstance().driverNowPropId = driver;
         UserInfos.GetInstance().carNowPropId = car;
         CarConfig.GetInstance().driverIcon = NewPropParseXML.GetPropById(driver).icon;
@@ -113,8 +120,7 @@ public class RunTests : IDisposable
     {
         RunMenu();
         RunEquip(10001, 20001);
-        GameObject view = Blank.View("GameView", 1, typeof(GameView));
-        Host.Frame();
+        GameObject view = UnityEngine.Object.FindObjectsOfType<GameView>().Single().gameObject; // the menu's start button
         UIEventListener.Get(view).onClick(view);
 
         Assert.True(Host.RunUntil(() => Application.loadedLevelName == "TestGame", 700), "the run was not entered");
