@@ -40,16 +40,27 @@ public class RunTests : IDisposable
     }
 
     /// <summary>
-    /// What the menu leaves for a run: the equipped driver and car, no buff or pet (a test adds
-    /// those it needs), and the last run's state cleared as the game-over and menu screens clear
-    /// it (FinishGameMediator.CleanGameData, MainStartGameControl.CleanSkillStatus).
+    /// What the menu leaves for a run: the equipped driver and car with their properties as the
+    /// menu sets them (MainStartGameControl.ShowPlayerProp), no buff or pet (a test adds those it
+    /// needs), the last run's state cleared as the game-over and menu screens clear it
+    /// (FinishGameMediator.CleanGameData, MainStartGameControl.CleanSkillStatus), and the maps per
+    /// road difficulty as the config parse counts them (ParseXMLManager.StartParseXML; a kick-off's
+    /// UserInfos.ClearAll drops them with the player's data).
     /// </summary>
     static void RunEquip(int driver, int car)
     {
         UserInfos.GetInstance().buffDictId.Clear();
         UserInfos.GetInstance().PlayPetNowId = 0;
         UserInfos.GetInstance().driverNowPropId = driver;
+        UserInfos.GetInstance().UpdateRoleProperty(driver);
+        CarConfig.GetInstance().playerProp_flyTime = NewPropParseXML.GetPropById(driver).value;
         UserInfos.GetInstance().carNowPropId = car;
+        UserInfos.GetInstance().UpdateCarProperty(car);
+        CarConfig.GetInstance().reduceCarProp_pauseTime = NewPropParseXML.GetPropById(car).value;
+        for (int difficulty = 1; difficulty <= 5; difficulty++)
+        {
+            UserInfos.GetInstance().roadType_Count[difficulty] = 2;
+        }
         CarConfig.GetInstance().driverIcon = NewPropParseXML.GetPropById(driver).icon;
         CarConfig.GetInstance().carIcon = NewPropParseXML.GetPropById(car).icon;
         GameBuff.GetInstance().CleanBuffStatus();
