@@ -26,6 +26,23 @@ static class RunEnd
         UIEventListener.Get(start.mainViewBtn.gameObject).onClick(start.mainViewBtn.gameObject);
         Assert.True(Host.RunUntil(() => Application.loadedLevelName == "Main", 300));
     }
+
+    /// <summary>The pause window as GamePause.ShowPauseGUI opens it in a run (the buff panel it looks up beside it).</summary>
+    public static GamePausePop PauseWindow()
+    {
+        Application.LoadLevel("TestGame");
+        Host.Frame();
+        new GameObject("ShowBuff").tag = "ShowBuff";
+        GameObject root = new GameObject("UIRoot");
+        GamePausePop pop = NGUITools.AddChild(root, ResManager.Load("Prefab/Game/GamePauseWindow")).GetComponent<GamePausePop>();
+        Host.Frame();
+        return pop;
+    }
+
+    public static void Click(Component widget)
+    {
+        UIEventListener.Get(widget.gameObject).onClick(widget.gameObject);
+    }
 }
 
 public class RunEndTests
@@ -63,5 +80,34 @@ public class RunEndTests
 
         UIEventListener.Get(view.backBtn.gameObject).onClick(view.backBtn.gameObject);
         Assert.True(Host.RunUntil(() => Application.loadedLevelName == "Main", 30));
+    }
+
+    [Fact]
+    public void GivingUpARunFromThePauseWindowReportsTheUsedBuffsAndGoesToMain()
+    {
+        RunEnd.Ready();
+        Server.Player player = Stand.Server.GetPlayer(World.Device);
+        lock (Stand.Server.Sync) player.props[40006] = new PlayerPropVO { propId = 40006, count = 2 };
+        GameBuff.GetInstance().superProtectState = 1;
+        var answer = Probe.Listen(GameNotification.GiveUpGame);
+        RunEnd.Click(RunEnd.PauseWindow().exit);
+        Host.Frame();
+        RunEnd.Click(RunEnd.Find<ExitGame>().yes);
+        Assert.True(Host.RunUntil(() => Application.loadedLevelName == "Main", 100));
+        answer.Stop();
+        Assert.Single(answer.Got);
+        lock (Stand.Server.Sync) Assert.Equal(1, player.props[40006].count);
+        GameBuff.GetInstance().superProtectState = 0;
+    }
+
+    [Fact]
+    public void RestartingARunGivesItUpAndMarksTheNextForTheMainMenu()
+    {
+        RunEnd.Ready();
+        RunEnd.Click(RunEnd.PauseWindow().restart);
+        Host.Frame();
+        RunEnd.Click(RunEnd.Find<RestartGame>().yes);
+        Assert.True(UserInfos.GetInstance().isRestartGame);
+        Assert.True(Host.RunUntil(() => Application.loadedLevelName == "Main", 100));
     }
 }
