@@ -1,6 +1,7 @@
 // The host's part for the end of a run: the GameOver scene and the prefabs of pause, revive, give-up
 // and the in-run pieces whose script is not named after the prefab.
 using System;
+using UnityEngine;
 
 public static partial class Scenes
 {
@@ -16,5 +17,26 @@ public static partial class Scenes
             case "Prefab/Game/GamePauseWindow": return new[] { typeof(GamePausePop) };
         }
         return null;
+    }
+
+    /// <summary>The run-end prefabs that are more than a script on blank widgets.</summary>
+    static GameObject PrefabOfRunEnd(string path)
+    {
+        // The revive windows are found by their tags when a bought life closes them.
+        if (path == "Prefab/Game/BuyLifeRestart")
+        {
+            return Tagged(Blank.View("BuyLifeRestart", 4, typeof(BuyLifeRestartView)), "BuyLifeRestart");
+        }
+        if (path == "Prefab/Game/DiamondIsNotEnoughToBuyLife")
+        {
+            return Tagged(Blank.View("DiamondIsNotEnoughToBuyLife", 3, typeof(DiamondIsNotEnoughToBuyLife)), "DiamondIsNotEnough");
+        }
+        return null;
+    }
+
+    static GameObject Tagged(GameObject go, string tag)
+    {
+        go.tag = tag;
+        return go;
     }
 }

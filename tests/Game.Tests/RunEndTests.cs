@@ -16,6 +16,9 @@ static class RunEnd
     {
         World.Ready();
         if (UserInfos.GetInstance().tempPlayerPropVO != null) return;
+        System.Func<string, Object> prefabs = Host.PrefabFactory;
+        System.Reflection.MethodInfo runEnd = typeof(Scenes).GetMethod("PrefabOfRunEnd", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic);
+        Host.PrefabFactory = path => path == "Prefab/Car/RunCar" ? RunCar() : (GameObject)runEnd.Invoke(null, new object[] { path }) ?? prefabs(path);
         if (Application.loadedLevelName != "LoginStart")
         {
             Application.LoadLevel("LoginStart");
@@ -37,6 +40,162 @@ static class RunEnd
         GamePausePop pop = NGUITools.AddChild(root, ResManager.Load("Prefab/Game/GamePauseWindow")).GetComponent<GamePausePop>();
         Host.Frame();
         return pop;
+    }
+
+    /// <summary>
+    /// The run's objects the end-of-run scripts look up (until the TestGame scene is built by the
+    /// host): pause, charge button, buffs and props under "UIRoot", game control, background, item
+    /// pool, road, and the camera, which spawns the car.
+    /// </summary>
+    public static void Stage()
+    {
+        CarConfig.GetInstance().driverIcon = "Driver1";
+        CarConfig.GetInstance().carIcon = "Car1";
+        UserInfos.GetInstance().driverNowPropId = 10001;
+        UserInfos.GetInstance().carNowPropId = 20001;
+        Application.LoadLevel("TestGame");
+        Host.Frame();
+        Host.Build(() =>
+        {
+            Part("GameTimeManage", null, 0, null, typeof(GameTimeManage));
+            GameObject ui = Part("UIRoot", null, 0, "Root");
+            new GameObject("Table", typeof(UITable)).transform.parent = ui.transform;
+            Holder(ui, 5);
+            ui.AddComponent<GamePause>();
+            Part("SkillNames", ui.transform, 3, null, typeof(SkillAnim));
+            GameObject btnAcc = Part("BtnAcc", ui.transform, 6, "BtnAcc", typeof(BtcAcc));
+            Holder(btnAcc.GetComponent<GetCommponent>().defaultGameObject[5], 5).gameObject.AddComponent<GameTipUI>();
+            Part("PauseBtn", ui.transform, 0, "PauseBtn");
+            Part("CarJump", ui.transform, 1, "CarJump");
+            GameObject extra = Part("ExtraProp", ui.transform, 0, "ExtraProp");
+            GameObject panel = Part("Panel", extra.transform, 0, null);
+            Holder(extra, 0).defaultGameObject = new[] { Part("Label", panel.transform, 0, null), Part("Icon", panel.transform, 0, null) };
+            extra.AddComponent<ExtraProp>();
+            GameObject buffs = Part("ShowBuff", ui.transform, 1, "ShowBuff", typeof(ShowBuffRoot));
+            foreach (string buff in new[] { "StartGameFly", "DeathFly", "Protect", "SuperFly", "FinialFly", "AnotherPlayer" })
+            {
+                Part(buff, buffs.GetComponent<GetCommponent>().defaultGameObject[0].transform, 0, null);
+            }
+            Part("AwardTimeLine", ui.transform, 2, "AwardTimeLine", typeof(AwardTimeLine));
+            Part("GameUIRoot", ui.transform, 0, "GameUIRoot");
+            Part("GameControl", null, 0, null, typeof(GameController));
+            GameObject background = Part("BackgroundCamera", null, 3, "BackgroundCamera", typeof(BgController));
+            GameObject scroll = Part("ScrollBackground", background.transform, 0, null);
+            foreach (string layer in new[] { "Background1", "Background2", "Midground1", "Midground2", "Foreground1", "Foreground2" })
+            {
+                GameObject go = Part(layer, scroll.transform, 0, null);
+                go.GetComponent<GetCommponent>().defaultFloatVale = new[] { 1f };
+                go.AddComponent(layer.StartsWith("Back") ? typeof(ScrollBg) : layer.StartsWith("Mid") ? typeof(ScrollMg) : typeof(ScrollFg));
+            }
+            Part("SmokePosition", null, 0, "SmokePosition");
+            Part("DropMonsterPosition", null, 0, "DropMonsterPosition");
+            Part("AwardLevel", null, 0, "AwardLevel");
+            Part("SuperSun", null, 2, null, typeof(SuperSun));
+            GameObject pool = Part("ItemPool", null, 1, null);
+            pool.GetComponent<GetCommponent>().defaultGameObject[0].SetActive(false);
+            pool.AddComponent<ItemPool>();
+            GameObject road = Part("Road", null, 6, "NewLand", typeof(Road));
+            road.GetComponent<GetCommponent>().defaultGameObject[0].layer = LayerMask.NameToLayer("Land");
+            GameObject camera = Part("Main Camera", null, 4, "MainCamera");
+            camera.AddComponent<Camera>();
+            camera.GetComponent<GetCommponent>().defaultIntVale = new[] { 5, 15 };
+            Part("Skill", camera.transform, 0, null);
+            camera.AddComponent<CameraFollowCar>();
+        });
+    }
+
+    /// <summary>
+    /// The player's car as the camera spawns it from Prefab/Car/RunCar: CarControlor's 31 parts
+    /// (wheels, lights, fly-speed part, corn attractor, sprites, collectors), wheel joints, and the
+    /// body collider that takes the hits.
+    /// </summary>
+    static GameObject RunCar()
+    {
+        GameObject car = Part("RunCar", null, 31, "Player");
+        car.AddComponent<WheelJoint2D>();
+        car.AddComponent<WheelJoint2D>();
+        car.AddComponent<WheelJoint2D>();
+        GameObject[] parts = car.GetComponent<GetCommponent>().defaultGameObject;
+        parts[0].AddComponent<CarWheelF>();
+        parts[1].AddComponent<CarWheelB>();
+        Part("Tire02", parts[0].transform, 0, null);
+        Part("Tire02", parts[1].transform, 0, null);
+        Holder(parts[5], 3).gameObject.AddComponent<FlyCarSpeed>();
+        GameObject[] fly = parts[5].GetComponent<GetCommponent>().defaultGameObject;
+        fly[1].AddComponent<InitSmokePosition>();
+        fly[2].AddComponent<Straw>();
+        parts[7].name = "AttractCorn";
+        parts[19].name = "StopEatCornCollider";
+        Holder(parts[19], 7).gameObject.AddComponent<StopEatCornCollider>();
+        parts[19].GetComponent<GetCommponent>().defaultGameObject[4].AddComponent<Straw>();
+        Holder(parts[21], 2).gameObject.AddComponent<Magnet>();
+        parts[21].name = "Magnet";
+        parts[21].SetActive(false);
+        parts[21].GetComponent<GetCommponent>().defaultGameObject[0].AddComponent<Straw>();
+        parts[21].GetComponent<GetCommponent>().defaultGameObject[1].AddComponent<InitSmokePosition>();
+        parts[22].name = "CellectObject";
+        Holder(parts[22], 1).gameObject.AddComponent<CellectGoodsByCar>();
+        parts[22].GetComponent<GetCommponent>().defaultGameObject[0].AddComponent<InitSmokePosition>();
+        GameObject midWheel = Part("MidWheel", car.transform, 0, null);
+        parts[29].transform.parent = midWheel.transform;
+        Part("Body", car.transform, 4, "BodyCollider", typeof(BodyCollider));
+        car.AddComponent<CarControlor>();
+        return car;
+    }
+
+    /// <summary>A blank part with the 2D body and colliders, `children` such parts in its GetCommponent, a tag and scripts.</summary>
+    public static GameObject Part(string name, Transform parent, int children, string tag, params System.Type[] scripts)
+    {
+        GameObject go = Blank.Widget(name, parent);
+        go.AddComponent<Rigidbody2D>();
+        go.AddComponent<BoxCollider2D>();
+        go.AddComponent<CircleCollider2D>();
+        go.AddComponent<PolygonCollider2D>();
+        Holder(go, children);
+        if (tag != null) go.tag = tag;
+        foreach (System.Type t in scripts) go.AddComponent(t);
+        return go;
+    }
+
+    static GetCommponent Holder(GameObject go, int children)
+    {
+        GetCommponent holder = go.GetComponent<GetCommponent>() ?? go.AddComponent<GetCommponent>();
+        holder.defaultGameObject = new GameObject[children];
+        for (int i = 0; i < children; i++) holder.defaultGameObject[i] = Part(go.name + "_" + i, go.transform, 0, null);
+        return holder;
+    }
+
+    /// <summary>
+    /// An object with the tag and script under test (its config id in GetCommponent) beside the car,
+    /// touching the car's body as the physics engine reports a contact; returns it.
+    /// </summary>
+    public static GameObject Hit(string tag, System.Type script, int id)
+    {
+        BodyCollider body = Find<BodyCollider>();
+        GameObject thing = Part(script.Name, null, 1, tag);
+        thing.GetComponent<GetCommponent>().defaultIntVale = new[] { id };
+        thing.AddComponent(script);
+        thing.transform.position = body.transform.position + new Vector3(1, 0, 0);
+        Host.Frame();
+        body.gameObject.SendMessage("OnCollisionEnter2D", new Collision2D(thing, new ContactPoint2D(thing.transform.position, Vector2.left)));
+        return thing;
+    }
+
+    /// <summary>
+    /// A run in which the car hits an enemy with no shield up, with the diamonds the server and the
+    /// client hold at that moment; returns the server's player.
+    /// </summary>
+    public static Server.Player Crash(int serverDiamonds, int clientDiamonds)
+    {
+        Ready();
+        Server.Player player = Stand.Server.GetPlayer(World.Device);
+        lock (Stand.Server.Sync) player.diamonds = serverDiamonds;
+        UserInfos.GetInstance().diamondNum = clientDiamonds;
+        UserInfos.GetInstance().buyLifeCount = 0;
+        Stage();
+        Host.RunFrames(10);
+        Hit("DeathEnemy", typeof(CommonEnemy), 70001);
+        return player;
     }
 
     public static void Click(Component widget)
@@ -109,5 +268,46 @@ public class RunEndTests
         RunEnd.Click(RunEnd.Find<RestartGame>().yes);
         Assert.True(UserInfos.GetInstance().isRestartGame);
         Assert.True(Host.RunUntil(() => Application.loadedLevelName == "Main", 100));
+    }
+
+    [Fact]
+    public void ACrashOffersARevivePaidWithDiamondsAndTheCarDrivesOn()
+    {
+        Server.Player player = RunEnd.Crash(40, 40);
+        BuyLifeRestartView window = null;
+        Assert.True(Host.RunUntil(() => (window = RunEnd.Find<BuyLifeRestartView>()) != null, 300));
+        Assert.True(GameController.instance.isDead);
+        Host.Frame();
+        RunEnd.Click(window.Yes);
+        Assert.True(Host.RunUntil(() => RunEnd.Find<BuyLifeRestartView>() == null && !GameController.instance.isDead, 300));
+        lock (Stand.Server.Sync) Assert.Equal(10, player.diamonds);
+        Assert.Equal(10, UserInfos.GetInstance().diamondNum);
+        Assert.Equal(1, UserInfos.GetInstance().buyLifeCount);
+        Assert.False(TempValue.GetInstance().gameOver);
+        Assert.Equal("TestGame", Application.loadedLevelName);
+    }
+
+    [Fact]
+    public void WithoutDiamondsTheCrashOffersTheShopAndDecliningEndsTheRun()
+    {
+        RunEnd.Crash(20, 20);
+        DiamondIsNotEnoughToBuyLife window = null;
+        Assert.True(Host.RunUntil(() => (window = RunEnd.Find<DiamondIsNotEnoughToBuyLife>()) != null, 300));
+        Assert.Null(RunEnd.Find<BuyLifeRestartView>());
+        Host.Frame();
+        RunEnd.Click(window.No);
+        Assert.True(Host.RunUntil(() => Application.loadedLevelName == "GameOver", 30));
+    }
+
+    [Fact]
+    public void TheServerRefusesAReviveThePlayerCannotPayAndTheRunEnds()
+    {
+        Server.Player player = RunEnd.Crash(20, 40);
+        BuyLifeRestartView window = null;
+        Assert.True(Host.RunUntil(() => (window = RunEnd.Find<BuyLifeRestartView>()) != null, 300));
+        Host.Frame();
+        RunEnd.Click(window.Yes);
+        Assert.True(Host.RunUntil(() => Application.loadedLevelName == "GameOver", 100));
+        lock (Stand.Server.Sync) Assert.Equal(20, player.diamonds);
     }
 }
