@@ -14,7 +14,7 @@ public static partial class Scenes
     {
         switch (path)
         {
-            case "Prefab/Game/GamePauseWindow": return new[] { typeof(GamePausePop) };
+            case "Prefab/GameTip/GameTips": return new[] { typeof(GameTips), typeof(GameMonsterTip) };
         }
         return null;
     }
@@ -22,6 +22,13 @@ public static partial class Scenes
     /// <summary>The run-end prefabs that are more than a script on blank widgets.</summary>
     static GameObject PrefabOfRunEnd(string path)
     {
+        if (path == "Prefab/Game/GamePauseWindow")
+        {
+            // Its buttons sit on the UI layer, where a click's ray finds them.
+            GameObject window = Blank.View("GamePauseWindow", 3, typeof(GamePausePop));
+            foreach (GameObject button in window.GetComponent<GetCommponent>().defaultGameObject) button.layer = LayerMask.NameToLayer("UILayer");
+            return window;
+        }
         // The revive windows are found by their tags when a bought life closes them.
         if (path == "Prefab/Game/BuyLifeRestart")
         {

@@ -44,11 +44,17 @@ namespace UnityEngine
 
     public static class Physics
     {
-        /// No 3D physics world: the ray hits nothing, hitInfo is empty.
+        /// NOT a Unity member: the collider a 3D ray cast hits, as the physics engine would find it from the
+        /// scene's colliders (the host answers, e.g. the widget under a click); null: every ray misses.
+        public static System.Func<Ray, Collider> RaycastAnswer;
+
+        /// No 3D physics world: the host's answer, else the ray hits nothing and hitInfo is empty.
         public static bool Raycast(Ray ray, out RaycastHit hitInfo)
         {
-            hitInfo = new RaycastHit();
-            return false;
+            System.Func<Ray, Collider> answer = RaycastAnswer;
+            Collider hit = answer != null ? answer(ray) : null;
+            hitInfo = new RaycastHit { collider = hit };
+            return hit != null;
         }
     }
 

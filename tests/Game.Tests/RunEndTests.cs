@@ -15,6 +15,7 @@ static class RunEnd
     public static void Ready()
     {
         World.Ready();
+        UserInfos.GetInstance().isNewPlayer = false;
         if (UserInfos.GetInstance().tempPlayerPropVO != null) return;
         System.Func<string, Object> prefabs = Host.PrefabFactory;
         System.Reflection.MethodInfo runEnd = typeof(Scenes).GetMethod("PrefabOfRunEnd", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic);
@@ -309,5 +310,51 @@ public class RunEndTests
         RunEnd.Click(window.Yes);
         Assert.True(Host.RunUntil(() => Application.loadedLevelName == "GameOver", 100));
         lock (Stand.Server.Sync) Assert.Equal(20, player.diamonds);
+    }
+
+    [Fact]
+    public void PausingStopsTheRunAndResumingCountsDownAndPlaysOn()
+    {
+        RunEnd.Ready();
+        RunEnd.Stage();
+        Host.RunFrames(5);
+        RunEnd.Click(RunEnd.Find<GamePause>().pause);
+        GamePausePop window = RunEnd.Find<GamePausePop>();
+        Assert.True(TempValue.GetInstance().isGamePause);
+        Assert.True(UserInfos.GetInstance().isPause);
+        Host.Frame();
+        Physics.RaycastAnswer = ray => window.resume.GetComponent<BoxCollider>();
+        RunEnd.Click(window.resume);
+        Physics.RaycastAnswer = null;
+        Host.Frame();
+        Assert.Null(RunEnd.Find<GamePausePop>());
+        Assert.True(TempValue.GetInstance().isGamePause);
+        Assert.True(Host.RunUntil(() => !TempValue.GetInstance().isGamePause, 150));
+        Assert.False(UserInfos.GetInstance().isPause);
+    }
+
+    [Fact]
+    public void ANewPlayersFirstRunShowsTheGuideAndTheTipsOfWhatComesAhead()
+    {
+        RunEnd.Ready();
+        UserInfos.GetInstance().isNewPlayer = true;
+        GameGuideManage.GetInstance().guide_SmalllEnemyGround = 0;
+        RunEnd.Stage();
+        Host.RunFrames(2);
+        GuideInGameScene guide = RunEnd.Find<GuideInGameScene>();
+        RunEnd.Click(guide.nextBtn);
+        RunEnd.Click(guide.nextBtn);
+        Assert.False(guide.nextBtn.gameObject.activeSelf);
+        RunEnd.Click(guide.closeBtn);
+        Assert.False(UserInfos.GetInstance().isNewPlayer);
+        Assert.True(Host.RunUntil(() => !TempValue.GetInstance().isGamePause && RunEnd.Find<GuideInGameScene>() == null, 150));
+
+        GameObject enemy = RunEnd.Part("FlyChicken", null, 1, "DeathEnemy");
+        enemy.GetComponent<GetCommponent>().defaultIntVale = new[] { 70001 };
+        enemy.AddComponent<CommonEnemy>();
+        GameObject ahead = RunEnd.Part("Guide", null, 0, null, typeof(GameGuide));
+        Host.Frame();
+        ahead.SendMessage("OnTriggerEnter2D", enemy.GetComponent<BoxCollider2D>());
+        Assert.Equal("可以踩我，但不能撞我", enemy.GetComponentInChildren<GameTips>().tipDes.text);
     }
 }
