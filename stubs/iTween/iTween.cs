@@ -1,12 +1,13 @@
 // Stand-in for iTween (the tweening library) as the game calls it. Nothing is animated: each
-// call applies its end value at once, then calls the "oncomplete" method (by SendMessage, on
-// "oncompletetarget" or else the tweened object) if the arguments name one. "time", "easetype",
-// "looptype" and "ignoretimescale" are accepted and have no effect.
+// call applies its end value at once; when the tween's "time" (default 1 s; real time with
+// "ignoretimescale") has passed, an iTween component on the tweened object calls the "oncomplete"
+// method (by SendMessage, on "oncompletetarget" or else the tweened object) if the arguments name
+// one. "easetype" and "looptype" are accepted and have no effect.
 using System;
 using System.Collections;
 using UnityEngine;
 
-public static class iTween
+public class iTween : MonoBehaviour
 {
 	public enum EaseType
 	{
@@ -111,6 +112,28 @@ public static class iTween
 		{
 			receiver = target;
 		}
-		receiver.SendMessage(method);
+		float time = args.ContainsKey("time") ? Convert.ToSingle(args["time"]) : 1f;
+		object real = args["ignoretimescale"];
+		target.AddComponent<iTween>().StartCoroutine(CompleteAfter(time, real is bool && (bool)real, receiver, method));
+	}
+
+	static IEnumerator CompleteAfter(float time, bool realTime, GameObject receiver, string method)
+	{
+		if (realTime)
+		{
+			float end = Time.realtimeSinceStartup + time;
+			while (Time.realtimeSinceStartup < end)
+			{
+				yield return null;
+			}
+		}
+		else
+		{
+			yield return new WaitForSeconds(time);
+		}
+		if (receiver != null)
+		{
+			receiver.SendMessage(method);
+		}
 	}
 }

@@ -126,6 +126,7 @@ static class RunEnd
         fly[1].AddComponent<InitSmokePosition>();
         fly[2].AddComponent<Straw>();
         parts[7].name = "AttractCorn";
+        Holder(parts[15], 1).gameObject.AddComponent<ChessCollider>();
         parts[19].name = "StopEatCornCollider";
         Holder(parts[19], 7).gameObject.AddComponent<StopEatCornCollider>();
         parts[19].GetComponent<GetCommponent>().defaultGameObject[4].AddComponent<Straw>();
@@ -173,12 +174,19 @@ static class RunEnd
     public static GameObject Hit(string tag, System.Type script, int id)
     {
         BodyCollider body = Find<BodyCollider>();
-        GameObject thing = Part(script.Name, null, 1, tag);
+        GameObject thing = Ahead(script == typeof(CommonEnemy) ? "FlyChicken" : script.Name, tag, script, id);
+        body.gameObject.SendMessage("OnCollisionEnter2D", new Collision2D(thing, new ContactPoint2D(thing.transform.position, Vector2.left)));
+        return thing;
+    }
+
+    /// <summary>An enemy or obstacle (pool name, tag, script, config id) just ahead of the car, started.</summary>
+    public static GameObject Ahead(string name, string tag, System.Type script, int id)
+    {
+        GameObject thing = Part(name, null, 1, tag);
         thing.GetComponent<GetCommponent>().defaultIntVale = new[] { id };
         thing.AddComponent(script);
-        thing.transform.position = body.transform.position + new Vector3(1, 0, 0);
+        thing.transform.position = Find<CarControlor>().transform.position + new Vector3(1, 0, 0);
         Host.Frame();
-        body.gameObject.SendMessage("OnCollisionEnter2D", new Collision2D(thing, new ContactPoint2D(thing.transform.position, Vector2.left)));
         return thing;
     }
 
@@ -197,6 +205,20 @@ static class RunEnd
         Host.RunFrames(10);
         Hit("DeathEnemy", typeof(CommonEnemy), 70001);
         return player;
+    }
+
+    /// <summary>Frames until the run has ended in the GameOver scene and the server has taken its result.</summary>
+    public static bool Over(int maxFrames)
+    {
+        FinishGameView view = null;
+        return Host.RunUntil(() => Application.loadedLevelName == "GameOver" && (view = Find<FinishGameView>()) != null
+            && ApplicationFacade.GetInstance().HasMediator(FinishGameMediator.NAME) && view.backBtn.gameObject.activeSelf, maxFrames + 10);
+    }
+
+    /// <summary>Active objects in the scene whose name starts so.</summary>
+    public static int Count(string name)
+    {
+        return System.Array.FindAll(Host.SceneObjects(), go => go.name.StartsWith(name) && go.activeInHierarchy).Length;
     }
 
     public static void Click(Component widget)
@@ -297,7 +319,7 @@ public class RunEndTests
         Assert.Null(RunEnd.Find<BuyLifeRestartView>());
         Host.Frame();
         RunEnd.Click(window.No);
-        Assert.True(Host.RunUntil(() => Application.loadedLevelName == "GameOver", 30));
+        Assert.True(RunEnd.Over(30));
     }
 
     [Fact]
@@ -308,7 +330,7 @@ public class RunEndTests
         Assert.True(Host.RunUntil(() => (window = RunEnd.Find<BuyLifeRestartView>()) != null, 300));
         Host.Frame();
         RunEnd.Click(window.Yes);
-        Assert.True(Host.RunUntil(() => Application.loadedLevelName == "GameOver", 100));
+        Assert.True(RunEnd.Over(100));
         lock (Stand.Server.Sync) Assert.Equal(20, player.diamonds);
     }
 
@@ -356,5 +378,71 @@ public class RunEndTests
         Host.Frame();
         ahead.SendMessage("OnTriggerEnter2D", enemy.GetComponent<BoxCollider2D>());
         Assert.Equal("可以踩我，但不能撞我", enemy.GetComponentInChildren<GameTips>().tipDes.text);
+    }
+
+    [Fact]
+    public void PressingAnEnemyFromAboveScoresItsDropsBouncesTheCarAndPoolsTheEnemy()
+    {
+        RunEnd.Ready();
+        RunEnd.Stage();
+        Host.RunFrames(5);
+        GameObject enemy = RunEnd.Ahead("FlyChicken", "DeathEnemy", typeof(CommonEnemy), 70001);
+        int score = UserInfos.GetInstance().currentScore;
+        int corns = RunEnd.Count("CommonCorn");
+        ChessCollider chess = RunEnd.Find<ChessCollider>();
+        chess.gameObject.SendMessage("OnTriggerEnter2D", enemy.GetComponent<BoxCollider2D>());
+        // enemy.xml 70001 drops 10 points and 3 common corns.
+        int points = (int)(10 * (1 + SkillConfig.GetInstance().currentPetHitMonster));
+        Assert.Equal(score + points, UserInfos.GetInstance().currentScore);
+        Assert.Contains(Object.FindObjectsOfType<HeadScore>(), h => h.gameObject.activeInHierarchy
+            && h.GetComponent<GetCommponent>().defaultGameObject[0].GetComponent<UILabel>().text == "+ " + points);
+        Assert.Equal(corns + 3, RunEnd.Count("CommonCorn"));
+        Assert.False(enemy.activeInHierarchy);
+        Assert.Equal(22f, chess.transform.parent.GetComponent<Rigidbody2D>().velocity.y);
+    }
+
+    [Fact]
+    public void AShieldTakesAHitInsteadOfTheCarAndAnObstacleStillPaysItsAward()
+    {
+        RunEnd.Ready();
+        RunEnd.Stage();
+        Host.RunFrames(5);
+        GameBuff.GetInstance().superProtect = true;
+        GameObject enemy = RunEnd.Hit("DeathEnemy", typeof(CommonEnemy), 70001);
+        Assert.False(GameBuff.GetInstance().superProtect);
+        Assert.False(enemy.activeInHierarchy);
+        GameBuff.GetInstance().superInGame = true;
+        int score = UserInfos.GetInstance().currentScore;
+        RunEnd.Hit("DeathObstacle", typeof(TouchDeathObstacle), 60007);
+        GameBuff.GetInstance().superInGame = false;
+        // obstacle.xml 60007 drops 20 points.
+        Assert.Equal(score + 20, UserInfos.GetInstance().currentScore);
+        Host.RunFrames(40);
+        Assert.False(GameController.instance.isDead);
+        Assert.False(TempValue.GetInstance().gameOver);
+    }
+
+    [Fact]
+    public void HittingAPigletCallsThePigBossWhoseFireEndsTheRun()
+    {
+        RunEnd.Ready();
+        RunEnd.Stage();
+        GameObject boss = RunEnd.Part("PigBoss", null, 3, "PigBoss", typeof(PigBoss));
+        boss.transform.position = new Vector3(-10, 0, 10);
+        Host.RunFrames(5);
+        UserInfos.GetInstance().buyLifeCount = UserInfos.GetInstance().buyLifeMaxCount;
+        int score = UserInfos.GetInstance().currentScore;
+        RunEnd.Hit("CallBoss", typeof(CallBossObstacle), 60002);
+        Assert.Equal(score + 50, UserInfos.GetInstance().currentScore);
+        Assert.True(Host.RunUntil(() => GameBoss.GetInstant().isShowBoss, 150));
+        Host.Frame();
+        Assert.True(boss.transform.position.x > RunEnd.Find<CarControlor>().transform.position.x);
+        boss.SendMessage("OnCollisionEnter2D", new Collision2D(RunEnd.Find<Road>().gameObject));
+        Fire fire = null;
+        Assert.True(Host.RunUntil(() => (fire = RunEnd.Find<Fire>()) != null && fire.isMove, 200));
+        fire.SendMessage("OnTriggerEnter2D", RunEnd.Find<BodyCollider>().GetComponent<BoxCollider2D>());
+        Assert.Equal(BossStatus.Exit, GameBoss.GetInstant().bossStatus);
+        Assert.True(RunEnd.Over(200));
+        UserInfos.GetInstance().buyLifeCount = 0;
     }
 }
