@@ -15,6 +15,14 @@ public static partial class Scenes
         switch (path)
         {
             case "Prefab/GameTip/GameTips": return new[] { typeof(GameTips), typeof(GameMonsterTip) };
+            // The bonus level's road: its first piece stops the normal land, its last one ends the
+            // level and switches the scene's land and background.
+            case "Prefab/Land/Dusk/AwardLevel/AwardRoadStart": return new[] { typeof(AwardLevelStart), typeof(StopLoadSceneLand) };
+            case "Prefab/Land/Dusk/AwardLevel/AwardRoadEnd": return new[] { typeof(AwardLevelEnd), typeof(SetScene) };
+            case "Prefab/Land/Dusk/AwardLevel/AwardRoadMid":
+            case "Prefab/Land/Dusk/AwardLevel/yunshi01":
+            case "Prefab/Land/Dusk/AwardLevel/yunshi02":
+            case "Prefab/Land/Dusk/AwardLevel/yunshi03": return new[] { typeof(AwardLevel) };
         }
         return null;
     }

@@ -141,6 +141,8 @@ static class RunEnd
         GameObject midWheel = Part("MidWheel", car.transform, 0, null);
         parts[29].transform.parent = midWheel.transform;
         Part("Body", car.transform, 4, "BodyCollider", typeof(BodyCollider));
+        Part("AwardLevelTrigger", car.transform, 0, "AwardLevelTrigger");
+        Part("MidScene", car.transform, 0, null, typeof(TouchMidScene), typeof(ChangeBg));
         car.AddComponent<CarControlor>();
         return car;
     }
@@ -213,6 +215,31 @@ static class RunEnd
         FinishGameView view = null;
         return Host.RunUntil(() => Application.loadedLevelName == "GameOver" && (view = Find<FinishGameView>()) != null
             && ApplicationFacade.GetInstance().HasMediator(FinishGameMediator.NAME) && view.backBtn.gameObject.activeSelf, maxFrames + 10);
+    }
+
+    /// <summary>A mid-scene piece whose GetCommponent holds edge-collider markers with these tags, started.</summary>
+    public static GameObject MidScenePiece(System.Type script, params string[] markers)
+    {
+        GameObject piece = Part(script.Name, null, markers.Length, null);
+        GameObject[] parts = piece.GetComponent<GetCommponent>().defaultGameObject;
+        for (int i = 0; i < markers.Length; i++)
+        {
+            parts[i].AddComponent<EdgeCollider2D>();
+            parts[i].tag = markers[i];
+        }
+        piece.AddComponent(script);
+        Host.Frame();
+        return piece;
+    }
+
+    /// <summary>The car passes the piece: its markers meet the car's mid-scene sensor in order.</summary>
+    public static void Pass(GameObject piece)
+    {
+        GameObject sensor = Find<TouchMidScene>().gameObject;
+        foreach (GameObject marker in piece.GetComponent<GetCommponent>().defaultGameObject)
+        {
+            sensor.SendMessage("OnTriggerEnter2D", marker.GetComponent<EdgeCollider2D>());
+        }
     }
 
     /// <summary>Active objects in the scene whose name starts so.</summary>
@@ -444,5 +471,61 @@ public class RunEndTests
         Assert.Equal(BossStatus.Exit, GameBoss.GetInstant().bossStatus);
         Assert.True(RunEnd.Over(200));
         UserInfos.GetInstance().buyLifeCount = 0;
+    }
+
+    [Fact]
+    public void AFullSparkBarOpensTheBonusLevelWhoseEndSwitchesTheScene()
+    {
+        RunEnd.Ready();
+        RunEnd.Stage();
+        Host.RunFrames(5);
+        int theme = GameController.instance.landAndBgType;
+        AwardTimeLine bar = RunEnd.Find<AwardTimeLine>();
+        for (int i = 0; i < 1600; i++) bar.AddDistanceToAwardLevel();
+        Host.Frame();
+        Assert.True(CarConfig.GetInstance().awardLevel);
+        Assert.NotNull(RunEnd.Find<AwardEnterAnim>());
+        Assert.True(Host.RunUntil(() => RunEnd.Find<AwardEnterAnim>() == null, 40));
+        Assert.False(UserInfos.GetInstance().canNotJumpWhenAwardLevel);
+
+        RunEnd.Hit("DeathEnemy", typeof(CommonEnemy), 70001);
+        Host.RunFrames(10);
+        Assert.False(GameController.instance.isDead);
+
+        Collider2D trigger = GameObject.FindGameObjectWithTag("AwardLevelTrigger").GetComponent<BoxCollider2D>();
+        RunEnd.Find<AwardLevelStart>().gameObject.SendMessage("OnTriggerEnter2D", trigger);
+        Assert.True(CarConfig.GetInstance().isStopLoadLand);
+        RunEnd.Find<AwardLevelEnd>().gameObject.SendMessage("OnTriggerEnter2D", trigger);
+        Assert.False(CarConfig.GetInstance().awardLevel);
+        Assert.True(CarConfig.GetInstance().exitAwardLevel);
+        Assert.NotNull(RunEnd.Find<AwardExitAnim>());
+        Assert.False(CarConfig.GetInstance().isStopLoadLand);
+        Assert.NotEqual(theme, GameController.instance.landAndBgType);
+    }
+
+    [Fact]
+    public void PassingAMidSceneStopsAndResumesTheBackgroundAndTheChargeButtonAndRemovesTheLastBoss()
+    {
+        RunEnd.Ready();
+        RunEnd.Stage();
+        GameObject boss = RunEnd.Part("SunBoss", null, 2, "SunBoss", typeof(SunBoss));
+        Host.RunFrames(5);
+        TempValue.GetInstance().LastLandType = 0;
+        CarConfig.GetInstance().isMidScene = true;
+        GameObject start = RunEnd.MidScenePiece(typeof(MidStart), "MidStartPosition", "StartAcc", "MidPosition", "MidCarLight", "StopIncreaseAcc", "MidStopBoss", "ResetCarFly");
+        RunEnd.Pass(start);
+        Assert.False(TempValue.GetInstance().isPlayBackgroundAnim);
+        Assert.False(RunEnd.Find<BtcAcc>().enabled);
+
+        GameObject end = RunEnd.MidScenePiece(typeof(MidEnd), "MidChangeBg", "EndAcc", "MidEndPosition", "CarDeadFly");
+        RunEnd.Pass(end);
+        Assert.True(TempValue.GetInstance().isPlayBackgroundAnim);
+        Assert.True(RunEnd.Find<BtcAcc>().enabled);
+        Assert.False(CarConfig.GetInstance().isMidScene);
+        Assert.True(TempValue.GetInstance().isChangeBg);
+        Assert.All(end.GetComponent<GetCommponent>().defaultGameObject, marker => Assert.False(marker.GetComponent<EdgeCollider2D>().enabled));
+        Host.Frame();
+        Assert.True(boss == null);
+        Assert.False(TempValue.GetInstance().isChangeBg);
     }
 }
