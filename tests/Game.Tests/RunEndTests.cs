@@ -50,6 +50,15 @@ static class RunEnd
     /// </summary>
     public static void Stage()
     {
+        // What an earlier test's run left behind, cleared as the end of a run (give up) clears it.
+        GameBoss.GetInstant().Clean();
+        TempValue.GetInstance().SetDefaultValue();
+        UserInfos.GetInstance().CleadOnceUserInfo();
+        CarConfig.GetInstance().CleanThroughMidScene();
+        CarConfig.GetInstance().awardLevel = false;
+        CarConfig.GetInstance().isDeath = false;
+        GameBuff.GetInstance().CleanBuffStatus();
+        SkillConfig.GetInstance().Clean();
         CarConfig.GetInstance().driverIcon = "Driver1";
         CarConfig.GetInstance().carIcon = "Car1";
         UserInfos.GetInstance().driverNowPropId = 10001;
