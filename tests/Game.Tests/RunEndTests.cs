@@ -537,4 +537,25 @@ public class RunEndTests
         Assert.True(boss == null);
         Assert.False(TempValue.GetInstance().isChangeBg);
     }
+
+    [Fact]
+    public void ALuckyEggDrawnByItsWeightsIsShownAndFliesToTheCoinCounterWhenClosed()
+    {
+        RunEnd.Ready();
+        new GameObject("Goo").tag = "MainGoo";
+        LuckyEggAnim popup = Blank.View("LuckyEggAnim", 5, typeof(LuckyEggAnim)).GetComponent<LuckyEggAnim>();
+        Host.Frame();
+        Assert.True(ApplicationFacade.GetInstance().HasMediator(LuckyEggAnimMediator.NAME));
+        LuckyEgg egg = LuckyEggRandomWeight.GetInstance().GetRandomValue();
+        Assert.InRange(egg.type, 1, 17);
+        popup.SetLuckyIcon(egg);
+        Assert.Contains(popup.luckyIcon.spriteName, new[] { "DoubleScore", "ShowCorn", "ShowCarFly", "ShowDeadFly" });
+        Assert.False(string.IsNullOrEmpty(popup.luckyLabel.text));
+        bool shown = false;
+        popup.showFlag = () => shown = true;
+        RunEnd.Click(popup.close);
+        Assert.True(Host.RunUntil(() => shown, 30));
+        Host.Frame();
+        Assert.False(ApplicationFacade.GetInstance().HasMediator(LuckyEggAnimMediator.NAME));
+    }
 }
