@@ -270,11 +270,16 @@ public class RunEndTests
     {
         RunEnd.Ready();
         Server.Player player = Stand.Server.GetPlayer(World.Device);
-        int corn, distanceTask;
+        int corn;
+        int task = (int)TaskConfig.TaskId.ONCE_FLY_DISTANCE;
+        // The one-run distance task is open on both sides (it counts only while open).
+        TaskConfig.GetInstance().currentTaskList.Find(t => t.taskId == task).state = 0;
         lock (Stand.Server.Sync)
         {
             corn = player.corn;
-            distanceTask = player.tasks.Find(t => t.taskId == (int)TaskConfig.TaskId.ONCE_FLY_DISTANCE).curNum;
+            PlayerTaskVO open = player.tasks.Find(t => t.taskId == task);
+            open.state = 0;
+            open.curNum = 0;
         }
         UserInfos.GetInstance().currentScore = 2550;
         UserInfos.GetInstance().finialDistance = 100;
@@ -291,7 +296,7 @@ public class RunEndTests
         {
             Assert.Equal(corn + 25, player.corn);
             Assert.Equal(view.tempScore, player.lastScore);
-            Assert.Equal(distanceTask + 100, player.tasks.Find(t => t.taskId == (int)TaskConfig.TaskId.ONCE_FLY_DISTANCE).curNum);
+            Assert.Equal(100, player.tasks.Find(t => t.taskId == task).curNum);
         }
         Assert.Equal(corn + 25, UserInfos.GetInstance().cornNum);
         Assert.True(UserInfos.GetInstance().highScore >= view.tempScore);
