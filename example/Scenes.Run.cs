@@ -26,7 +26,7 @@ public static partial class Scenes
 
     /// <summary>
     /// The run: game control, camera (which spawns the car from Prefab/Car/RunCar), background,
-    /// road and item pool, and the run's UI under "UIRoot" (pause, charge button, buffs, props).
+    /// road and item pool, the pig boss, and the run's UI under "UIRoot" (pause, charge button, buffs, props).
     /// </summary>
     static void SceneTestGame()
     {
@@ -80,7 +80,8 @@ public static partial class Scenes
         pool.AddComponent<ItemPool>();
         GameObject road = RunPart("Road", null, 6, "NewLand", typeof(Road));
         road.GetComponent<GetCommponent>().defaultGameObject[0].layer = LayerMask.NameToLayer("Land");
-
+        // The pig boss waits off screen behind the start until a piglet's call shows it.
+        RunPart("PigBoss", null, 3, "PigBoss", typeof(PigBoss)).transform.position = new Vector3(-10, 0, 10);
     }
 
     /// <summary>The run's prefabs that are more than a script on blank widgets.</summary>
@@ -116,8 +117,9 @@ public static partial class Scenes
 
     /// <summary>
     /// The player's car: CarControlor's 31 parts in its GetCommponent order (wheels with their
-    /// tyres and colliders, lights, the fly-speed part, the corn attractor, sprites, the
-    /// collectors), three wheel joints, and the pet marker.
+    /// tyres and colliders, lights, the fly-speed part, the corn attractor, the collider that
+    /// presses enemies, sprites, the collectors), three wheel joints, the pet marker, the body
+    /// collider that takes the hits, the bonus level's trigger and the mid-scene sensor.
     /// </summary>
     static GameObject RunCar()
     {
@@ -135,6 +137,7 @@ public static partial class Scenes
         fly[1].AddComponent<InitSmokePosition>();
         fly[2].AddComponent<Straw>();
         parts[7].name = "AttractCorn";
+        RunHolder(parts[15], 1).gameObject.AddComponent<ChessCollider>();
         parts[19].name = "StopEatCornCollider";
         RunHolder(parts[19], 7).gameObject.AddComponent<StopEatCornCollider>();
         parts[19].GetComponent<GetCommponent>().defaultGameObject[4].AddComponent<Straw>();
@@ -149,6 +152,9 @@ public static partial class Scenes
         GameObject midWheel = RunPart("MidWheel", car.transform, 0, null);
         parts[29].transform.parent = midWheel.transform;
         RunPart("PetPosition", car.transform, 0, null, typeof(PetPosition));
+        RunPart("Body", car.transform, 4, "BodyCollider", typeof(BodyCollider));
+        RunPart("AwardLevelTrigger", car.transform, 0, "AwardLevelTrigger");
+        RunPart("MidScene", car.transform, 0, null, typeof(TouchMidScene), typeof(ChangeBg));
         car.AddComponent<CarControlor>();
         return car;
     }

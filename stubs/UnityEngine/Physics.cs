@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine's ray casting (Ray, RaycastHit, RaycastHit2D, Physics, Physics2D) and
 // LayerMask (Unity 4.x/5.0 API). There is no physics engine here: every ray cast misses, unless the host
-// answers 2D ray casts through Physics2D.RaycastAnswer as the physics engine would.
+// answers it as the physics engine would: 3D ray casts through Physics.RaycastAnswer, 2D ones through
+// Physics2D.RaycastAnswer.
 using System;
 using System.Collections.Generic;
 

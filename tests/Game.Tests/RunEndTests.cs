@@ -11,15 +11,12 @@ static class RunEnd
         return all.Length > 0 ? all[0] : null;
     }
 
-    /// <summary>The world's player with the main menu's data (GetMainView's click), as before a run.</summary>
+    /// <summary>The world's player with the main menu's data (GetMainView's click, the menu started), as before a run.</summary>
     public static void Ready()
     {
         World.Ready();
         UserInfos.GetInstance().isNewPlayer = false;
         if (UserInfos.GetInstance().tempPlayerPropVO != null) return;
-        System.Func<string, Object> prefabs = Host.PrefabFactory;
-        System.Reflection.MethodInfo runEnd = typeof(Scenes).GetMethod("PrefabOfRunEnd", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic);
-        Host.PrefabFactory = path => path == "Prefab/Car/RunCar" ? RunCar() : (GameObject)runEnd.Invoke(null, new object[] { path }) ?? prefabs(path);
         if (Application.loadedLevelName != "LoginStart")
         {
             Application.LoadLevel("LoginStart");
@@ -29,25 +26,21 @@ static class RunEnd
         Host.Frame();
         UIEventListener.Get(start.mainViewBtn.gameObject).onClick(start.mainViewBtn.gameObject);
         Assert.True(Host.RunUntil(() => Application.loadedLevelName == "Main", 300));
+        // The menu's Start equips the owned driver, car and pet before a test sets its own state.
+        Assert.True(Host.RunUntil(() => ApplicationFacade.GetInstance().HasMediator(MainStartGameMediator.NAME), 5));
     }
 
-    /// <summary>The pause window as GamePause.ShowPauseGUI opens it in a run (the buff panel it looks up beside it).</summary>
+    /// <summary>The pause window as the run's pause button opens it (GamePause.ShowPauseGUI).</summary>
     public static GamePausePop PauseWindow()
     {
-        Application.LoadLevel("TestGame");
+        Stage();
+        Host.RunFrames(5);
+        Click(Find<GamePause>().pause);
         Host.Frame();
-        new GameObject("ShowBuff").tag = "ShowBuff";
-        GameObject root = new GameObject("UIRoot");
-        GamePausePop pop = NGUITools.AddChild(root, ResManager.Load("Prefab/Game/GamePauseWindow")).GetComponent<GamePausePop>();
-        Host.Frame();
-        return pop;
+        return Find<GamePausePop>();
     }
 
-    /// <summary>
-    /// The run's objects the end-of-run scripts look up (until the TestGame scene is built by the
-    /// host): pause, charge button, buffs and props under "UIRoot", game control, background, item
-    /// pool, road, and the camera, which spawns the car.
-    /// </summary>
+    /// <summary>The run (the TestGame scene, whose camera spawns the car) with the default driver and car.</summary>
     public static void Stage()
     {
         // What an earlier test's run left behind, cleared as the end of a run (give up) clears it.
@@ -65,95 +58,6 @@ static class RunEnd
         UserInfos.GetInstance().carNowPropId = 20001;
         Application.LoadLevel("TestGame");
         Host.Frame();
-        Host.Build(() =>
-        {
-            Part("GameTimeManage", null, 0, null, typeof(GameTimeManage));
-            GameObject ui = Part("UIRoot", null, 0, "Root");
-            new GameObject("Table", typeof(UITable)).transform.parent = ui.transform;
-            Holder(ui, 5);
-            ui.AddComponent<GamePause>();
-            Part("SkillNames", ui.transform, 3, null, typeof(SkillAnim));
-            GameObject btnAcc = Part("BtnAcc", ui.transform, 6, "BtnAcc", typeof(BtcAcc));
-            Holder(btnAcc.GetComponent<GetCommponent>().defaultGameObject[5], 5).gameObject.AddComponent<GameTipUI>();
-            Part("PauseBtn", ui.transform, 0, "PauseBtn");
-            Part("CarJump", ui.transform, 1, "CarJump");
-            GameObject extra = Part("ExtraProp", ui.transform, 0, "ExtraProp");
-            GameObject panel = Part("Panel", extra.transform, 0, null);
-            Holder(extra, 0).defaultGameObject = new[] { Part("Label", panel.transform, 0, null), Part("Icon", panel.transform, 0, null) };
-            extra.AddComponent<ExtraProp>();
-            GameObject buffs = Part("ShowBuff", ui.transform, 1, "ShowBuff", typeof(ShowBuffRoot));
-            foreach (string buff in new[] { "StartGameFly", "DeathFly", "Protect", "SuperFly", "FinialFly", "AnotherPlayer" })
-            {
-                Part(buff, buffs.GetComponent<GetCommponent>().defaultGameObject[0].transform, 0, null);
-            }
-            Part("AwardTimeLine", ui.transform, 2, "AwardTimeLine", typeof(AwardTimeLine));
-            Part("GameUIRoot", ui.transform, 0, "GameUIRoot");
-            Part("GameControl", null, 0, null, typeof(GameController));
-            GameObject background = Part("BackgroundCamera", null, 3, "BackgroundCamera", typeof(BgController));
-            GameObject scroll = Part("ScrollBackground", background.transform, 0, null);
-            foreach (string layer in new[] { "Background1", "Background2", "Midground1", "Midground2", "Foreground1", "Foreground2" })
-            {
-                GameObject go = Part(layer, scroll.transform, 0, null);
-                go.GetComponent<GetCommponent>().defaultFloatVale = new[] { 1f };
-                go.AddComponent(layer.StartsWith("Back") ? typeof(ScrollBg) : layer.StartsWith("Mid") ? typeof(ScrollMg) : typeof(ScrollFg));
-            }
-            Part("SmokePosition", null, 0, "SmokePosition");
-            Part("DropMonsterPosition", null, 0, "DropMonsterPosition");
-            Part("AwardLevel", null, 0, "AwardLevel");
-            Part("SuperSun", null, 2, null, typeof(SuperSun));
-            GameObject pool = Part("ItemPool", null, 1, null);
-            pool.GetComponent<GetCommponent>().defaultGameObject[0].SetActive(false);
-            pool.AddComponent<ItemPool>();
-            GameObject road = Part("Road", null, 6, "NewLand", typeof(Road));
-            road.GetComponent<GetCommponent>().defaultGameObject[0].layer = LayerMask.NameToLayer("Land");
-            GameObject camera = Part("Main Camera", null, 4, "MainCamera");
-            camera.AddComponent<Camera>();
-            camera.GetComponent<GetCommponent>().defaultIntVale = new[] { 5, 15 };
-            Part("Skill", camera.transform, 0, null);
-            camera.AddComponent<CameraFollowCar>();
-        });
-    }
-
-    /// <summary>
-    /// The player's car as the camera spawns it from Prefab/Car/RunCar: CarControlor's 31 parts
-    /// (wheels, lights, fly-speed part, corn attractor, sprites, collectors), wheel joints, and the
-    /// body collider that takes the hits.
-    /// </summary>
-    static GameObject RunCar()
-    {
-        GameObject car = Part("RunCar", null, 31, "Player");
-        car.AddComponent<WheelJoint2D>();
-        car.AddComponent<WheelJoint2D>();
-        car.AddComponent<WheelJoint2D>();
-        GameObject[] parts = car.GetComponent<GetCommponent>().defaultGameObject;
-        parts[0].AddComponent<CarWheelF>();
-        parts[1].AddComponent<CarWheelB>();
-        Part("Tire02", parts[0].transform, 0, null);
-        Part("Tire02", parts[1].transform, 0, null);
-        Holder(parts[5], 3).gameObject.AddComponent<FlyCarSpeed>();
-        GameObject[] fly = parts[5].GetComponent<GetCommponent>().defaultGameObject;
-        fly[1].AddComponent<InitSmokePosition>();
-        fly[2].AddComponent<Straw>();
-        parts[7].name = "AttractCorn";
-        Holder(parts[15], 1).gameObject.AddComponent<ChessCollider>();
-        parts[19].name = "StopEatCornCollider";
-        Holder(parts[19], 7).gameObject.AddComponent<StopEatCornCollider>();
-        parts[19].GetComponent<GetCommponent>().defaultGameObject[4].AddComponent<Straw>();
-        Holder(parts[21], 2).gameObject.AddComponent<Magnet>();
-        parts[21].name = "Magnet";
-        parts[21].SetActive(false);
-        parts[21].GetComponent<GetCommponent>().defaultGameObject[0].AddComponent<Straw>();
-        parts[21].GetComponent<GetCommponent>().defaultGameObject[1].AddComponent<InitSmokePosition>();
-        parts[22].name = "CellectObject";
-        Holder(parts[22], 1).gameObject.AddComponent<CellectGoodsByCar>();
-        parts[22].GetComponent<GetCommponent>().defaultGameObject[0].AddComponent<InitSmokePosition>();
-        GameObject midWheel = Part("MidWheel", car.transform, 0, null);
-        parts[29].transform.parent = midWheel.transform;
-        Part("Body", car.transform, 4, "BodyCollider", typeof(BodyCollider));
-        Part("AwardLevelTrigger", car.transform, 0, "AwardLevelTrigger");
-        Part("MidScene", car.transform, 0, null, typeof(TouchMidScene), typeof(ChangeBg));
-        car.AddComponent<CarControlor>();
-        return car;
     }
 
     /// <summary>A blank part with the 2D body and colliders, `children` such parts in its GetCommponent, a tag and scripts.</summary>
@@ -283,6 +187,9 @@ public class RunEndTests
         }
         UserInfos.GetInstance().currentScore = 2550;
         UserInfos.GetInstance().finialDistance = 100;
+        // No score or corn bonus from the car's grade or a pet (the menu sets those of the equipped ones).
+        SkillConfig.GetInstance().ResetCarProperty();
+        SkillConfig.GetInstance().ResetPetProperty();
         var answer = Probe.Listen(FinishGameNotification.FinishGames);
         Application.LoadLevel("GameOver");
         Assert.True(Host.RunUntil(() => answer.Got.Count > 0, 200));
@@ -468,8 +375,7 @@ public class RunEndTests
     {
         RunEnd.Ready();
         RunEnd.Stage();
-        GameObject boss = RunEnd.Part("PigBoss", null, 3, "PigBoss", typeof(PigBoss));
-        boss.transform.position = new Vector3(-10, 0, 10);
+        GameObject boss = GameObject.FindGameObjectWithTag("PigBoss");
         Host.RunFrames(5);
         UserInfos.GetInstance().buyLifeCount = UserInfos.GetInstance().buyLifeMaxCount;
         int score = UserInfos.GetInstance().currentScore;

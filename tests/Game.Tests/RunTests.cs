@@ -131,6 +131,7 @@ public class RunTests : IDisposable
     {
         RunMenu();
         RunEquip(10001, 20001);
+        CarConfig.GetInstance().carDeathTimes = 0; // fewer than three deaths: no upgrade suggestion before the run
         GameObject view = UnityEngine.Object.FindObjectsOfType<GameView>().Single().gameObject; // the menu's start button
         UIEventListener.Get(view).onClick(view);
 
