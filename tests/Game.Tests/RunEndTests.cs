@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -11,10 +12,14 @@ static class RunEnd
         return all.Length > 0 ? all[0] : null;
     }
 
+    /// <summary>The server's task counters of the world's player when the test began.</summary>
+    static int[][] tasks;
+
     /// <summary>The world's player with the main menu's data (GetMainView's click, the menu started), as before a run.</summary>
     public static void Ready()
     {
         World.Ready();
+        lock (Stand.Server.Sync) tasks = Stand.Server.GetPlayer(World.Device).tasks.Select(t => new[] { t.curNum, t.state }).ToArray();
         UserInfos.GetInstance().isNewPlayer = false;
         if (UserInfos.GetInstance().tempPlayerPropVO != null) return;
         if (Application.loadedLevelName != "LoginStart")
@@ -28,6 +33,22 @@ static class RunEnd
         Assert.True(Host.RunUntil(() => Application.loadedLevelName == "Main", 300));
         // The menu's Start equips the owned driver, car and pet before a test sets its own state.
         Assert.True(Host.RunUntil(() => ApplicationFacade.GetInstance().HasMediator(MainStartGameMediator.NAME), 5));
+    }
+
+    /// <summary>The server's tasks back as the test found them: a run's end counts them, and no task it finished outlives the test.</summary>
+    public static void RestoreTasks()
+    {
+        if (tasks == null) return;
+        lock (Stand.Server.Sync)
+        {
+            System.Collections.Generic.List<PlayerTaskVO> now = Stand.Server.GetPlayer(World.Device).tasks;
+            for (int i = 0; i < tasks.Length; i++)
+            {
+                now[i].curNum = tasks[i][0];
+                now[i].state = tasks[i][1];
+            }
+        }
+        tasks = null;
     }
 
     /// <summary>The pause window as the run's pause button opens it (GamePause.ShowPauseGUI).</summary>
@@ -167,8 +188,13 @@ static class RunEnd
     }
 }
 
-public class RunEndTests
+public class RunEndTests : System.IDisposable
 {
+    public void Dispose()
+    {
+        RunEnd.RestoreTasks();
+    }
+
     [Fact]
     public void AFinishedRunIsSentAndItsCornScoreAndCountersReachTheServer()
     {
