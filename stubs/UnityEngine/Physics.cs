@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine's ray casting (Ray, RaycastHit, RaycastHit2D, Physics, Physics2D) and
 // LayerMask (Unity 4.x/5.0 API). There is no physics engine here: every ray cast misses, unless the host
-// answers 2D ray casts through Physics2D.RaycastAnswer as the physics engine would.
+// answers it as the physics engine would: 3D ray casts through Physics.RaycastAnswer, 2D ones through
+// Physics2D.RaycastAnswer.
 using System;
 using System.Collections.Generic;
 
@@ -46,11 +47,17 @@ namespace UnityEngine
 
     public static class Physics
     {
-        /// No 3D physics world: the ray hits nothing, hitInfo is empty.
+        /// NOT a Unity member: the collider a 3D ray cast hits, as the physics engine would find it from the
+        /// scene's colliders (the host answers, e.g. the widget under a click); null: every ray misses.
+        public static System.Func<Ray, Collider> RaycastAnswer;
+
+        /// No 3D physics world: the host's answer, else the ray hits nothing and hitInfo is empty.
         public static bool Raycast(Ray ray, out RaycastHit hitInfo)
         {
-            hitInfo = new RaycastHit();
-            return false;
+            System.Func<Ray, Collider> answer = RaycastAnswer;
+            Collider hit = answer != null ? answer(ray) : null;
+            hitInfo = new RaycastHit { collider = hit };
+            return hit != null;
         }
     }
 
