@@ -2,7 +2,7 @@
 //   GET  .../ymres/android/ServerVersion.txt         the version file (LocalVersion.txt's, res/code numbers as set; never test mode)
 //   GET  .../ymres/android/xmlConfig.zip             data/Config packed in DecompressTool's layout
 //   GET  .../ymres/android/ALL.assetbundle           an empty bundle (the engine stand-in's zip format)
-//   GET  .../ymres/android/CoinRunner_dll.assetbundle  a bundle with the entry "CoinRunner_dll" = Game.dll's bytes
+//   GET  .../ymres/android/<ResourcesUpdate.SERVER_CODE_DLL>  a bundle with the entry ResourcesUpdate reads (codeDllName) = Game.dll's bytes
 //   POST .../api/users/devuceLogin                   device login (HttpLogin's form: device, appKey[, name])
 //   GET  .../api/corntrade/checkTrade?orderNo=N      trade check: 200 paid (only after MarkPaid), 210 not paid, 404 unknown
 using System;
@@ -37,10 +37,11 @@ namespace Server
             files["ServerVersion.txt"] = Encoding.UTF8.GetBytes(ServerVersion(Path.Combine(dataDir, "StreamingAssets", "LocalVersion.txt")));
             files["xmlConfig.zip"] = PackConfigs(Path.Combine(dataDir, "Config"));
             files["ALL.assetbundle"] = Bundle(new Dictionary<string, byte[]>());
-            // ResourcesUpdate loads the code as TextAsset codeDllName ("CoinRunner_dll") from the code bundle.
+            // ResourcesUpdate loads the code as the TextAsset named like its bundle file (codeDllName).
+            string codeFile = ResourcesUpdate.SERVER_CODE_DLL.TrimStart('/');
             Dictionary<string, byte[]> code = new Dictionary<string, byte[]>();
-            code["CoinRunner_dll"] = File.ReadAllBytes(typeof(RequestVO).Assembly.Location);
-            files["CoinRunner_dll.assetbundle"] = Bundle(code);
+            code[Path.GetFileNameWithoutExtension(codeFile)] = File.ReadAllBytes(typeof(RequestVO).Assembly.Location);
+            files[codeFile] = Bundle(code);
         }
 
         // The local version file with the resource (middle) and code (last) numbers replaced; platformType
