@@ -170,12 +170,12 @@ public class CellectGoods : MonoBehaviour {
                     TaskConfig.GetInstance().SetTaskDict((int)QuestType.Target2, 1);
                     AchievementConfig.GetInstance().SetDict((int)AchievementType.CollectMagicBanana, 1);
                     break;
-                case 30005:
+                case 30006:
                     TaskConfig.GetInstance().SetTaskDict((int)QuestType.Watermelon, 1);
                     TaskConfig.GetInstance().SetTaskDict((int)QuestType.Target3, 1);
                     AchievementConfig.GetInstance().SetDict((int)AchievementType.SaveCallinDe, 1);
                     break;
-                case 30006:
+                case 30005:
                     TaskConfig.GetInstance().SetTaskDict((int)QuestType.ColorCorn, 1);
                     TaskConfig.GetInstance().SetTaskDict((int)QuestType.Target4, 1);
                     AchievementConfig.GetInstance().SetDict((int)AchievementType.CollectMantyCorn, 1);

@@ -100,7 +100,8 @@ public class FinishGameMediator : BaseMediator {
 			//当从Pk时点击返回按钮
 			if (PKContent.GetInstance ().isPK || PKContent.GetInstance ().acceptFriendPk) {
 				// Both flags are only set once a server reply arrives (PKHandler or
-				// PushAcceptPkBack). Until then, pressing back during a PK does nothing.
+				// PushAcceptPkBack). Until then, pressing back during a PK does nothing; a refused
+				// challenge clears isPK in PKHandler, so back then takes the non-PK path.
 				if (GetFinishGameView ().isPk) {
 
 					// The flag is set here but never read in the code shown.
@@ -296,12 +297,11 @@ public class FinishGameMediator : BaseMediator {
 	private void PKHandler(object ob) {
 		StartPkResponse response = (StartPkResponse)ob;
 		switch (response.status) {
-		// For these failure statuses, isPk stays false, so back does not open the PK panel.
+		// For these failure statuses, isPk stays false and the challenge is dropped, so back returns to the main scene.
 		case (int)ResponseStatus.PK_FRIENDS_NOT_MEET_CONDITION:
-			break;
 		case (int)ResponseStatus.PK_NO_MONEY:
-			break;
 		case (int)ResponseStatus.PK_FRIENDS_NOT_EXIST:
+			PKContent.GetInstance ().isPK = false;
 			break;
 		default:
 			GetFinishGameView ().isPk = true;

@@ -261,7 +261,7 @@ public class FriendsTests : IDisposable
     }
 
     [Fact]
-    public void APkRefusedForAStrangerOrForWantOfCornLeavesNoPkToShow()
+    public void APkRefusedForAStrangerOrForWantOfCornLeavesNoPkToShowAndBackReturnsToMain()
     {
         World.Ready();
         InMain();
@@ -279,9 +279,12 @@ public class FriendsTests : IDisposable
             answer.Stop();
             lock (Stand.Server.Sync) player.corn = corn;
             Assert.Equal((short)status, ((StartPkResponse)answer.Got[0].Body).status);
+            int entered = Scenes.Entered.Count;
             Click(finish.backBtn.gameObject);
             Assert.False(finish.isPk);
             Assert.Null(One<PK>());
+            Until(() => Scenes.Entered.Count > entered);
+            Assert.Equal("Main", Scenes.Entered.Last());
             Cleanup();
         }
     }

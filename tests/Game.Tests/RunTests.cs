@@ -274,6 +274,26 @@ public class RunTests : IDisposable
     }
 
     [Fact]
+    public void AWatermelonAndACornHeapEachAdvanceTheirOwnTasksAndAchievements()
+    {
+        CarControlor car = RunEnter();
+        foreach (var (prefab, single, today, achievement) in new[]
+        {
+            ("Prefab/Cellect/Watermelon", TaskId.singleWatermelon, TaskId.todayWatermelon, AchievementId.watermelon),
+            ("Prefab/Cellect/CornHeap", TaskId.singleCornHeaps, TaskId.todayCornHeaps, AchievementId.cornHeap),
+        })
+        {
+            GameObject goods = RunSpawn(prefab, car);
+            Host.Frame();
+            int achieved = AchievementConfig.GetInstance().GetDict().ContainsKey((int)achievement) ? AchievementConfig.GetInstance().GetDict()[(int)achievement] : 0;
+            RunPart(car, 22).SendMessage("OnTriggerEnter2D", goods.GetComponent<Collider2D>());
+            Assert.Equal(1, TaskConfig.GetInstance().GetTaskDict()[(int)single]);
+            Assert.Equal(1, TaskConfig.GetInstance().GetTaskDict()[(int)today]);
+            Assert.Equal(achieved + 1, AchievementConfig.GetInstance().GetDict()[(int)achievement]);
+        }
+    }
+
+    [Fact]
     public void EatingAnAppleAddsItsScoreTheTaskAndAchievementCountsAndChargesTheSkillButton()
     {
         CarControlor car = RunEnter();
