@@ -114,7 +114,7 @@ public static partial class Scenes
     {
         switch (path)
         {
-            case "Prefab/RandomName/NameDialoge": return new[] { typeof(LoginRandomNameView) };
+            case "Prefab/RandomName/NameDialoge": return new[] { typeof(NameDialogeLayout), typeof(LoginRandomNameView) };
         }
         return null;
     }
@@ -150,5 +150,18 @@ public static partial class Scenes
             scripts = new[] { t };
         }
         return Blank.View(name, 41, scripts);
+    }
+}
+
+/// <summary>
+/// Layout of Prefab/RandomName/NameDialoge: the input (slot 1) writes what is typed into its label,
+/// the name label (slot 3) that LoginRandomNameView reads. Runs before the view's Awake.
+/// </summary>
+public class NameDialogeLayout : MonoBehaviour
+{
+    void Awake()
+    {
+        GameObject[] slots = GetComponent<GetCommponent>().defaultGameObject;
+        slots[1].GetComponent<UIInput>().label = slots[3].GetComponent<UILabel>();
     }
 }

@@ -134,15 +134,21 @@ public class UISlider : UIProgressBar
 {
 }
 
-/// <summary>A text field; value is the text typed in.</summary>
+/// <summary>A text field; value is the text typed in, which it writes into its label.</summary>
 public class UIInput : MonoBehaviour
 {
 	string mValue = "";
 
+	public UILabel label;
+
 	public string value
 	{
 		get { return mValue; }
-		set { mValue = value ?? ""; }
+		set
+		{
+			mValue = value ?? "";
+			if (label != null) label.text = mValue;
+		}
 	}
 }
 

@@ -115,7 +115,7 @@ public class LoginTests
     }
 
     [Fact]
-    public void TheNicknameDialogRefusesAnEmptyOrForbiddenNameBeforeSendingAndSaysATakenOneIsUsed()
+    public void TheNicknameDialogSendsTheTypedNameAndRefusesAnEmptyOrForbiddenOneBeforeSendingAndSaysATakenOneIsUsed()
     {
         World.Ready();
         string taken = Stand.Server.GetPlayer(World.Device).nickName;
@@ -124,9 +124,10 @@ public class LoginTests
         var probe = Probe.Listen(LoginNotification.LoginRandom);
         try
         {
+            // The player types each name into the dialog's input and presses login.
             foreach (string name in new[] { "", "GM" + taken, taken })
             {
-                dialog.playName.text = name;
+                dialog.inputName.value = name;
                 UIEventListener.Get(dialog.login.gameObject).onClick(dialog.login.gameObject);
             }
             Assert.True(Host.RunUntil(() => LoginTips().Contains("昵称已被使用!"), 100), "no taken-name tip");
@@ -136,6 +137,12 @@ public class LoginTests
             Assert.Equal(new short[] { (short)ResponseStatus.RANDOM_NAME_USED }, probe.Got.Select(n => ((LoginRandomRes)n.Body).status).ToArray());
             Assert.Null(Stand.Server.GetPlayer(device));
             Assert.Equal("Login", Application.loadedLevelName);
+
+            string typed = "车手" + device.Substring(10, 4);
+            dialog.inputName.value = typed;
+            UIEventListener.Get(dialog.login.gameObject).onClick(dialog.login.gameObject);
+            Assert.True(Host.RunUntil(() => Application.loadedLevelName == "LoginStart" && UserInfos.GetInstance().playerName == typed, 300), "not logged in as " + typed);
+            Assert.Equal(typed, Stand.Server.GetPlayer(device).nickName);
         }
         finally
         {
