@@ -30,11 +30,16 @@ public class MailTitlePrefab : MonoBehaviour
     }
 }
 
-/// <summary>Layout of Prefab/Mail/MailContent: the gift box (slot 5) holds the "GiftTitle" label.</summary>
+/// <summary>
+/// Layout of Prefab/Mail/MailContent: the gift box (slot 5) holds the "GiftTitle" label; the confirm
+/// sprite (slot 3) sits under its own object in the panel, which a PK-result notice hides.
+/// </summary>
 public class MailContentPrefab : MonoBehaviour
 {
     void Awake()
     {
-        Blank.Widget("GiftTitle", GetComponent<GetCommponent>().defaultGameObject[5].transform);
+        GameObject[] slots = GetComponent<GetCommponent>().defaultGameObject;
+        Blank.Widget("GiftTitle", slots[5].transform);
+        slots[3].transform.parent = Blank.Widget("ConfirmSpriteHolder", transform).transform;
     }
 }

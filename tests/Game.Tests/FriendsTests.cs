@@ -385,16 +385,22 @@ public class FriendsTests : IDisposable
         return find;
     }
 
-    /// <summary>Reads the mail (MailTitleCommand) and shows it in a MailContentView, as the mail box does.</summary>
+    /// <summary>
+    /// The menu's mail button opens the box (a fresh menu where one is left open); the mail's row on
+    /// the friend tab (requests and challenges are friend mails) is read (MailTitleCommand) and shown.
+    /// </summary>
     static MailContentView OpenMail(PlayerMailVO mail)
     {
-        var read = Probe.Listen(GetMainViewNotification.MailTitleView);
-        ApplicationFacade.GetInstance().SendNotification(MailTitleCommand.Name, new MailInfoRequest { mailId = mail.mailId });
-        Until(() => read.Got.Count > 0);
-        read.Stop();
-        var content = Blank.View("MailContent", 10, typeof(MailContentView)).GetComponent<MailContentView>();
-        content.SetMailContentValue((MailInfoResponse)read.Got[0].Body, mail.hasProps);
-        Until(() => ApplicationFacade.GetInstance().HasMediator(MailContentMediator.NAME));
+        if (Application.loadedLevelName != "Main" || One<MailView>() != null) Application.LoadLevel("Main");
+        Host.Frame();
+        Click(One<MainStartGameControl>().mailBtn.gameObject);
+        MailView box = null;
+        Until(() => (box = One<MailView>()) != null && ApplicationFacade.GetInstance().HasMediator(MailMediator.NAME));
+        Click(box.friendTab.gameObject);
+        MailTitleView row = box.FriendGrid.GetComponentsInChildren<MailTitleView>().First(r => r.mailId == mail.mailId);
+        Click(row.mailTitleBtn.gameObject);
+        MailContentView content = null;
+        Until(() => (content = One<MailContentView>()) != null && ApplicationFacade.GetInstance().HasMediator(MailContentMediator.NAME));
         return content;
     }
 

@@ -46,25 +46,25 @@ public class MailTests
         return vo;
     }
 
-    // The box as MainStartGameControl.mailHandler opens it, under a menu object below the UI camera.
+    // The box as the player opens it: the Main scene's mail button (MainStartGameControl.mailHandler).
     static MailView MailOpen()
     {
-        // What a failed test left open.
-        GameObject old = GameObject.Find("MailTestsMenu");
-        if (old != null) UnityEngine.Object.Destroy(old);
-        foreach (MailContentView c in UnityEngine.Object.FindObjectsOfType<MailContentView>()) UnityEngine.Object.Destroy(c.gameObject);
-        Host.RunFrames(1);
-        GameObject menu = new GameObject("MailTestsMenu");
-        menu.transform.parent = GameObject.Find("UI Root").transform.Find("Camera");
-        MailView view = NGUITools.AddChild(menu, ResManager.Load("Prefab/Mail/Mail")).GetComponent<MailView>();
-        Assert.True(Host.RunUntil(() => ApplicationFacade.GetInstance().HasMediator(MailMediator.NAME), 5));
+        // A fresh menu where a failed test left a box or a mail open.
+        if (Application.loadedLevelName != "Main" || UnityEngine.Object.FindObjectsOfType<MailView>().Length + UnityEngine.Object.FindObjectsOfType<MailContentView>().Length > 0)
+        {
+            Application.LoadLevel("Main");
+        }
+        Host.RunFrames(2);
+        MailClick(UnityEngine.Object.FindObjectsOfType<MainStartGameControl>().First().mailBtn.gameObject);
+        MailView view = null;
+        Assert.True(Host.RunUntil(() => (view = UnityEngine.Object.FindObjectsOfType<MailView>().FirstOrDefault()) != null && ApplicationFacade.GetInstance().HasMediator(MailMediator.NAME), 5));
         Assert.Same(view, ApplicationFacade.GetInstance().RetrieveMediator(MailMediator.NAME).ViewComponent);
         return view;
     }
 
     static void MailClose(MailView view)
     {
-        UnityEngine.Object.Destroy(view.transform.parent.gameObject);
+        MailClick(view.CloseBtn.gameObject);
         Host.RunFrames(2);
     }
 
@@ -195,6 +195,10 @@ public class MailTests
         long id = MailDeliver(0, 7, "a notice");
         MailView view = MailOpen();
         MailContentView content = MailRead(view.SystemGrid, id);
+        // The PK-result notice is shown with its confirm button.
+        Assert.Equal("PK结果", content.mailTitle.spriteName);
+        Assert.Equal("a notice", content.content.text);
+        Assert.True(content.confirmBtn.gameObject.activeInHierarchy);
 
         MailClick(content.confirmBtn.gameObject);
         Assert.True(Host.RunUntil(() => !UserInfos.GetInstance().mailList.Any(m => m.mailId == id), 200), "the mail stays");
