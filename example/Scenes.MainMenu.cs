@@ -1,6 +1,7 @@
 // The host's part for the main menu: the "Main" scene as the code looks it up (MainStartGameControl's
-// 38 slots, the start button, the settings bar, the ranking/friends tabs, the buff shop list and the
-// corn/diamond shop pop-up), and the main-menu prefabs whose script is not named after the prefab.
+// 38 slots, the start button, the settings bar, the ranking/friends tabs with the add-friend button,
+// the buff shop list, the corn/diamond shop pop-up and the game timer), and the main-menu prefabs
+// whose script is not named after the prefab.
 using System;
 using UnityEngine;
 
@@ -8,8 +9,16 @@ public static partial class Scenes
 {
     static void SceneMain()
     {
+        // The menu and the settings bar sit in a panel under the UI camera: the pop-ups of the
+        // ranking and friend rows climb seven parents from a row, those of the shop packs six, the
+        // add-friend button five and the settings story button two.
+        var panel = new GameObject("Panel");
+        panel.AddComponent<UIPanel>();
+        panel.transform.parent = GameObject.Find("UI Root/Camera").transform;
+        new GameObject("GameTimeManage").AddComponent<GameTimeManage>();
         // The pay guide is placed under it, found by name or by tag.
         GameObject menu = Blank.View("1_MainMenu", 38, typeof(MainStartGameControl));
+        menu.transform.parent = panel.transform;
         menu.tag = "MainMenu";
         menu.GetComponent<GetCommponent>().defaultGameObject[37].AddComponent<Animation>();
         GameObject sale = Slot(menu, 27, Blank.View("Corn_Diamond_Sale", 5, typeof(CornDiamondPopWindow)));
@@ -22,13 +31,19 @@ public static partial class Scenes
         // Tabs: slot 2 the ranking, slot 3 the friends; child 1/0/1 is the ranking background.
         GameObject tabs = Slot(menu, 23, Blank.View("TabFriendAndRange", 4, typeof(FriendAndRangController)));
         Slot(tabs, 2, Blank.View("Range", 2, typeof(RangeListControl)));
-        Slot(tabs, 3, Blank.View("Friends", 2, typeof(FriendsListControl)));
+        GameObject friends = Slot(tabs, 3, Blank.View("Friends", 2, typeof(FriendsListControl)));
+        Blank.View("AddFriend", 1, typeof(AddFriendsView)).transform.parent = friends.transform;
         GameObject list = Blank.Widget("list", tabs.transform.GetChild(1));
         Blank.Widget("frame", list.transform);
         Blank.Widget("rangeBg", list.transform);
 
+        // The settings bar: its list (slot 5) slides out to below the button, the about page (slot 7) starts hidden.
         GameObject setting = Blank.View("Setting", 16, typeof(SettingCtrl));
-        setting.GetComponent<GetCommponent>().defaultGameObject[15] = sale;
+        setting.transform.parent = panel.transform;
+        GameObject[] bar = setting.GetComponent<GetCommponent>().defaultGameObject;
+        bar[5].GetComponent<TweenPosition>().to = new Vector3(0, -100, 0);
+        bar[7].SetActive(false);
+        bar[15] = sale;
     }
 
     /// <summary>Main-menu prefabs whose script is not named after the prefab.</summary>

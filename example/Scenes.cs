@@ -59,14 +59,17 @@ public static partial class Scenes
         LoadResources();
     }
 
+    // Login, LoginStart and Main hold the game timer the quit dialog (Back) pauses, as TestGame does.
     static void SceneLogin()
     {
         Blank.View("LoginView", 5, typeof(LoginView));
+        new GameObject("GameTimeManage").AddComponent<GameTimeManage>();
     }
 
     static void SceneLoginStart()
     {
         Blank.View("GetMainView", 1, typeof(GetMainView));
+        new GameObject("GameTimeManage").AddComponent<GameTimeManage>();
     }
 
     /// <summary>Every scene's NGUI root, with the UI camera under it where pop-ups are placed.</summary>

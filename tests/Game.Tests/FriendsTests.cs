@@ -23,7 +23,7 @@ public class FriendsTests : IDisposable
     {
         World.Ready();
         InMain();
-        var list = View("FriendsList", 2, typeof(FriendsListControl)).GetComponent<FriendsListControl>();
+        var list = One<FriendsListControl>();
         var peer = Peer("like");
         Befriend(peer);
 
@@ -81,7 +81,7 @@ public class FriendsTests : IDisposable
         InMain();
         var peer = Peer("del");
         Befriend(peer);
-        var list = Nested(View("FriendsList", 2, typeof(FriendsListControl)), 5).GetComponent<FriendsListControl>();
+        var list = One<FriendsListControl>();
         ShowFriendsView row = null;
         Until(() => (row = Row(list, peer.Id)) != null && UIEventListener.Get(row.gameObject).onClick != null);
 
@@ -102,10 +102,10 @@ public class FriendsTests : IDisposable
     public void AnotherPlayersInfoFromTheRankingOffersToAddHim()
     {
         World.Ready();
-        InMain();
         var peer = Peer("see");
         lock (Stand.Server.Sync) Stand.Server.GetPlayer(peer.Nick).scoreMax = 500000;
-        var ranking = Nested(View("RangeList", 2, typeof(RangeListControl)), 5).GetComponent<RangeListControl>();
+        InMain();
+        var ranking = One<RangeListControl>();
         Range row = null;
         Until(() => (row = ranking.Range_Grid.GetComponentsInChildren<Range>().FirstOrDefault(r => r.nameLabel.text == peer.Nick)) != null
             && UIEventListener.Get(row.showItem.gameObject).onClick != null);
@@ -125,10 +125,10 @@ public class FriendsTests : IDisposable
     public void TheRankingListShowsThePlayersByBestScoreAndTheGroupPushIsKept()
     {
         World.Ready();
-        InMain();
         var peer = Peer("rank");
         lock (Stand.Server.Sync) Stand.Server.GetPlayer(peer.Nick).scoreMax = 1000000;
-        var ranking = View("RangeList", 2, typeof(RangeListControl)).GetComponent<RangeListControl>();
+        InMain();
+        var ranking = One<RangeListControl>();
         Until(() => ranking.Range_Grid.transform.childCount > 0);
 
         Range[] rows = ranking.Range_Grid.GetComponentsInChildren<Range>();
@@ -148,7 +148,7 @@ public class FriendsTests : IDisposable
         InMain();
         var peer = Peer("pk");
         Befriend(peer);
-        var list = View("FriendsList", 2, typeof(FriendsListControl)).GetComponent<FriendsListControl>();
+        var list = One<FriendsListControl>();
         ShowFriendsView row = null;
         Until(() => (row = Row(list, peer.Id)) != null);
         var pking = Probe.Listen(GetMainViewNotification.PKING);
@@ -254,7 +254,7 @@ public class FriendsTests : IDisposable
         InMain();
         var peer = Peer("leave");
         Befriend(peer);
-        var list = View("FriendsList", 2, typeof(FriendsListControl)).GetComponent<FriendsListControl>();
+        var list = One<FriendsListControl>();
         Until(() => Row(list, peer.Id) != null);
         Assert.Equal(0, peer.Ask<DelFriendResponse>(new DelFriendRequest { friendId = WorldId }).status);
         Until(() => Friend(peer.Id) == null && Row(list, peer.Id) == null);
@@ -304,25 +304,24 @@ public class FriendsTests : IDisposable
     }
 
     /// <summary>
-    /// The main menu's data (friends, mail, ranking), as the player enters it from LoginStart; then
-    /// none of the views these tests open is in the scene.
+    /// The Main scene with its data (friends, mail, ranking), as the player enters it from LoginStart's
+    /// button; its friend and ranking lists have started and none of the pop-ups these tests open is there.
     /// </summary>
     static void InMain()
     {
-        if (UserInfos.GetInstance().friendsList == null)
-        {
-            Click(One<GetMainView>().mainViewBtn.gameObject);
-            Until(() => Application.loadedLevelName == "Main");
-        }
         Cleanup();
+        if (Application.loadedLevelName != "LoginStart") Application.LoadLevel("LoginStart");
+        Until(() => One<GetMainView>() != null && ApplicationFacade.GetInstance().HasMediator(GetMainViewMediator.NAME));
+        Click(One<GetMainView>().mainViewBtn.gameObject);
+        Until(() => ApplicationFacade.GetInstance().HasMediator(FriendsListControlMediator.NAME)
+            && ApplicationFacade.GetInstance().HasMediator(RangeListControlMediator.NAME));
     }
 
     /// <summary>Destroys the views these tests open (their mediators go with them) and drops the PK state.</summary>
     static void Cleanup()
     {
-        foreach (Component c in All<FriendsListControl>().Concat<Component>(All<RangeListControl>()).Concat(All<FindFriendView>())
-            .Concat(All<SeePlayerInfoView>()).Concat(All<DeleteFriend>()).Concat(All<MailContentView>())
-            .Concat(All<FinishGameView>()).Concat(All<PK>()).Concat(All<AddFriendsView>()))
+        foreach (Component c in All<FindFriendView>().Concat<Component>(All<SeePlayerInfoView>()).Concat(All<DeleteFriend>())
+            .Concat(All<MailContentView>()).Concat(All<FinishGameView>()).Concat(All<PK>()))
         {
             UnityEngine.Object.Destroy(c.gameObject);
         }
@@ -355,29 +354,15 @@ public class FriendsTests : IDisposable
         return view;
     }
 
-    /// <summary>Puts the view under a chain of panels, as deep as the pop-ups it opens climb; returns the view.</summary>
-    static GameObject Nested(GameObject view, int depth)
-    {
-        Transform parent = null;
-        for (int i = 0; i < depth; i++)
-        {
-            var panel = new GameObject("Panel" + i);
-            panel.transform.parent = parent;
-            parent = panel.transform;
-        }
-        view.transform.parent = parent;
-        return view;
-    }
-
     static FinishGameView FinishScreen()
     {
         return View("FinishGameView", 15, typeof(FinishGameView)).GetComponent<FinishGameView>();
     }
 
-    /// <summary>The add-friend button, five panels deep, opens the find-friend pop-up.</summary>
+    /// <summary>The add-friend button under the menu's friends tab opens the find-friend pop-up.</summary>
     static FindFriendView OpenFindFriend()
     {
-        var add = Nested(View("AddFriend", 1, typeof(AddFriendsView)), 5).GetComponent<AddFriendsView>();
+        var add = One<AddFriendsView>();
         Until(() => UIEventListener.Get(add.addBtn.gameObject).onClick != null);
         Click(add.addBtn.gameObject);
         FindFriendView find = null;

@@ -49,21 +49,11 @@ public class SettingsTests
         return SettingsOne<MainStartGameControl>();
     }
 
-    // The settings bar under the UI camera; its list slides out to (0, -100), the about page starts hidden.
+    // The Main scene's settings bar, entered from LoginStart; its Start has run.
     static SettingCtrl SettingsBar()
     {
-        SettingCtrl bar = null;
-        Host.Build(() =>
-        {
-            GameObject go = Blank.View("Setting", 16);
-            go.transform.parent = GameObject.Find("UI Root").transform.Find("Camera");
-            GameObject[] slots = go.GetComponent<GetCommponent>().defaultGameObject;
-            slots[5].GetComponent<TweenPosition>().to = new Vector3(0, -100, 0);
-            slots[7].SetActive(false);
-            bar = go.AddComponent<SettingCtrl>();
-        });
-        Host.RunFrames(1);
-        return bar;
+        SettingsMenu();
+        return SettingsOne<SettingCtrl>();
     }
 
     static bool SettingsTip(string text)
@@ -86,7 +76,6 @@ public class SettingsTests
     [Fact]
     public void SwitchingMusicAndEffectsOffKeepsThemOffAfterTheNextStart()
     {
-        SettingsStage();
         SettingCtrl bar = SettingsBar();
         AudioMngr audio = AudioMngr.GetInstance();
         Assert.True(audio.bgMusic.isPlaying);
@@ -131,8 +120,7 @@ public class SettingsTests
             SettingCtrl again = SettingsBar();
             SettingsClick(again.bgBtn.transform);
             SettingsClick(again.efbtn.transform);
-            UnityEngine.Object.Destroy(again.gameObject);
-            Host.RunFrames(1);
+            Host.LoadScene("SettingsStage");
         }
         Assert.True(audio.bgMusicON && audio.bgEffectON && audio.bgMusic.isPlaying);
         Assert.Equal(1, PlayerPrefs.GetInt(UserInfos.GetInstance().userId + "bgMusicON", 0));
@@ -141,7 +129,6 @@ public class SettingsTests
     [Fact]
     public void TheSettingsBarSlidesOpensAboutAndPlaysTheStory()
     {
-        Transform camera = SettingsStage();
         // A new account's first login (LoginRandomNameMediator) brings the welcome story once.
         TempValue.GetInstance().isFirstLogin = true;
         SettingCtrl bar = SettingsBar();
@@ -173,12 +160,14 @@ public class SettingsTests
         SettingsClick(bar.setBtn);
         Assert.Equal(Vector3.zero, bar.settingList.transform.localPosition);
 
-        // The story button plays it again, over the whole UI.
+        // The story button plays it again, under the UI camera (the bar sits in a panel under it).
+        Transform camera = GameObject.Find("UI Root/Camera").transform;
         SettingsClick(bar.showAnim.transform);
-        story = camera.parent.Find("StoryAnim(Clone)");
+        story = camera.Find("StoryAnim(Clone)");
         SettingsClick(story.GetComponentInChildren<UIButton>());
         Host.RunFrames(1);
-        Assert.Null(camera.parent.Find("StoryAnim(Clone)"));
+        Assert.Null(camera.Find("StoryAnim(Clone)"));
+        Host.LoadScene("SettingsStage");
     }
 
     [Fact]
@@ -386,10 +375,11 @@ public class SettingsTests
     [Fact]
     public void PopUpsSitOnMasksThatStackAndGoWithThem()
     {
-        Transform camera = SettingsStage();
-        // As the mail button and the equipment panel pop their windows up.
-        GameObject first = Blank.Widget("SettingsFirst");
-        GameUtils.PopupComponent(first, null, false, 1000);
+        MainStartGameControl menu = SettingsMenu();
+        Transform camera = GameObject.Find("UI Root/Camera").transform;
+        // The menu's mail button pops the mail box up, a ranking row's info pops up over it.
+        SettingsClick(menu.mailBtn);
+        GameObject first = SettingsOne<MailView>().gameObject;
         GameObject mask = first.transform.parent.gameObject;
         Assert.Same(camera, mask.transform.parent);
         Assert.Equal(1000, mask.GetComponent<UIPanel>().depth);
@@ -399,38 +389,89 @@ public class SettingsTests
         Host.RunFrames(1);
         Assert.True(mask != null);
 
-        GameObject second = Blank.Widget("SettingsSecond");
-        GameUtils.PopupComponent(second, null, false, 1000);
+        Range row = null;
+        Assert.True(Host.RunUntil(() => (row = SettingsOne<Range>()) != null && UIEventListener.Get(row.showItem.gameObject).onClick != null, 100), "no ranking");
+        SettingsClick(row.showItem);
+        Host.RunFrames(1);
+        SeePlayerInfoView second = SettingsOne<SeePlayerInfoView>();
         Assert.Equal(1010, second.transform.parent.GetComponent<UIPanel>().depth);
         Assert.Equal(1011, second.GetComponent<UIPanel>().depth);
-        GameUtils.removePopupComponent(second);
+        SettingsClick(second.close.transform);
         Host.RunFrames(1);
         Assert.True(second == null);
         Assert.True(first != null && mask != null);
+        Host.LoadScene("SettingsStage");
     }
 
     [Fact]
     public void NotEnoughMoneyOffersTheShopOnTheMissingCurrency()
     {
-        Transform camera = SettingsStage();
-        GameObject panel = Blank.Widget("SettingsPanel", camera);
-        // As the upgrade panel asks for diamonds it lacks.
-        MoneyIsNotEnough ask = NGUITools.AddChild(panel, ResManager.Load("Prefab/Main/MoneyIsNotEnough")).GetComponent<MoneyIsNotEnough>();
-        ask.SetLabelContent("[b]钻石不足，是否需要更多钻石？[-]", 2);
-        Host.RunFrames(1);
-        SettingsClick(ask.No);
-        Host.RunFrames(1);
-        Assert.True(ask == null);
-        Assert.Null(panel.GetComponentInChildren<CornDiamondPopWindow>());
+        MainStartGameControl menu = SettingsMenu();
+        int corn = UserInfos.GetInstance().cornNum;
+        UserInfos.GetInstance().cornNum = 0;
+        try
+        {
+            // As the menu's buff shop asks for the corn it lacks.
+            ShopListView buff = SettingsOne<LoadShopList>().Grid.GetComponentsInChildren<ShopListView>().First(r => r.propId == 40001);
+            SettingsClick(buff.buyBtn);
+            MoneyIsNotEnough ask = SettingsOne<MoneyIsNotEnough>();
+            Assert.Equal("[b]玉米不足，是否需要更多玉米？[-]", ask.content.text);
+            Host.RunFrames(1);
+            SettingsClick(ask.No);
+            Host.RunFrames(1);
+            Assert.True(ask == null);
+            Assert.Null(menu.GetComponentInChildren<CornDiamondPopWindow>());
 
-        ask = NGUITools.AddChild(panel, ResManager.Load("Prefab/Main/MoneyIsNotEnough")).GetComponent<MoneyIsNotEnough>();
-        ask.SetLabelContent("[b]钻石不足，是否需要更多钻石？[-]", 2);
+            SettingsClick(buff.buyBtn);
+            ask = SettingsOne<MoneyIsNotEnough>();
+            Host.RunFrames(1);
+            SettingsClick(ask.Yes);
+            CornDiamondPopWindow shop = menu.GetComponentInChildren<CornDiamondPopWindow>();
+            Assert.True(shop.toggleCorn.value);
+            Assert.False(shop.toggleDiamond.value);
+            Host.LoadScene("SettingsStage");
+            Assert.True(ask == null);
+        }
+        finally
+        {
+            UserInfos.GetInstance().cornNum = corn;
+        }
+    }
+
+    [Fact]
+    public void BackOpensTheQuitDialogWhoseNoClosesItAndWhoseYesQuits()
+    {
+        SettingsMenu();
+        Host.KeysUp.Add(KeyCode.Escape);
+        Host.RunFrames(2);
+        QuitGame quit = SettingsOne<QuitGame>();
+        // The dialog pauses the timer of the scene it opens in.
+        Assert.True(GameTimeManage.GetInstance());
+        Assert.Equal(0f, Time.timeScale);
+        Assert.Equal("您确定要退出游戏吗？", quit.content.text);
+        SettingsClick(quit.no);
         Host.RunFrames(1);
-        SettingsClick(ask.Yes);
-        CornDiamondPopWindow shop = panel.GetComponentInChildren<CornDiamondPopWindow>();
-        Assert.True(shop.toggleDiamond.value);
-        Assert.False(shop.toggleCorn.value);
-        Host.LoadScene("SettingsStage");
-        Assert.True(ask == null);
+        Assert.True(quit == null);
+        Assert.False(TempValue.GetInstance().isQuitGame);
+
+        // Back again, on the start screen: the dialog opens again and its yes quits.
+        Host.LoadScene("LoginStart");
+        Host.KeysUp.Add(KeyCode.Escape);
+        Host.RunFrames(2);
+        quit = SettingsOne<QuitGame>();
+        try
+        {
+            Assert.Equal(0f, Time.timeScale);
+            SettingsClick(quit.yes);
+            Assert.True(Host.QuitRequested);
+            Assert.Equal(1f, Time.timeScale);
+        }
+        finally
+        {
+            Host.QuitRequested = false;
+            TempValue.GetInstance().isGamePause = false;
+            UnityEngine.Object.Destroy(quit.gameObject);
+            Host.RunFrames(1);
+        }
     }
 }

@@ -6,9 +6,8 @@ using Xunit;
 
 public class ShopTests
 {
-    // The main menu as the player enters it from the start screen (GetMainView's button), the
-    // player's money set on both sides, and a panel a few levels under the UI camera, where the
-    // menu's pop-ups are placed.
+    // The Main scene's menu as the player enters it from the start screen (GetMainView's button),
+    // the player's money set on both sides.
     static GameObject ShopMenu(int corn, int diamonds)
     {
         World.Ready();
@@ -38,8 +37,7 @@ public class ShopTests
         }
         UserInfos.GetInstance().cornNum = corn;
         UserInfos.GetInstance().diamondNum = diamonds;
-        Transform camera = GameObject.Find("UI Root").transform.Find("Camera");
-        return Blank.Widget("ShopMenu", Blank.Widget("Panel", camera).transform);
+        return UnityEngine.Object.FindObjectsOfType<MainStartGameControl>()[0].gameObject;
     }
 
     // What ShopMenu found of the World player: its money and its owned and equipped props (buffs
@@ -85,13 +83,14 @@ public class ShopTests
         foreach (KeyValuePair<int, int> buff in shopKept.buffs) u.buffDictId.Add(buff.Key, buff.Value);
     }
 
-    // The corn/diamond pop-up of the main menu (MainStartGameControl's Corn_Diamond_Sale).
+    // The corn/diamond pop-up of the main menu (MainStartGameControl's Corn_Diamond_Sale), as the
+    // menu's diamond button opens it.
     static CornDiamondPopWindow Sale(GameObject menu)
     {
-        GameObject sale = Blank.View("Corn_Diamond_Sale", 5, typeof(CornDiamondPopWindow));
-        sale.transform.parent = menu.transform;
+        MainStartGameControl control = menu.GetComponent<MainStartGameControl>();
+        Click(control.buyDiamondBtn);
         Host.RunFrames(2);
-        return sale.GetComponent<CornDiamondPopWindow>();
+        return control.Corn_Diamond_Sale.GetComponent<CornDiamondPopWindow>();
     }
 
     static void Click(Component button)

@@ -9,8 +9,8 @@ public class UpgradeTests
 {
     /// <summary>
     /// The world's player as setUp leaves it on the server, in the main menu entered from LoginStart
-    /// through GetMainView's button; the menu's control is the scene's, else one built here. Afterwards
-    /// the control's back button leaves for LoginStart, which destroys what the test made.
+    /// through GetMainView's button, with the Main scene's menu. Afterwards the menu's back button
+    /// leaves for LoginStart, which destroys what the test opened.
     /// </summary>
     static void InUpgradeMain(Action<Server.Player> setUp, Action<MainStartGameControl> body)
     {
@@ -23,11 +23,7 @@ public class UpgradeTests
         Assert.True(Host.RunUntil(() => ApplicationFacade.GetInstance().HasMediator(GetMainViewMediator.NAME), 5));
         Click(UnityEngine.Object.FindObjectsOfType<GetMainView>()[0].mainViewBtn);
         Assert.True(Host.RunUntil(() => Application.loadedLevelName == "Main", 300));
-        var control = UnityEngine.Object.FindObjectsOfType<MainStartGameControl>().FirstOrDefault();
-        if (control == null)
-        {
-            Host.Build(() => control = Blank.View("MainStartGameControl", 41, typeof(MainStartGameControl)).GetComponent<MainStartGameControl>());
-        }
+        var control = UnityEngine.Object.FindObjectsOfType<MainStartGameControl>().Single();
         Assert.True(Host.RunUntil(() => ApplicationFacade.GetInstance().HasMediator(MainStartGameMediator.NAME), 5));
         try
         {
