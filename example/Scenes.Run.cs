@@ -1,6 +1,7 @@
 // The host's part for the run: the Loading and TestGame scenes and the run's prefabs (the car, land
-// pieces, pickups, props, pets), with the objects, tags, layers and children the run's scripts look up,
-// as the engine would create them from the scene and prefab files. Sprites are blank placeholders.
+// pieces, pickups, enemies and obstacles, props, pets), with the objects, tags, layers and children the
+// run's scripts look up, as the engine would create them from the scene and prefab files. Sprites are
+// blank placeholders.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -17,6 +18,17 @@ public static partial class Scenes
         { "CornHeap", new KeyValuePair<string, int>("CornHeaps", 30005) },
         { "Watermelon", new KeyValuePair<string, int>("Watermelon", 30006) },
         { "FlyStar", new KeyValuePair<string, int>("FlyStar", 30007) },
+    };
+
+    /// <summary>
+    /// Enemy and obstacle prefabs the maps name (Prefab/GameMonster/Enenmy/..., .../Obstacle/...) -> the
+    /// tag the car's colliders and the guide read, the script, and its enemy.xml or obstacle.xml id.
+    /// </summary>
+    static readonly Dictionary<string, Tuple<string, Type, int>> RunFoes = new Dictionary<string, Tuple<string, Type, int>>
+    {
+        { "FlyChicken", Tuple.Create("DeathEnemy", typeof(CommonEnemy), 70001) },
+        { "LeiYun", Tuple.Create("DeathObstacle", typeof(TouchDeathObstacle), 60003) },
+        { "BabyPig", Tuple.Create("CallBoss", typeof(CallBossObstacle), 60002) },
     };
 
     static void SceneLoading()
@@ -111,6 +123,14 @@ public static partial class Scenes
             goods.AddComponent<CellectGoods>();
             if (name == "CornHeap") goods.AddComponent<CornHeap>();
             return goods;
+        }
+        Tuple<string, Type, int> foe;
+        if (path.StartsWith("Prefab/GameMonster/") && RunFoes.TryGetValue(name, out foe))
+        {
+            GameObject go = RunPart(name, null, 0, foe.Item1);
+            go.GetComponent<GetCommponent>().defaultIntVale = new[] { foe.Item3 };
+            go.AddComponent(foe.Item2);
+            return go;
         }
         return null;
     }

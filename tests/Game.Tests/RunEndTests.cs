@@ -104,31 +104,32 @@ static class RunEnd
     }
 
     /// <summary>
-    /// An object with the tag and script under test (its config id in GetCommponent) beside the car,
-    /// touching the car's body as the physics engine reports a contact; returns it.
+    /// The car driven (moved half a unit a frame while time runs, the physics engine's part) until the
+    /// road has laid a piece with that script from the maps and the car is up to it; returns the piece.
     /// </summary>
-    public static GameObject Hit(string tag, System.Type script, int id)
+    public static GameObject Drive<T>() where T : Component
     {
-        BodyCollider body = Find<BodyCollider>();
-        GameObject thing = Ahead(script == typeof(CommonEnemy) ? "FlyChicken" : script.Name, tag, script, id);
-        body.gameObject.SendMessage("OnCollisionEnter2D", new Collision2D(thing, new ContactPoint2D(thing.transform.position, Vector2.left)));
-        return thing;
+        Transform car = Find<CarControlor>().transform;
+        for (int frames = 0; ; frames++)
+        {
+            T thing = Find<T>();
+            if (thing != null && car.position.x >= thing.transform.position.x - 1) return thing.gameObject;
+            Assert.True(frames < 300, "no " + typeof(T).Name + " on the road");
+            if (Time.timeScale > 0) car.position += new Vector3(0.5f, 0, 0);
+            Host.Frame();
+        }
     }
 
-    /// <summary>An enemy or obstacle (pool name, tag, script, config id) just ahead of the car, started.</summary>
-    public static GameObject Ahead(string name, string tag, System.Type script, int id)
+    /// <summary>The piece touches the car's body, as the physics engine reports a contact; returns it.</summary>
+    public static GameObject Hit(GameObject thing)
     {
-        GameObject thing = Part(name, null, 1, tag);
-        thing.GetComponent<GetCommponent>().defaultIntVale = new[] { id };
-        thing.AddComponent(script);
-        thing.transform.position = Find<CarControlor>().transform.position + new Vector3(1, 0, 0);
-        Host.Frame();
+        Find<BodyCollider>().gameObject.SendMessage("OnCollisionEnter2D", new Collision2D(thing, new ContactPoint2D(thing.transform.position, Vector2.left)));
         return thing;
     }
 
     /// <summary>
-    /// A run in which the car hits an enemy with no shield up, with the diamonds the server and the
-    /// client hold at that moment; returns the server's player.
+    /// A run in which the car hits the map's enemy with no shield up, with the diamonds the server
+    /// and the client hold at that moment; returns the server's player.
     /// </summary>
     public static Server.Player Crash(int serverDiamonds, int clientDiamonds)
     {
@@ -139,7 +140,7 @@ static class RunEnd
         UserInfos.GetInstance().buyLifeCount = 0;
         Stage();
         Host.RunFrames(10);
-        Hit("DeathEnemy", typeof(CommonEnemy), 70001);
+        Hit(Drive<CommonEnemy>());
         return player;
     }
 
@@ -360,7 +361,7 @@ public class RunEndTests : System.IDisposable
         RunEnd.Ready();
         RunEnd.Stage();
         Host.RunFrames(5);
-        GameObject enemy = RunEnd.Ahead("FlyChicken", "DeathEnemy", typeof(CommonEnemy), 70001);
+        GameObject enemy = RunEnd.Drive<CommonEnemy>();
         int score = UserInfos.GetInstance().currentScore;
         int corns = RunEnd.Count("CommonCorn");
         ChessCollider chess = RunEnd.Find<ChessCollider>();
@@ -382,15 +383,17 @@ public class RunEndTests : System.IDisposable
         RunEnd.Stage();
         Host.RunFrames(5);
         GameBuff.GetInstance().superProtect = true;
-        GameObject enemy = RunEnd.Hit("DeathEnemy", typeof(CommonEnemy), 70001);
+        GameObject enemy = RunEnd.Hit(RunEnd.Drive<CommonEnemy>());
         Assert.False(GameBuff.GetInstance().superProtect);
         Assert.False(enemy.activeInHierarchy);
         GameBuff.GetInstance().superInGame = true;
-        int score = UserInfos.GetInstance().currentScore;
-        RunEnd.Hit("DeathObstacle", typeof(TouchDeathObstacle), 60007);
+        GameObject obstacle = RunEnd.Drive<TouchDeathObstacle>();
+        int corns = RunEnd.Count("CommonCorn");
+        RunEnd.Hit(obstacle);
         GameBuff.GetInstance().superInGame = false;
-        // obstacle.xml 60007 drops 20 points.
-        Assert.Equal(score + 20, UserInfos.GetInstance().currentScore);
+        // obstacle.xml 60003 drops 2 common corns.
+        Assert.Equal(corns + 2, RunEnd.Count("CommonCorn"));
+        Assert.False(obstacle.activeInHierarchy);
         Host.RunFrames(40);
         Assert.False(GameController.instance.isDead);
         Assert.False(TempValue.GetInstance().gameOver);
@@ -405,7 +408,7 @@ public class RunEndTests : System.IDisposable
         Host.RunFrames(5);
         UserInfos.GetInstance().buyLifeCount = UserInfos.GetInstance().buyLifeMaxCount;
         int score = UserInfos.GetInstance().currentScore;
-        RunEnd.Hit("CallBoss", typeof(CallBossObstacle), 60002);
+        RunEnd.Hit(RunEnd.Drive<CallBossObstacle>());
         Assert.Equal(score + 50, UserInfos.GetInstance().currentScore);
         Assert.True(Host.RunUntil(() => GameBoss.GetInstant().isShowBoss, 150));
         Host.Frame();
@@ -425,6 +428,7 @@ public class RunEndTests : System.IDisposable
         RunEnd.Ready();
         RunEnd.Stage();
         Host.RunFrames(5);
+        GameObject enemy = RunEnd.Drive<CommonEnemy>();
         int theme = GameController.instance.landAndBgType;
         AwardTimeLine bar = RunEnd.Find<AwardTimeLine>();
         for (int i = 0; i < 1600; i++) bar.AddDistanceToAwardLevel();
@@ -434,7 +438,7 @@ public class RunEndTests : System.IDisposable
         Assert.True(Host.RunUntil(() => RunEnd.Find<AwardEnterAnim>() == null, 40));
         Assert.False(UserInfos.GetInstance().canNotJumpWhenAwardLevel);
 
-        RunEnd.Hit("DeathEnemy", typeof(CommonEnemy), 70001);
+        RunEnd.Hit(enemy);
         Host.RunFrames(10);
         Assert.False(GameController.instance.isDead);
 

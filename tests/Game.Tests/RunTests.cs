@@ -141,6 +141,10 @@ public class RunTests : IDisposable
         Assert.Equal("Player", car.tag);
         Assert.Same(car.gameObject, GameObject.FindGameObjectWithTag("Player"));
         Assert.NotNull(GameController.instance);
+        // Ahead, the maps lay an enemy to press, a deadly obstacle and the piglet that calls the pig boss.
+        Assert.Equal("DeathEnemy", RunEnd.Drive<CommonEnemy>().tag);
+        Assert.Equal("DeathObstacle", RunEnd.Drive<TouchDeathObstacle>().tag);
+        Assert.Equal("CallBoss", RunEnd.Drive<CallBossObstacle>().tag);
     }
 
     [Fact]
