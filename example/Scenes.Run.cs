@@ -37,8 +37,9 @@ public static partial class Scenes
     }
 
     /// <summary>
-    /// The run: game control, camera (which spawns the car from Prefab/Car/RunCar), background,
-    /// road and item pool, the pig boss, and the run's UI under "UIRoot" (pause, charge button, buffs, props).
+    /// The run: game control, camera (which spawns the car from Prefab/Car/RunCar, and holds the guide's
+    /// trigger), background, road and item pool, the pig boss, and the run's UI under "UIRoot" (pause,
+    /// charge button, buffs, props, the bonus-level bar and the score and distance labels).
     /// </summary>
     static void SceneTestGame()
     {
@@ -49,6 +50,8 @@ public static partial class Scenes
         camera.AddComponent<Camera>();
         camera.GetComponent<GetCommponent>().defaultIntVale = new[] { 5, 15 };
         RunPart("Skill", camera.transform, 0, null);
+        // The guide's trigger at the screen's right edge: what enters it shows its first-meeting tip.
+        RunPart("GameGuide", camera.transform, 0, null, typeof(GameGuide)).transform.localPosition = new Vector3(7, 0, 0);
         camera.AddComponent<CameraFollowCar>();
         var ui = new GameObject("UIRoot");
         ui.tag = "Root";
@@ -71,6 +74,7 @@ public static partial class Scenes
             RunPart(buff, buffs.GetComponent<GetCommponent>().defaultGameObject[0].transform, 0, null);
         }
         RunPart("AwardTimeLine", ui.transform, 2, "AwardTimeLine", typeof(AwardTimeLine));
+        RunPart("TopMenuLabel", ui.transform, 3, null, typeof(TopMenuLabel));
         RunPart("ClickBtnToCarFly", ui.transform, 10, null, typeof(ClickBtnToCarFly));
         RunPart("GameUIRoot", ui.transform, 0, "GameUIRoot");
 

@@ -144,6 +144,21 @@ static class RunEnd
         return player;
     }
 
+    /// <summary>
+    /// The car of a started run drives into the map's deadly obstacle and the player declines the
+    /// revive: the GameOver scene's view once the server has taken the result.
+    /// </summary>
+    public static FinishGameView End()
+    {
+        Hit(Drive<TouchDeathObstacle>());
+        Component window = null;
+        Assert.True(Host.RunUntil(() => (window = Find<BuyLifeRestartView>() ?? (Component)Find<DiamondIsNotEnoughToBuyLife>()) != null, 300));
+        Host.Frame();
+        Click(window is BuyLifeRestartView ? ((BuyLifeRestartView)window).No : ((DiamondIsNotEnoughToBuyLife)window).No);
+        Assert.True(Over(100));
+        return Find<FinishGameView>();
+    }
+
     /// <summary>Frames until the run has ended in the GameOver scene and the server has taken its result.</summary>
     public static bool Over(int maxFrames)
     {
@@ -211,26 +226,28 @@ public class RunEndTests : System.IDisposable
             PlayerTaskVO open = player.tasks.Find(t => t.taskId == task);
             open.state = 0;
             open.curNum = 0;
+            player.distanceMax = 0;
         }
-        UserInfos.GetInstance().currentScore = 2550;
-        UserInfos.GetInstance().finialDistance = 100;
+        RunEnd.Stage();
+        Host.RunFrames(5);
         // No score or corn bonus from the car's grade or a pet (the menu sets those of the equipped ones).
         SkillConfig.GetInstance().ResetCarProperty();
         SkillConfig.GetInstance().ResetPetProperty();
-        var answer = Probe.Listen(FinishGameNotification.FinishGames);
-        Application.LoadLevel("GameOver");
-        Assert.True(Host.RunUntil(() => answer.Got.Count > 0, 200));
-        answer.Stop();
+        UserInfos.GetInstance().currentScore = 2550;
+        // Driving fills the bonus-level bar; the run ends at the map's deadly obstacle.
+        RunEnd.Drive<TouchDeathObstacle>();
+        Assert.True(RunEnd.Find<AwardTimeLine>().GetComponent<GetCommponent>().GetDefaultGB<UISlider>(0).value > 0);
+        FinishGameView view = RunEnd.End();
 
-        FinishGameView view = RunEnd.Find<FinishGameView>();
-        Assert.True(view.backBtn.gameObject.activeSelf);
+        Assert.True(view.tempDistance > 0);
         Assert.Equal(25, view.tempCorn);
-        Assert.Equal(100 * 10 + 2550, view.tempScore);
+        Assert.Equal(view.tempDistance * 10 + 2550, view.tempScore);
         lock (Stand.Server.Sync)
         {
             Assert.Equal(corn + 25, player.corn);
             Assert.Equal(view.tempScore, player.lastScore);
-            Assert.Equal(100, player.tasks.Find(t => t.taskId == task).curNum);
+            Assert.Equal(view.tempDistance, player.tasks.Find(t => t.taskId == task).curNum);
+            Assert.Equal(view.tempDistance, player.distanceMax);
         }
         Assert.Equal(corn + 25, UserInfos.GetInstance().cornNum);
         Assert.True(UserInfos.GetInstance().highScore >= view.tempScore);
@@ -346,11 +363,10 @@ public class RunEndTests : System.IDisposable
         Assert.False(UserInfos.GetInstance().isNewPlayer);
         Assert.True(Host.RunUntil(() => !TempValue.GetInstance().isGamePause && RunEnd.Find<GuideInGameScene>() == null, 150));
 
-        GameObject enemy = RunEnd.Part("FlyChicken", null, 1, "DeathEnemy");
-        enemy.GetComponent<GetCommponent>().defaultIntVale = new[] { 70001 };
-        enemy.AddComponent<CommonEnemy>();
-        GameObject ahead = RunEnd.Part("Guide", null, 0, null, typeof(GameGuide));
-        Host.Frame();
+        // The guide's trigger ahead of the car meets the enemy the map lays as the car drives on.
+        GameObject enemy = RunEnd.Drive<CommonEnemy>();
+        GameGuide ahead = RunEnd.Find<GameGuide>();
+        Assert.True(ahead.transform.position.x >= enemy.transform.position.x);
         ahead.SendMessage("OnTriggerEnter2D", enemy.GetComponent<BoxCollider2D>());
         Assert.Equal("可以踩我，但不能撞我", enemy.GetComponentInChildren<GameTips>().tipDes.text);
     }
