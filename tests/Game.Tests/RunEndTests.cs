@@ -77,6 +77,9 @@ static class RunEnd
         CarConfig.GetInstance().carIcon = "Car1";
         UserInfos.GetInstance().driverNowPropId = 10001;
         UserInfos.GetInstance().carNowPropId = 20001;
+        // The maps per road difficulty as the config parse counts them (a kick-off earlier in the
+        // process drops them with UserInfos).
+        for (int difficulty = 1; difficulty <= 5; difficulty++) UserInfos.GetInstance().roadType_Count[difficulty] = 2;
         Application.LoadLevel("TestGame");
         Host.Frame();
     }
