@@ -5,9 +5,20 @@ using UnityEngine;
 
 public static partial class Scenes
 {
+    /// <summary>
+    /// The run's result, whose share slot holds the share panel (hidden until the share button opens
+    /// it), and the hint to upgrade the car or the driver.
+    /// </summary>
     static void SceneGameOver()
     {
-        Blank.View("FinishGameView", 15, typeof(FinishGameView));
+        GameObject view = Blank.View("FinishGameView", 15);
+        GameObject[] slots = view.GetComponent<GetCommponent>().defaultGameObject;
+        UnityEngine.Object.Destroy(slots[8]);
+        slots[8] = Blank.View("ShareInterface", 8, typeof(ShareGameToPlatfom));
+        slots[8].transform.parent = view.transform;
+        slots[8].SetActive(false);
+        view.AddComponent<FinishGameView>();
+        Blank.View("GoToSpecialUI", 2, typeof(GoToSpecialUI));
     }
 
     static Type[] PrefabsOfRunEnd(string path)

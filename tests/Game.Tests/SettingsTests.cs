@@ -203,14 +203,18 @@ public class SettingsTests
     [Fact]
     public void TheResultSharedToAFriendGoesToTheDeviceAndItsAnswerShowsATip()
     {
-        Transform camera = SettingsStage();
         string file = SettingsScreenshot();
-        GameObject panel = Blank.View("ShareInterface", 8, typeof(ShareGameToPlatfom));
-        panel.transform.parent = camera;
-        ShareGameToPlatfom share = panel.GetComponent<ShareGameToPlatfom>();
-        // As FinishGameView's share button does.
-        share.SetShowScoreContent(UserInfos.GetInstance().highScore + 1, 345, 67);
-        Assert.Equal("345", share.distanceLabel.text);
+        RunEnd.Ready();
+        RunEnd.Stage();
+        Host.RunFrames(5);
+        // The run's points beat the high score.
+        UserInfos.GetInstance().currentScore = UserInfos.GetInstance().highScore + 1;
+        FinishGameView view = RunEnd.End();
+        RunEnd.RestoreTasks();
+        SettingsClick(view.shareBtn);
+        ShareGameToPlatfom share = SettingsOne<ShareGameToPlatfom>();
+        Assert.Equal(view.tempDistance.ToString(), share.distanceLabel.text);
+        Assert.NotEqual("0", share.distanceLabel.text);
         Assert.True(share.highestScoreStatus.enabled);
         Assert.False(share.weChatFriend.enabled);
 
@@ -334,17 +338,17 @@ public class SettingsTests
     [Fact]
     public void AfterARunTheUpgradeHintSendsToTheMainMenuWithTheUpgradeToOpen()
     {
-        Transform camera = SettingsStage();
         GuidePayManage pay = GuidePayManage.GetInstance();
         bool car = pay.isUpgradeCar, role = pay.isUpgradeRole;
         pay.isUpgradeCar = true;
         pay.isUpgradeRole = false;
         try
         {
-            GameObject hint = Blank.View("GoToSpecialUI", 2, typeof(GoToSpecialUI));
-            hint.transform.parent = camera;
-            Host.RunFrames(1);
-            GoToSpecialUI view = hint.GetComponent<GoToSpecialUI>();
+            RunEnd.Ready();
+            RunEnd.Stage();
+            Host.RunFrames(5);
+            RunEnd.End();
+            GoToSpecialUI view = SettingsOne<GoToSpecialUI>();
             Assert.Equal("升级一下角色", view.content.text);
 
             SettingsClick(view.btn);
@@ -354,6 +358,7 @@ public class SettingsTests
         }
         finally
         {
+            RunEnd.RestoreTasks();
             pay.isUpgradeCar = car;
             pay.isUpgradeRole = role;
             pay.isShowGuidePay_FinishGame = false;
