@@ -1,6 +1,7 @@
 // The host's part for the run: the Loading and TestGame scenes and the run's prefabs (the car, land
-// pieces, pickups, props, pets), with the objects, tags, layers and children the run's scripts look up,
-// as the engine would create them from the scene and prefab files. Sprites are blank placeholders.
+// pieces, pickups, enemies and obstacles, props, pets), with the objects, tags, layers and children the
+// run's scripts look up, as the engine would create them from the scene and prefab files. Sprites are
+// blank placeholders.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -19,14 +20,26 @@ public static partial class Scenes
         { "FlyStar", new KeyValuePair<string, int>("FlyStar", 30007) },
     };
 
+    /// <summary>
+    /// Enemy and obstacle prefabs the maps name (Prefab/GameMonster/Enenmy/..., .../Obstacle/...) -> the
+    /// tag the car's colliders and the guide read, the script, and its enemy.xml or obstacle.xml id.
+    /// </summary>
+    static readonly Dictionary<string, Tuple<string, Type, int>> RunFoes = new Dictionary<string, Tuple<string, Type, int>>
+    {
+        { "FlyChicken", Tuple.Create("DeathEnemy", typeof(CommonEnemy), 70001) },
+        { "LeiYun", Tuple.Create("DeathObstacle", typeof(TouchDeathObstacle), 60003) },
+        { "BabyPig", Tuple.Create("CallBoss", typeof(CallBossObstacle), 60002) },
+    };
+
     static void SceneLoading()
     {
         Blank.View("Loading", 1, typeof(Loading));
     }
 
     /// <summary>
-    /// The run: game control, camera (which spawns the car from Prefab/Car/RunCar), background,
-    /// road and item pool, the pig boss, and the run's UI under "UIRoot" (pause, charge button, buffs, props).
+    /// The run: game control, camera (which spawns the car from Prefab/Car/RunCar, and holds the guide's
+    /// trigger), background, road and item pool, the pig boss, and the run's UI under "UIRoot" (pause,
+    /// charge button, buffs, props, the bonus-level bar and the score and distance labels).
     /// </summary>
     static void SceneTestGame()
     {
@@ -37,6 +50,8 @@ public static partial class Scenes
         camera.AddComponent<Camera>();
         camera.GetComponent<GetCommponent>().defaultIntVale = new[] { 5, 15 };
         RunPart("Skill", camera.transform, 0, null);
+        // The guide's trigger at the screen's right edge: what enters it shows its first-meeting tip.
+        RunPart("GameGuide", camera.transform, 0, null, typeof(GameGuide)).transform.localPosition = new Vector3(7, 0, 0);
         camera.AddComponent<CameraFollowCar>();
         var ui = new GameObject("UIRoot");
         ui.tag = "Root";
@@ -59,6 +74,7 @@ public static partial class Scenes
             RunPart(buff, buffs.GetComponent<GetCommponent>().defaultGameObject[0].transform, 0, null);
         }
         RunPart("AwardTimeLine", ui.transform, 2, "AwardTimeLine", typeof(AwardTimeLine));
+        RunPart("TopMenuLabel", ui.transform, 3, null, typeof(TopMenuLabel));
         RunPart("ClickBtnToCarFly", ui.transform, 10, null, typeof(ClickBtnToCarFly));
         RunPart("GameUIRoot", ui.transform, 0, "GameUIRoot");
 
@@ -111,6 +127,14 @@ public static partial class Scenes
             goods.AddComponent<CellectGoods>();
             if (name == "CornHeap") goods.AddComponent<CornHeap>();
             return goods;
+        }
+        Tuple<string, Type, int> foe;
+        if (path.StartsWith("Prefab/GameMonster/") && RunFoes.TryGetValue(name, out foe))
+        {
+            GameObject go = RunPart(name, null, 0, foe.Item1);
+            go.GetComponent<GetCommponent>().defaultIntVale = new[] { foe.Item3 };
+            go.AddComponent(foe.Item2);
+            return go;
         }
         return null;
     }

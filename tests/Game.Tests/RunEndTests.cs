@@ -77,6 +77,9 @@ static class RunEnd
         CarConfig.GetInstance().carIcon = "Car1";
         UserInfos.GetInstance().driverNowPropId = 10001;
         UserInfos.GetInstance().carNowPropId = 20001;
+        // The maps per road difficulty as the config parse counts them (a kick-off earlier in the
+        // process drops them with UserInfos).
+        for (int difficulty = 1; difficulty <= 5; difficulty++) UserInfos.GetInstance().roadType_Count[difficulty] = 2;
         Application.LoadLevel("TestGame");
         Host.Frame();
     }
@@ -104,31 +107,32 @@ static class RunEnd
     }
 
     /// <summary>
-    /// An object with the tag and script under test (its config id in GetCommponent) beside the car,
-    /// touching the car's body as the physics engine reports a contact; returns it.
+    /// The car driven (moved half a unit a frame while time runs, the physics engine's part) until the
+    /// road has laid a piece with that script from the maps and the car is up to it; returns the piece.
     /// </summary>
-    public static GameObject Hit(string tag, System.Type script, int id)
+    public static GameObject Drive<T>() where T : Component
     {
-        BodyCollider body = Find<BodyCollider>();
-        GameObject thing = Ahead(script == typeof(CommonEnemy) ? "FlyChicken" : script.Name, tag, script, id);
-        body.gameObject.SendMessage("OnCollisionEnter2D", new Collision2D(thing, new ContactPoint2D(thing.transform.position, Vector2.left)));
-        return thing;
+        Transform car = Find<CarControlor>().transform;
+        for (int frames = 0; ; frames++)
+        {
+            T thing = Find<T>();
+            if (thing != null && car.position.x >= thing.transform.position.x - 1) return thing.gameObject;
+            Assert.True(frames < 300, "no " + typeof(T).Name + " on the road");
+            if (Time.timeScale > 0) car.position += new Vector3(0.5f, 0, 0);
+            Host.Frame();
+        }
     }
 
-    /// <summary>An enemy or obstacle (pool name, tag, script, config id) just ahead of the car, started.</summary>
-    public static GameObject Ahead(string name, string tag, System.Type script, int id)
+    /// <summary>The piece touches the car's body, as the physics engine reports a contact; returns it.</summary>
+    public static GameObject Hit(GameObject thing)
     {
-        GameObject thing = Part(name, null, 1, tag);
-        thing.GetComponent<GetCommponent>().defaultIntVale = new[] { id };
-        thing.AddComponent(script);
-        thing.transform.position = Find<CarControlor>().transform.position + new Vector3(1, 0, 0);
-        Host.Frame();
+        Find<BodyCollider>().gameObject.SendMessage("OnCollisionEnter2D", new Collision2D(thing, new ContactPoint2D(thing.transform.position, Vector2.left)));
         return thing;
     }
 
     /// <summary>
-    /// A run in which the car hits an enemy with no shield up, with the diamonds the server and the
-    /// client hold at that moment; returns the server's player.
+    /// A run in which the car hits the map's enemy with no shield up, with the diamonds the server
+    /// and the client hold at that moment; returns the server's player.
     /// </summary>
     public static Server.Player Crash(int serverDiamonds, int clientDiamonds)
     {
@@ -139,8 +143,23 @@ static class RunEnd
         UserInfos.GetInstance().buyLifeCount = 0;
         Stage();
         Host.RunFrames(10);
-        Hit("DeathEnemy", typeof(CommonEnemy), 70001);
+        Hit(Drive<CommonEnemy>());
         return player;
+    }
+
+    /// <summary>
+    /// The car of a started run drives into the map's deadly obstacle and the player declines the
+    /// revive: the GameOver scene's view once the server has taken the result.
+    /// </summary>
+    public static FinishGameView End()
+    {
+        Hit(Drive<TouchDeathObstacle>());
+        Component window = null;
+        Assert.True(Host.RunUntil(() => (window = Find<BuyLifeRestartView>() ?? (Component)Find<DiamondIsNotEnoughToBuyLife>()) != null, 300));
+        Host.Frame();
+        Click(window is BuyLifeRestartView ? ((BuyLifeRestartView)window).No : ((DiamondIsNotEnoughToBuyLife)window).No);
+        Assert.True(Over(100));
+        return Find<FinishGameView>();
     }
 
     /// <summary>Frames until the run has ended in the GameOver scene and the server has taken its result.</summary>
@@ -210,26 +229,28 @@ public class RunEndTests : System.IDisposable
             PlayerTaskVO open = player.tasks.Find(t => t.taskId == task);
             open.state = 0;
             open.curNum = 0;
+            player.distanceMax = 0;
         }
-        UserInfos.GetInstance().currentScore = 2550;
-        UserInfos.GetInstance().finialDistance = 100;
+        RunEnd.Stage();
+        Host.RunFrames(5);
         // No score or corn bonus from the car's grade or a pet (the menu sets those of the equipped ones).
         SkillConfig.GetInstance().ResetCarProperty();
         SkillConfig.GetInstance().ResetPetProperty();
-        var answer = Probe.Listen(FinishGameNotification.FinishGames);
-        Application.LoadLevel("GameOver");
-        Assert.True(Host.RunUntil(() => answer.Got.Count > 0, 200));
-        answer.Stop();
+        UserInfos.GetInstance().currentScore = 2550;
+        // Driving fills the bonus-level bar; the run ends at the map's deadly obstacle.
+        RunEnd.Drive<TouchDeathObstacle>();
+        Assert.True(RunEnd.Find<AwardTimeLine>().GetComponent<GetCommponent>().GetDefaultGB<UISlider>(0).value > 0);
+        FinishGameView view = RunEnd.End();
 
-        FinishGameView view = RunEnd.Find<FinishGameView>();
-        Assert.True(view.backBtn.gameObject.activeSelf);
+        Assert.True(view.tempDistance > 0);
         Assert.Equal(25, view.tempCorn);
-        Assert.Equal(100 * 10 + 2550, view.tempScore);
+        Assert.Equal(view.tempDistance * 10 + 2550, view.tempScore);
         lock (Stand.Server.Sync)
         {
             Assert.Equal(corn + 25, player.corn);
             Assert.Equal(view.tempScore, player.lastScore);
-            Assert.Equal(100, player.tasks.Find(t => t.taskId == task).curNum);
+            Assert.Equal(view.tempDistance, player.tasks.Find(t => t.taskId == task).curNum);
+            Assert.Equal(view.tempDistance, player.distanceMax);
         }
         Assert.Equal(corn + 25, UserInfos.GetInstance().cornNum);
         Assert.True(UserInfos.GetInstance().highScore >= view.tempScore);
@@ -345,11 +366,10 @@ public class RunEndTests : System.IDisposable
         Assert.False(UserInfos.GetInstance().isNewPlayer);
         Assert.True(Host.RunUntil(() => !TempValue.GetInstance().isGamePause && RunEnd.Find<GuideInGameScene>() == null, 150));
 
-        GameObject enemy = RunEnd.Part("FlyChicken", null, 1, "DeathEnemy");
-        enemy.GetComponent<GetCommponent>().defaultIntVale = new[] { 70001 };
-        enemy.AddComponent<CommonEnemy>();
-        GameObject ahead = RunEnd.Part("Guide", null, 0, null, typeof(GameGuide));
-        Host.Frame();
+        // The guide's trigger ahead of the car meets the enemy the map lays as the car drives on.
+        GameObject enemy = RunEnd.Drive<CommonEnemy>();
+        GameGuide ahead = RunEnd.Find<GameGuide>();
+        Assert.True(ahead.transform.position.x >= enemy.transform.position.x);
         ahead.SendMessage("OnTriggerEnter2D", enemy.GetComponent<BoxCollider2D>());
         Assert.Equal("可以踩我，但不能撞我", enemy.GetComponentInChildren<GameTips>().tipDes.text);
     }
@@ -360,7 +380,7 @@ public class RunEndTests : System.IDisposable
         RunEnd.Ready();
         RunEnd.Stage();
         Host.RunFrames(5);
-        GameObject enemy = RunEnd.Ahead("FlyChicken", "DeathEnemy", typeof(CommonEnemy), 70001);
+        GameObject enemy = RunEnd.Drive<CommonEnemy>();
         int score = UserInfos.GetInstance().currentScore;
         int corns = RunEnd.Count("CommonCorn");
         ChessCollider chess = RunEnd.Find<ChessCollider>();
@@ -382,15 +402,17 @@ public class RunEndTests : System.IDisposable
         RunEnd.Stage();
         Host.RunFrames(5);
         GameBuff.GetInstance().superProtect = true;
-        GameObject enemy = RunEnd.Hit("DeathEnemy", typeof(CommonEnemy), 70001);
+        GameObject enemy = RunEnd.Hit(RunEnd.Drive<CommonEnemy>());
         Assert.False(GameBuff.GetInstance().superProtect);
         Assert.False(enemy.activeInHierarchy);
         GameBuff.GetInstance().superInGame = true;
-        int score = UserInfos.GetInstance().currentScore;
-        RunEnd.Hit("DeathObstacle", typeof(TouchDeathObstacle), 60007);
+        GameObject obstacle = RunEnd.Drive<TouchDeathObstacle>();
+        int corns = RunEnd.Count("CommonCorn");
+        RunEnd.Hit(obstacle);
         GameBuff.GetInstance().superInGame = false;
-        // obstacle.xml 60007 drops 20 points.
-        Assert.Equal(score + 20, UserInfos.GetInstance().currentScore);
+        // obstacle.xml 60003 drops 2 common corns.
+        Assert.Equal(corns + 2, RunEnd.Count("CommonCorn"));
+        Assert.False(obstacle.activeInHierarchy);
         Host.RunFrames(40);
         Assert.False(GameController.instance.isDead);
         Assert.False(TempValue.GetInstance().gameOver);
@@ -405,7 +427,7 @@ public class RunEndTests : System.IDisposable
         Host.RunFrames(5);
         UserInfos.GetInstance().buyLifeCount = UserInfos.GetInstance().buyLifeMaxCount;
         int score = UserInfos.GetInstance().currentScore;
-        RunEnd.Hit("CallBoss", typeof(CallBossObstacle), 60002);
+        RunEnd.Hit(RunEnd.Drive<CallBossObstacle>());
         Assert.Equal(score + 50, UserInfos.GetInstance().currentScore);
         Assert.True(Host.RunUntil(() => GameBoss.GetInstant().isShowBoss, 150));
         Host.Frame();
@@ -425,6 +447,7 @@ public class RunEndTests : System.IDisposable
         RunEnd.Ready();
         RunEnd.Stage();
         Host.RunFrames(5);
+        GameObject enemy = RunEnd.Drive<CommonEnemy>();
         int theme = GameController.instance.landAndBgType;
         AwardTimeLine bar = RunEnd.Find<AwardTimeLine>();
         for (int i = 0; i < 1600; i++) bar.AddDistanceToAwardLevel();
@@ -434,7 +457,7 @@ public class RunEndTests : System.IDisposable
         Assert.True(Host.RunUntil(() => RunEnd.Find<AwardEnterAnim>() == null, 40));
         Assert.False(UserInfos.GetInstance().canNotJumpWhenAwardLevel);
 
-        RunEnd.Hit("DeathEnemy", typeof(CommonEnemy), 70001);
+        RunEnd.Hit(enemy);
         Host.RunFrames(10);
         Assert.False(GameController.instance.isDead);
 
