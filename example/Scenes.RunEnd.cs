@@ -19,6 +19,8 @@ public static partial class Scenes
         slots[8].SetActive(false);
         view.AddComponent<FinishGameView>();
         Blank.View("GoToSpecialUI", 2, typeof(GoToSpecialUI));
+        // The game timer the quit dialog (Back) pauses, as in the menu's scenes.
+        new GameObject("GameTimeManage").AddComponent<GameTimeManage>();
     }
 
     static Type[] PrefabsOfRunEnd(string path)

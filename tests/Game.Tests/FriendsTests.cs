@@ -349,17 +349,12 @@ public class FriendsTests : IDisposable
 
     static void Click(GameObject go) { UIEventListener.Get(go).onClick(go); }
 
-    /// <summary>A view as its scene holds it; its Start (which registers its mediator) runs in the next frame.</summary>
-    static GameObject View(string name, int children, Type script)
-    {
-        GameObject view = Blank.View(name, children, script);
-        Host.Frame();
-        return view;
-    }
-
+    /// <summary>The GameOver scene, as a run's end loads it; its Start (which registers the mediator) has run.</summary>
     static FinishGameView FinishScreen()
     {
-        return View("FinishGameView", 15, typeof(FinishGameView)).GetComponent<FinishGameView>();
+        Application.LoadLevel("GameOver");
+        Host.RunFrames(2);
+        return One<FinishGameView>();
     }
 
     /// <summary>The add-friend button under the menu's friends tab opens the find-friend pop-up.</summary>
