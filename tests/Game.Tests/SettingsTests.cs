@@ -9,8 +9,8 @@ using Xunit;
 /// sharing (ShareGameToPlatfom, RewardShare -> SDKPlatformShare -> the device's share SDK), the pay
 /// guide (GamMediator, MainStartGameControl -> GuidePayNewView/Mediator -> OpenSpecialUI ->
 /// MainStartGameMediator; GoToSpecialUI) and the common pop-ups (CommonMesgTips, MaskPanel,
-/// MoneyIsNotEnough). The menu is the Main scene's; the other views are built here as the Main and
-/// GameOver scenes hold them, on a stage scene of their own.
+/// MoneyIsNotEnough), through the Main scene's menu and settings bar and the GameOver scene a run
+/// ends in; a scene with only the UI root clears what a test opened.
 /// </summary>
 public class SettingsTests
 {
