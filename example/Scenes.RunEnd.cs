@@ -12,11 +12,7 @@ public static partial class Scenes
     static void SceneGameOver()
     {
         GameObject view = Blank.View("FinishGameView", 15);
-        GameObject[] slots = view.GetComponent<GetCommponent>().defaultGameObject;
-        UnityEngine.Object.Destroy(slots[8]);
-        slots[8] = Blank.View("ShareInterface", 8, typeof(ShareGameToPlatfom));
-        slots[8].transform.parent = view.transform;
-        slots[8].SetActive(false);
+        Slot(view, 8, Blank.View("ShareInterface", 8, typeof(ShareGameToPlatfom))).SetActive(false);
         view.AddComponent<FinishGameView>();
         Blank.View("GoToSpecialUI", 2, typeof(GoToSpecialUI));
         // The game timer the quit dialog (Back) pauses, as in the menu's scenes.
