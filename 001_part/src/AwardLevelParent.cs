@@ -117,7 +117,7 @@ public class AwardLevelParent : MonoBehaviour {
         // loaded on consecutive ticks.
         if (curDistance >= lastLandPositionX - 11 && !isLoadNextLand)
         {
-            if (startLandIndex <= LandConfigParseXML.GetLandList(testRoand).Count)
+            if (startLandIndex < LandConfigParseXML.GetLandList(testRoand).Count)
             {
                 // Clamps the batch to what remains. For example, with 25 pieces the targets are
                 // 10, 20 and then 25.
@@ -137,9 +137,9 @@ public class AwardLevelParent : MonoBehaviour {
             }
             isLoadNextLand = true;
 
-            // After the last piece is placed, the coroutine stops and this component removes
-            // itself. The spawned pieces stay under this object.
-            if (IsLastLand())
+            // After the last piece and the last collectible are placed, the coroutine stops and
+            // this component removes itself. The spawned pieces stay under this object.
+            if (IsLastLand() && endElementIndex >= LandConfigParseXML.GetLandElement(testRoand).Count)
             {
                 StopCoroutine("AddRoad");
                 Destroy(this);
