@@ -48,7 +48,7 @@ public class AwardTimeLine : MonoBehaviour {
 			!CarConfig.GetInstance().isDeath && !CarConfig.GetInstance().isHittingObstacleOrEnemy) 
 		{
 			//enter awardlevel animation
-			var awardEnterAnimPrefab = Instantiate(Resources.Load("Prefab/AwardLevelAnim/AwardEnterAnim")) as GameObject;
+			var awardEnterAnimPrefab = Resources.Load("Prefab/AwardLevelAnim/AwardEnterAnim") as GameObject;
 			var awardEnterAnim = NGUITools.AddChild(GameObject.FindGameObjectWithTag("Root"), awardEnterAnimPrefab);
 			GameController.instance.DontShowMouse();
 			carControl.CanHitObstacleAndEnemy(false);
