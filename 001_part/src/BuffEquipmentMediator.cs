@@ -54,9 +54,10 @@ public class BuffEquipmentMediator : BaseMediator
         string s = GetPlayerEquipmentsView().isInput.GetComponent<UIInput>().value;
         int k = 0;
 
-        // Text that isn't a number only shows a tip. The cost is price times quantity, checked
-        // against corn for currency "1" and diamonds for currency "2"; for example a price of 50
-        // with 3 wanted needs 150. Count is set only when the check passes.
+        // The cost is price times quantity, checked against corn for currency "1" and diamonds
+        // for currency "2"; for example a price of 50 with 3 wanted needs 150. Count is set only
+        // when the check passes; otherwise, as for text that isn't a number, a tip is shown and
+        // the window closes.
         if (int.TryParse(s, out k))
         {
             if (cc.currency == "1")
@@ -64,6 +65,7 @@ public class BuffEquipmentMediator : BaseMediator
                 if (cc.price * k > UserInfos.GetInstance().cornNum)
                 {
                     CommonMesgTips.GetInstance().ShowTipsMsg("玉米数不够!", 2.0f);
+                    cbbv.DestorySelf();
                     return;
                 }
                 else
@@ -76,6 +78,7 @@ public class BuffEquipmentMediator : BaseMediator
                 if (cc.price * k > UserInfos.GetInstance().diamondNum)
                 {
                     CommonMesgTips.GetInstance().ShowTipsMsg("钻石数量不够!", 2.0f);
+                    cbbv.DestorySelf();
                     return;
                 }
                 else
@@ -87,6 +90,7 @@ public class BuffEquipmentMediator : BaseMediator
         else
         {
             CommonMesgTips.GetInstance().ShowTipsMsg("请输入数字!", 2.0f);
+            cbbv.DestorySelf();
         }
 
     }

@@ -374,6 +374,12 @@ public class ShopTests
             int had = Count(40001);
             TempValue.GetInstance().clickInBuffTimes = 1;
             PlayerEquipmentView view = Equipment(menu, 4);
+            // Text that isn't a number is told and leaves no confirm window.
+            view.isInput.GetComponent<UIInput>().value = "two";
+            Click(view.buyBtn);
+            Host.Frame();
+            Assert.True(Told("请输入数字!"));
+            Assert.Empty(UnityEngine.Object.FindObjectsOfType<ConfirmBuyBuffView>());
             view.isInput.GetComponent<UIInput>().value = "2";
             Click(view.buyBtn);
             ConfirmBuyBuffView confirm = Shown<ConfirmBuyBuffView>();
