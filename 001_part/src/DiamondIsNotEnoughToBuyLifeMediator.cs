@@ -96,7 +96,7 @@ public class DiamondIsNotEnoughToBuyLifeMediator : BaseMediator {
 		 * 删除满足条件时弹出的对话框
 		 * */
 		GameObject _diamondSaleGobj = GameObject.Find ("Corn_Diamond_Sale(Clone)");
-		if (_diamondSaleGobj.activeSelf) {
+		if (_diamondSaleGobj != null && _diamondSaleGobj.activeSelf) {
 			GameObject.Destroy(_diamondSaleGobj);
 		}
 
