@@ -32,7 +32,7 @@ public class DownloadText : MonoBehaviour
         WWW uW = new WWW(url);
         while (!uW.isDone)
         {
-
+            yield return null;
         }
         yield return uW.text;
         if (finishFun != null)
