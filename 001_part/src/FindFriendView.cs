@@ -119,14 +119,15 @@ public class FindFriendView : MonoBehaviour {
     {
         findResultTip.SetActive(false);
         int count = grid.transform.childCount;
-        // Destroy is deferred until frame end, so childCount stays stable during the loop.
+        // Destroy is deferred until frame end, so each row is detached first; the loop walks from the end.
         if (count <= 0) return;
-        for (int i = 0; i < count; i++)
+        for (int i = count - 1; i >= 0; i--)
         {
-            Destroy(grid.transform.GetChild(i).gameObject);                  
+            GameObject child = grid.transform.GetChild(i).gameObject;
+            child.transform.parent = null;
+            Destroy(child);
         }
-        // Reposition runs before the deferred destroys finish, so removed rows still count in this
-        // layout pass.
+        // Removed rows are already detached, so they do not count in this layout pass.
         grid.Reposition();
     }
 
