@@ -147,7 +147,7 @@ public class FinishGameView : MonoBehaviour {
 				isShowScoreAnim = false;
 				AudioMngr.GetInstance().StopWarningEffect();
 			}
-			j = Mathf.MoveTowards(j, tempCorn, intervalTime * cornSpeed);
+			j = cornSpeed > 0 ? Mathf.MoveTowards(j, tempCorn, intervalTime * cornSpeed) : tempCorn;
 			corn.text = j.ToString().Split(new char[] { '.' })[0];
 		}
 	}
