@@ -23,6 +23,14 @@ public class GetAwardEnemy : MonoBehaviour
         Init();
     }
 
+    void OnEnable()
+    {
+        if (box2D != null)
+        {
+            IsHideBoxCollider2D(true);
+        }
+    }
+
     //初始化
     void Init()
     {
@@ -137,7 +145,7 @@ public class GetAwardEnemy : MonoBehaviour
             }
         }
 
-        // The collider stays disabled in the pool; nothing shown here turns it back on.
+        // The collider stays disabled in the pool and is turned back on when the enemy is enabled again.
         DestroySelf();
     }
 
