@@ -278,8 +278,8 @@ public class GiftBagView : MonoBehaviour {
                     CarGrowUpEntity GiftbagModify = CarGrowUpParseXML.GetCarGrowUpEntityById(entity.firstGiftRewardTypeToId, GiftbagCarGrowLevel);
 
 
-                    FirstGift1ScoreValue.text = UserInfos.GetInstance().symbol[1] + GiftbagModify.addCorn.ToString() + UserInfos.GetInstance().symbol[0];
-                    FirstGift1GoldValue.text = UserInfos.GetInstance().symbol[1] + GiftbagModify.addScore.ToString() + UserInfos.GetInstance().symbol[0];
+                    FirstGift1ScoreValue.text = UserInfos.GetInstance().symbol[1] + GiftbagModify.addScore.ToString() + UserInfos.GetInstance().symbol[0];
+                    FirstGift1GoldValue.text = UserInfos.GetInstance().symbol[1] + GiftbagModify.addCorn.ToString() + UserInfos.GetInstance().symbol[0];
              
                     break;
                 case 3:
