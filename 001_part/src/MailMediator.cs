@@ -372,10 +372,8 @@ public class MailMediator : BaseMediator {
 			{
 				for(int i = 0; i < re.pendant.Count; i++)
 				{
-					// The format has three slots, so the count is ignored, and each pass
-					// overwrites prop, so only the last pendant appears, after the corn text
-					// again.
-					prop = string.Format("{0}{1}{2}","、",cornCount,NewPropParseXML.GetPropById(re.pendant[i].propId).propName,re.pendant[i].count);
+					// Each pendant appends its name and count to prop.
+					prop += string.Format("{0}{1}+{2}","、",NewPropParseXML.GetPropById(re.pendant[i].propId).propName,re.pendant[i].count);
 				}
 			}else
 			{
