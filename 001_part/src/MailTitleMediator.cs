@@ -37,6 +37,7 @@ public class MailTitleMediator : BaseMediator
 	
 	void MailHandler(object ob){
 		MailInfoResponse result = ob as MailInfoResponse;
+		if (result.mailId != GetMailTitleView ().mailId) return;
 		GLogger.LogWarning("=================================查看单个邮件返回邮件信息=================================");
 		// Marks the mail read in the cached list before the panel opens; the row's own readStatus
 		// is not changed here.
