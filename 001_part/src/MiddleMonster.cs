@@ -57,17 +57,19 @@ public class MiddleMonster : MonoBehaviour {
 		if(Time.frameCount % 30 != 0){
 			return;
 		}
+
+		// Far below the camera the object is destroyed instead of pooled. This is checked first so
+		// that it is never recovered in the same frame.
+		if( myTransform.position.y - Camera.main.transform.position.y < -40f ){
+			GameObject.Destroy(gameObject);
+			return;
+		}
+
 		if(CheckXIsDestroy()){
 			ReturnToDefaultProperty();
 		}
 		if (CheckYIsDestroy ()) {
 			ReturnToDefaultProperty();		
-		}
-
-		// Far below the camera the object is destroyed instead of pooled. It may already have been
-		// recovered above in the same frame.
-		if( myTransform.position.y - Camera.main.transform.position.y < -40f ){
-			GameObject.Destroy(gameObject);
 		}
 	}
 
