@@ -585,6 +585,7 @@ public class NightFrost : MonoBehaviour
     {
         if (isCover)
         {
+            ReSetBossCovered();
             animator.SetBool("Hited", true);
             UserInfos.GetInstance().isBossCovered = true;
             BossConfig.GetInstant().tempBossVelocity = BossConfig.GetInstant().normalSpeed;
