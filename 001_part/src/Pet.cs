@@ -55,6 +55,7 @@ public class Pet : MonoBehaviour {
 	public IEnumerator MoveToTarget(Transform carTransform)
 	{
 	
+		targetPostion = myTransform.position;
 		// Loops until the coroutine is stopped or the pet is destroyed, moving one step each
 		// frame.
 		while (true) {
