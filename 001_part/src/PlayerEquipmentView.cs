@@ -834,8 +834,8 @@ public class PlayerEquipmentView : MonoBehaviour
         else if (type == 3)
         {
             playerProp.SetDriverIconPosition(playerProp.GetDriverIconPosition(playerProp.showCar.mainTexture.name)[0]);
-            playerProp.SetWheelFIconPosition(playerProp.GetDriverIconPosition(pp.icon.Split(subLineSplit)[0])[1]);
-            playerProp.SetWheelBIconPosition(playerProp.GetDriverIconPosition(pp.icon.Split(subLineSplit)[0])[2]);
+            playerProp.SetWheelFIconPosition(playerProp.GetDriverIconPosition(NewPropParseXML.GetPropById(UserInfos.GetInstance().carNowPropId).icon.Split(subLineSplit)[0])[1]);
+            playerProp.SetWheelBIconPosition(playerProp.GetDriverIconPosition(NewPropParseXML.GetPropById(UserInfos.GetInstance().carNowPropId).icon.Split(subLineSplit)[0])[2]);
         }
 
         switch (type)
@@ -902,6 +902,10 @@ public class PlayerEquipmentView : MonoBehaviour
                 playerProp.SetWheelBIconPosition(playerProp.GetDriverIconPosition(car[0])[2]);
                 break;
             case 3:
+                string[] wheel3 = pp.icon.Split(subLineSplit);
+                Texture textrue_wheel3 = Resources.Load<Texture>("GameProp/Wheel/" + wheel3[0]);
+                playerProp.showFWheel.mainTexture = textrue_wheel3;
+                playerProp.showBWheel.mainTexture = textrue_wheel3;
                 break;
             case 4:
                 break;
