@@ -13,6 +13,7 @@ public class RainCloud : MonoBehaviour
 	private Transform transSunBoss;
 	private Vector3 sunCloudPosition;
 	private bool isCovered = false;
+	private bool hasStarted = false;
 	/// <summary>
 	/// Offset subtracted from the boss position, so the cloud settles 0.7 units below the boss.
 	/// </summary>
@@ -30,8 +31,17 @@ public class RainCloud : MonoBehaviour
 		this.i = temp.defaultIntVale [0];
 	}
 
+	void OnEnable ()
+	{
+		// A pooled cloud is reactivated without Start running again, so repeat its setup here.
+		if (hasStarted) {
+			Start ();
+		}
+	}
+
 	void Start ()
 	{
+		hasStarted = true;
 		// Pooled clouds reuse the same object, so the scale is reset here after any earlier tween.
 		transform.localScale = Vector3.one * 0.7f;
 		this.stopBosstime = ClientConstantConfigParseXML.GetValueById ("stopBossTime");
@@ -96,6 +106,7 @@ public class RainCloud : MonoBehaviour
 	/// </summary>
 	void DestorySelf(){
 		isCovered = false;
+		iTween.Stop (this.gameObject);
 		ItemPool.GetInstance().Recover (this.gameObject.name, this.gameObject);
 	}
 	

@@ -71,6 +71,16 @@ public class iTween : MonoBehaviour
 		Complete(target, args);
 	}
 
+	/// <summary>Stops the object's tweens: their completion calls are not made.</summary>
+	public static void Stop(GameObject target)
+	{
+		foreach (iTween tween in target.GetComponents<iTween>())
+		{
+			tween.StopAllCoroutines();
+			Destroy(tween);
+		}
+	}
+
 	static bool IsLocal(Hashtable args)
 	{
 		object local = args["islocal"];
