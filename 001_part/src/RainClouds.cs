@@ -661,8 +661,11 @@ public class RainClouds : MonoBehaviour
             animator.SetBool("Hited", true);
 
 
+            if (!UserInfos.GetInstance().isBossCovered)
+            {
+                BossConfig.GetInstant().tempBossVelocity = BossConfig.GetInstant().normalSpeed;
+            }
             UserInfos.GetInstance().isBossCovered = true;
-            BossConfig.GetInstant().tempBossVelocity = BossConfig.GetInstant().normalSpeed;
             BossConfig.GetInstant().normalSpeed = 0;
 
             SetBossSpeedToZero();
