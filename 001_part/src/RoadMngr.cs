@@ -67,8 +67,8 @@ public class RoadMngr : MonoBehaviour {
 
 	private void GetStringRoad(string www, string str, bool flag){
 		
-		// Lines are split only on '\r', so a following '\n' stays at the start of the next line.
-		lines = www.Split(subSplitAnotherLine);
+		// CRLF pairs are reduced to '\r' before lines are split on '\r'.
+		lines = www.Replace("\r\n", "\r").Split(subSplitAnotherLine);
 		
 		// Rows are read from fixed indices: row 4 is the first road and row 3 its monsters, row 2
 		// is the second road and row 1 its monsters. A table with fewer than five lines throws
@@ -120,7 +120,7 @@ public class RoadMngr : MonoBehaviour {
 					
 					CreateLoadedRoad (start, endIndex, 1);
 					
-					CreateSecondLoadedRoad(start, endIndex, 2);
+					CreateSecondLoadedRoad(start, Mathf.Min(endIndex, secondRoads.Length), 2);
 					
 					isLoadNextRoad = true;
 				}
