@@ -136,6 +136,7 @@ public class ShareGameToPlatfom : MonoBehaviour
 
         // 最后将这些纹理数据，成一个jpg图片文件 
         byte[] bytes = screenShot.EncodeToJPG();
+        GameObject.Destroy(screenShot);
         // Saved to persistentDataPath/ScreenShoot/screencapture.jpg; each capture overwrites the
         // previous file.
         string filename = string.Format("{0}{1}", Application.persistentDataPath, "/ScreenShoot");
