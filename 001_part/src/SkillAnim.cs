@@ -69,6 +69,12 @@ public class SkillAnim : MonoBehaviour {
             default:
                 break;
         }
+        StopCoroutine("ShowTime");
+        skillSprite.alpha = 1f;
+        child.localPosition = new Vector3(-700, 20, 0);
+        positionTime = 0.7f;
+        isAlphaAnim = false;
+        alphaTime = 0.5f;
         isPositionAnim = true;
     }
 
