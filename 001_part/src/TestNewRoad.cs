@@ -222,10 +222,9 @@ public class TestNewRoad : MonoBehaviour {
         if (this.curDistance >= this.lastLandPositionX - 14f && !this.isLoadNextLand) {
             this.temoLandName = GetLevelSplitName();
             if (this.startLandIndex <= LandConfigParseXML.GetLandList(GetLevelSplitName()).Count) {
-                // The batch size is measured from endLandIndex, the index after the last ground
-                // piece actually placed (type 0), while startLandIndex counts every row. This
-                // keeps both in step only while skipped rows do not trail the list.
-                currentLeftLand = LandConfigParseXML.GetLandList(GetLevelSplitName()).Count - endLandIndex;
+                // The batch size is measured from startLandIndex, which counts every row, placed
+                // or skipped.
+                currentLeftLand = LandConfigParseXML.GetLandList(GetLevelSplitName()).Count - startLandIndex;
                 if (currentLeftLand >= 9) {
                     this.startLandIndex += 9;
                 }
@@ -290,7 +289,7 @@ public class TestNewRoad : MonoBehaviour {
     }
 
     private bool IsLastLand() {
-        if (LandConfigParseXML.GetLandList(GetLevelSplitName()).Count == this.endLandIndex) {
+        if (LandConfigParseXML.GetLandList(GetLevelSplitName()).Count == this.startLandIndex) {
             return true;
         }
         else {
@@ -328,6 +327,7 @@ public class TestNewRoad : MonoBehaviour {
                 string curLandTypeName = randomLand.resource;
                 // Only land types 0 and 2 place anything. For type 2, "Dusk_" names map to
                 // "Ground_" pool items, and any unlisted name places nothing for that row.
+                GameObject lastPlaced = gameObject;
                 switch (TempValue.GetInstance().curLandType) {
                     case 0:
                         gameObject = NGUITools.AddToChild(road_Parent, ItemPool.GetInstance().GetItem(curLandTypeName));
@@ -388,7 +388,7 @@ public class TestNewRoad : MonoBehaviour {
                 }
                 // Cliff pieces stay invisible. Cliff.Update turns the renderer back on before the
                 // piece returns to the pool.
-                if (curLandTypeName == "MinCliff" || curLandTypeName == "Cliff") {
+                if ((curLandTypeName == "MinCliff" || curLandTypeName == "Cliff") && gameObject != lastPlaced) {
                     gameObject.GetComponent<SpriteRenderer>().enabled = false;
                 }
                 num = i + 1;
@@ -397,9 +397,11 @@ public class TestNewRoad : MonoBehaviour {
         this.endLandIndex = num;
         this.startLandCount = landCount;
 
-        // Uses the last object placed. If no type-0 row was placed in this batch, gameObject is
-        // still null here.
-        this.lastLandPositionX = gameObject.transform.localPosition.x;
+        // Uses the last object placed. If no type-0 row was placed in this batch, the previous
+        // position is kept.
+        if (gameObject != null) {
+            this.lastLandPositionX = gameObject.transform.localPosition.x;
+        }
     }
 
     /// <summary>
@@ -542,9 +544,11 @@ public class TestNewRoad : MonoBehaviour {
             }
             endElementIndex = num;
             startElementCount = landElementCount;
-            // As with land, this reads the last object placed in the batch, which stays null if
-            // nothing was placed.
-            lastElementPositionX = gameObject.transform.localPosition.x;
+            // As with land, this reads the last object placed in the batch, and keeps the previous
+            // position if nothing was placed.
+            if (gameObject != null) {
+                lastElementPositionX = gameObject.transform.localPosition.x;
+            }
         }
     }
 }
