@@ -452,18 +452,15 @@ public class UserInfos
         for (int i = 0; i < GetInstance().tempPlayerPropVO.Count; i++)
         {
             PlayerPropVO vo = GetInstance().tempPlayerPropVO[i];
-            if (oldPropId == vo.propId)
+            // Only items of the result's type change: the result takes its flag, and the others of
+            // that type are unequipped.
+            if (NewPropParseXML.GetPropById(vo.propId).propType == NewPropParseXML.GetPropById(result.propId).propType)
             {
-                vo.isEquiped = (byte)1;
-            }
-            else
-            {
-                vo.isEquiped = (byte)0;
+                vo.isEquiped = vo.propId == result.propId ? result.isEquiped : (byte)0;
             }
             if (IsEqual(result.propId))
             {
                 hasBuyedPropId = result.propId;
-                vo.isEquiped = result.isEquiped;
             }
             else
             {
@@ -641,14 +638,20 @@ public class UserInfos
         }
         else
         {
+            bool found = false;
             for (int i = 0; i < tempPlayerPropVO.Count; i++)
             {
                 if (tempPlayerPropVO[i].propId == vo.propId)
                 {
+                    found = true;
                     tempPlayerPropVO[i].count = vo.count;
                     tempPlayerPropVO[i].isEquiped = (byte)1;
                     GLogger.LogError(">>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>>游戏结束界面Buff Id " + tempPlayerPropVO[i].propId + " >>>>>>>>>>>>>>>>>>游戏结束界面 数量  " + tempPlayerPropVO[i].count);
                 }
+            }
+            if (!found)
+            {
+                tempPlayerPropVO.Add(vo);
             }
         }
     }

@@ -274,6 +274,10 @@ public class RunEndTests : System.IDisposable
         answer.Stop();
         Assert.Single(answer.Got);
         lock (Stand.Server.Sync) Assert.Equal(1, player.props[40006].count);
+        // The shield left on the server reaches the menu's cache too, though the cache never held it.
+        PlayerPropVO shield = UserInfos.GetInstance().tempPlayerPropVO.Find(p => p.propId == 40006);
+        Assert.Equal(1, shield.count);
+        UserInfos.GetInstance().tempPlayerPropVO.Remove(shield);
         GameBuff.GetInstance().superProtectState = 0;
     }
 

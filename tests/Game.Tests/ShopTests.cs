@@ -324,6 +324,12 @@ public class ShopTests
             Assert.True(Host.RunUntil(() => UserInfos.GetInstance().hasBuyedPropId == 10002, 300), "the driver was not equipped");
             Assert.Equal(1, ServerProp(10002).isEquiped);
             Assert.Equal(0, ServerProp(10001).isEquiped);
+            // The menu's cache marks what the server marks: the new driver alone among the
+            // drivers, and the car and wheel stay equipped.
+            foreach (PlayerPropVO vo in UserInfos.GetInstance().tempPlayerPropVO.FindAll(p => NewPropParseXML.GetPropById(p.propId).propType <= 3))
+            {
+                Assert.Equal(ServerProp(vo.propId).isEquiped, vo.isEquiped);
+            }
         }
         finally
         {
