@@ -55,9 +55,9 @@ public class CommonMesgTips : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // Runs every frame while the queue is not empty, so at most one message is dequeued per
-        // frame.
-        if (msgList != null && msgList.Count >= 1)
+        // Runs every frame while the queue is not empty and no tip is on screen, so a queued
+        // message waits until the current tip is gone.
+        if (msgList != null && msgList.Count >= 1 && GameObject.FindGameObjectWithTag(AllPrefabsInfo.TIPS) == null)
         {
             ShowTipsMsg();
         }
