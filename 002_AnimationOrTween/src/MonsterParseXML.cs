@@ -40,9 +40,9 @@ public class MonsterParseXML : BaseParseXML
             string[] point = element.GetAttribute("RefreshPoint").Split('|');
             for (int i = 0; i < point.Length; i++)
             {
-                // float.Parse uses the current culture, so a decimal point may be read differently
+                // float.Parse uses the invariant culture, so a decimal point is read the same way
                 // on devices with a comma separator.
-                monster.RefreshPoint.Add(float.Parse(point[i]));
+                monster.RefreshPoint.Add(float.Parse(point[i], System.Globalization.CultureInfo.InvariantCulture));
             }
 
             monster.SunFlower = int.Parse(element.GetAttribute("SunFlower"));
