@@ -218,9 +218,12 @@ public class NetworkSocket
 
         // One pending response per key. A second response with the same key that arrives before
         // the main thread drains the first is dropped.
-        if (!ResponseDic.ContainsKey(key))
+        lock (ResponseDic)
         {
-            ResponseDic.Add(key, vo);
+            if (!ResponseDic.ContainsKey(key))
+            {
+                ResponseDic.Add(key, vo);
+            }
         }
 
     }
@@ -232,22 +235,34 @@ public class NetworkSocket
     /// </summary>
     public void trggleResponseMsg()
     {
-        if (ResponseDic.Count <= 0)
+        List<string> keys;
+        lock (ResponseDic)
         {
-            return;
+            if (ResponseDic.Count <= 0)
+            {
+                return;
+            }
+            keys = new List<string>(ResponseDic.Keys);
         }
-        List<string> keys = new List<string>(ResponseDic.Keys);
 
 
         for (int i = 0; i < keys.Count; i++)
         {
             string key = keys[i];
+            ResponseVo vo;
+            lock (ResponseDic)
+            {
+                vo = ResponseDic[key];
+            }
             if (FunctionDic.ContainsKey(key))
             {
 				
-                FunctionDic[key](ResponseDic[key]);
+                FunctionDic[key](vo);
             }
-            ResponseDic.Remove(key);
+            lock (ResponseDic)
+            {
+                ResponseDic.Remove(key);
+            }
 
         }
 
