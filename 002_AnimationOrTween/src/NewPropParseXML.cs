@@ -36,7 +36,7 @@ public class NewPropParseXML : BaseParseXML
             prop.description = element.GetAttribute("description");
             prop.function = element.GetAttribute("function");
             prop.propType = int.Parse(element.GetAttribute("propType"));
-            prop.value = float.Parse(element.GetAttribute("value"));
+            prop.value = float.Parse(element.GetAttribute("value"), System.Globalization.CultureInfo.InvariantCulture);
             prop.icon = element.GetAttribute("icon");
             prop.subType = int.Parse(element.GetAttribute("subType"));
             //skillIds

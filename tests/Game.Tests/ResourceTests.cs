@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using UnityEngine;
@@ -18,6 +19,29 @@ public class ResourceTests
         Assert.NotNull(PetParseXml.GetPetEntityById(80001));
         Assert.NotEmpty(LandConfigParseXML.GetLandList("1_1_1"));
         Assert.NotEmpty(LandConfigParseXML.GetLandList("200_1"));
+    }
+
+    [Fact]
+    public void AConfigDecimalReadsTheSameOnADeviceThatWritesADecimalComma()
+    {
+        World.Ready();
+        CultureInfo kept = CultureInfo.CurrentCulture;
+        var props = new Dictionary<int, Prop>(NewPropParseXML.propDict);
+        var byType = new Dictionary<int, List<Prop>>(NewPropParseXML.propTypeDict);
+        try
+        {
+            CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+            NewPropParseXML.propDict.Clear();
+            NewPropParseXML.propTypeDict.Clear();
+            new NewPropParseXML().parseXML(new WWW("file://" + Path.Combine(Stand.Root, "data", "Config", "propConfig.xml")));
+            Assert.Equal(0.5f, NewPropParseXML.GetPropById(20001).value);
+        }
+        finally
+        {
+            CultureInfo.CurrentCulture = kept;
+            NewPropParseXML.propDict = props;
+            NewPropParseXML.propTypeDict = byType;
+        }
     }
 
     [Fact]
