@@ -30,7 +30,7 @@ public class NewSkillParseXml: BaseParseXML
             skill.skillId = int.Parse(element.GetAttribute("skillId"));
             skill.level = int.Parse(element.GetAttribute("level"));
             skill.icon = element.GetAttribute("icon");
-            skill.value = float.Parse(element.GetAttribute("value"));
+            skill.value = float.Parse(element.GetAttribute("value"), System.Globalization.CultureInfo.InvariantCulture);
             skill.cost = int.Parse(element.GetAttribute("cost"));
             skill.skillName = element.GetAttribute("skillName");
             skill.description = element.GetAttribute("description");
