@@ -207,7 +207,11 @@ public class ResourcesUpdate : MonoBehaviour
     {
         var www = new WWW(url);
         yield return www;
-        if (www.isDone && (finishFun != null))
+        if (!string.IsNullOrEmpty(www.error))
+        {
+            GLogger.LogError("下载失败: " + url + " " + www.error);
+        }
+        else if (www.isDone && (finishFun != null))
         {
             finishFun(www);
         }
@@ -300,19 +304,20 @@ public class ResourcesUpdate : MonoBehaviour
         }
         else
         {
-            LoadXML();
-            UpdateLocalVersionFile();
-            StartCoroutine(DownLoad(SERVER_RES_URL + SERVER_ALl_PREFAB,
+            // The bundle is fetched once the configs are unpacked, so a failed config download
+            // leaves the version file unwritten and the next start tries again.
+            LoadXML(() => StartCoroutine(DownLoad(SERVER_RES_URL + SERVER_ALl_PREFAB,
                 w =>
                 {
                     ReplaceLocalRes(LOCAL_ALl_PERSISTENT_PREFAB, w.bytes);
+                    if (!isNeedUpdateCode) UpdateLocalVersionFile();
                     isNeedUpdateRes = false;
                     this.DownLoadRes();
-                }));
+                })));
         }
     }
 
-    void LoadXML()
+    void LoadXML(DownloadFinishResources next)
     {
         string downPath = null;
 
@@ -327,7 +332,7 @@ public class ResourcesUpdate : MonoBehaviour
 
         StartCoroutine(DownLoad(
             downPath
-            , DecompressXMLConfig));
+            , w => { DecompressXMLConfig(w); next(); }));
     }
 
     void DecompressXMLConfig(WWW www)
@@ -370,6 +375,9 @@ public class ResourcesUpdate : MonoBehaviour
         else
         {
             GLogger.LogWarning("************************本地加载资源不存在************************");
+            isNeedUpdateRes = true;
+            DownLoadRes();
+            return;
         }
         
         StartCoroutine(DownLoad(persistentPath, DownLoadFinishRes));
@@ -393,11 +401,11 @@ public class ResourcesUpdate : MonoBehaviour
         }
         else
         {
-            UpdateLocalVersionFile();
             StartCoroutine(DownLoad(SERVER_RES_URL + SERVER_CODE_DLL,
                 w =>
                 {
                     ReplaceLocalRes(LOCAL_CODE_PERSISTENT_DLL, w.bytes);
+                    if (!isNeedUpdateRes) UpdateLocalVersionFile();
                     isNeedUpdateCode = false;
                     DownLoadCode();
                 }));
@@ -417,6 +425,9 @@ public class ResourcesUpdate : MonoBehaviour
         else
         {
             GLogger.LogWarning("************************本地加载Code不存在************************");
+            isNeedUpdateCode = true;
+            DownLoadCode();
+            return;
         }
 
         

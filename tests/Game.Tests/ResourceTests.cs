@@ -86,6 +86,38 @@ public class ResourceTests
         }
     }
 
+    [Fact]
+    public void AFreshInstallWhoseVersionsMatchTheServersFetchesTheBundleAndTheCodeItLacks()
+    {
+        World.Ready();
+        string keptPersistent = Host.PersistentDataPath;
+        string keptHost = Host.UrlHostMap["res.example"];
+        string persistent = Path.Combine(Path.GetTempPath(), "game-fresh-" + System.Guid.NewGuid().ToString("N"));
+        Directory.CreateDirectory(persistent);
+        var gets = new List<string>();
+        try
+        {
+            Host.PersistentDataPath = persistent;
+            // LocalVersion.txt's "1.0.0": resources 0, code 0, as the server has them.
+            using (var server = new Server.StubServer(resVersion: 0, codeVersion: 0))
+            {
+                server.Log = line => { lock (gets) if (line.StartsWith("http GET")) gets.Add(line); };
+                server.Start(0, 0, Path.Combine(Stand.Root, "data"));
+                Host.UrlHostMap["res.example"] = "127.0.0.1:" + server.HttpPort;
+
+                Update();
+                Assert.Contains(gets, g => g.EndsWith("xmlConfig.zip"));
+                Assert.Contains(gets, g => g.EndsWith(ResourcesUpdate.SERVER_CODE_DLL));
+                Assert.True(File.Exists(Path.Combine(persistent, "Config", "propConfig.xml")));
+            }
+        }
+        finally
+        {
+            Host.PersistentDataPath = keptPersistent;
+            Host.UrlHostMap["res.example"] = keptHost;
+        }
+    }
+
     // The LoadResources scene's update object again, as a new start would create it.
     static void Update()
     {
