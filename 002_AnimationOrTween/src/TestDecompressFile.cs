@@ -70,7 +70,7 @@ public class TestDecompressFile : MonoBehaviour
         WWW www = new WWW(url);
 
         yield return www;
-        if (www.isDone)
+        if (www.isDone && string.IsNullOrEmpty(www.error))
         {
             DecompressXMLConfig(www);
         }
