@@ -36,6 +36,7 @@ public class TestXml : MonoBehaviour {
 	/// </summary>
 	public void showXml()
 	{
+	    if (camera == null) camera = Camera.main.gameObject;
 	    string path = UnityEngine.Application.streamingAssetsPath + "/Config/RandomLandConfig.xml";
 		
 	    if (File.Exists (path)) {
