@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System.Xml;
+using System.Globalization;
 
 /// <summary>
 /// Reads clientConstantConfig.xml into two static dictionaries keyed by codeId, one for values and
@@ -32,9 +33,9 @@ public class ClientConstantConfigParseXML : BaseParseXML
 			
 						entity.codeId = ele.GetAttribute ("codeId");
 			
-						// float.Parse uses the current culture, so a device that uses a decimal
-						// comma may parse "0.5" differently.
-						entity.value = float.Parse(ele.GetAttribute ("value"));
+						// float.Parse uses the invariant culture, so "0.5" parses the same
+						// on every device.
+						entity.value = float.Parse(ele.GetAttribute ("value"), CultureInfo.InvariantCulture);
 			
 						entity.desc = ele.GetAttribute ("desc");
 			
