@@ -48,9 +48,8 @@ public class AwardLevelEnd : MonoBehaviour {
 
         if (collObject.CompareTag("AwardLevelTrigger"))
         {
-            // The exit animation is instantiated once and then copied again under the Root object
-            // by AddChild, so two instances exist.
-            GameObject awardExitAnim = Instantiate(Resources.Load("Prefab/AwardLevelAnim/AwardExitAnim")) as GameObject;
+            // The exit animation is added once, under the Root object.
+            GameObject awardExitAnim = Resources.Load("Prefab/AwardLevelAnim/AwardExitAnim") as GameObject;
             GameObject awardExitAnimObject = NGUITools.AddChild(GameObject.FindGameObjectWithTag("Root"), awardExitAnim);
 
             // These flags switch the car from the bonus stage back to accelerated flight. Jumping

@@ -441,7 +441,7 @@ public class BtcAcc : MonoBehaviour {
 	/// </summary>
 	private void AwardLevel(){
 
-		GameObject _prefab = Instantiate(Resources.Load("Prefab/AwardLevelAnim/AwardEnterAnim")) as GameObject;
+		GameObject _prefab = Resources.Load("Prefab/AwardLevelAnim/AwardEnterAnim") as GameObject;
 
 		GameObject go = NGUITools.AddChild (GameObject.FindGameObjectWithTag ("Root"), _prefab);
 
