@@ -133,6 +133,7 @@ public class RewardShare : MonoBehaviour
         tx.ReadPixels(new Rect(0, StartH, w, h), 0, 0);//读取屏幕像素信息并存储为纹理数据  
         tx.Apply();
         byte[] val = tx.EncodeToJPG();
+        Destroy(tx);
         string mFilePath = Application.persistentDataPath + "/ScreenShoot";
         if (!System.IO.Directory.Exists(mFilePath))
         {
