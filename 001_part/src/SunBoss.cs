@@ -647,9 +647,12 @@ public class SunBoss : MonoBehaviour
         if (isCover)
         {
             animator.SetBool("Hited", true);
+            if (!UserInfos.GetInstance().isBossCovered)
+            {
+                BossConfig.GetInstant().tempBossVelocity = BossConfig.GetInstant().normalSpeed;
+            }
             UserInfos.GetInstance().isBossCovered = true;
             IsPlayingEndEffect = true;
-            BossConfig.GetInstant().tempBossVelocity = BossConfig.GetInstant().normalSpeed;
             BossConfig.GetInstant().normalSpeed = 0;
             SetBossSpeedToZero();
             gameObject.GetComponent<PolygonCollider2D>().enabled = false;
