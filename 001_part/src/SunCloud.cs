@@ -13,6 +13,7 @@ public class SunCloud : MonoBehaviour
 	private Transform transSunBoss;
 	private Vector3 sunCloudPosition;
 	private bool isCovered = false;
+	private bool hasStarted = false;
 	private Vector3 smoothPosition = new Vector3(0,1.3f,0);  //平滑量作为成员变量
 
 
@@ -27,8 +28,17 @@ public class SunCloud : MonoBehaviour
 		this.i = temp.defaultIntVale [0];
 	}
 
+	void OnEnable ()
+	{
+		// A pooled cloud is reactivated without Start running again, so repeat its setup here.
+		if (hasStarted) {
+			Start ();
+		}
+	}
+
 	void Start ()
 	{
+		hasStarted = true;
 		transform.localScale = Vector3.one * 0.6f;
 		// The config value replaces the default of 5; it is compared with i through a float
 		// modulo.
@@ -91,6 +101,7 @@ public class SunCloud : MonoBehaviour
 	/// </summary>
 	void DestorySelf(){
 		isCovered = false;
+		iTween.Stop (this.gameObject);
 		ItemPool.GetInstance().Recover (this.gameObject.name, this.gameObject);
 	}
 	
