@@ -102,22 +102,22 @@ public class PigBoss : MonoBehaviour {
 	private void InitBossConfig(){
 		// Every value is read with float.Parse, so a missing or non-numeric config entry throws
 		// here.
-		showBossTime = float.Parse(BossConfigParseXML.GetValueById("bossExistTime"));
-		fireDistance = float.Parse(BossConfigParseXML.GetValueById("fireDistance"));
+		showBossTime = float.Parse(BossConfigParseXML.GetValueById("bossExistTime"), System.Globalization.CultureInfo.InvariantCulture);
+		fireDistance = float.Parse(BossConfigParseXML.GetValueById("fireDistance"), System.Globalization.CultureInfo.InvariantCulture);
 		
 		
-		before10SecondsFireTime = float.Parse(BossConfigParseXML.GetValueById("firstClipTime"));
-		tempBefore10SecondsFireTime = float.Parse(BossConfigParseXML.GetValueById("firstClipTime"));
+		before10SecondsFireTime = float.Parse(BossConfigParseXML.GetValueById("firstClipTime"), System.Globalization.CultureInfo.InvariantCulture);
+		tempBefore10SecondsFireTime = float.Parse(BossConfigParseXML.GetValueById("firstClipTime"), System.Globalization.CultureInfo.InvariantCulture);
 		
-		After10SecondsFireTime = float.Parse(BossConfigParseXML.GetValueById("secondClipTime"));
-		tempAfter10SecondsFireTime = float.Parse(BossConfigParseXML.GetValueById("secondClipTime"));
+		After10SecondsFireTime = float.Parse(BossConfigParseXML.GetValueById("secondClipTime"), System.Globalization.CultureInfo.InvariantCulture);
+		tempAfter10SecondsFireTime = float.Parse(BossConfigParseXML.GetValueById("secondClipTime"), System.Globalization.CultureInfo.InvariantCulture);
 		
 		
 		
 		// firstFireTime is the first phase length and secondFireTime the length used on later
 		// switches.
-		fireTime = float.Parse(BossConfigParseXML.GetValueById("firstFireTime"));
-		tempFireTime = float.Parse(BossConfigParseXML.GetValueById("secondFireTime"));
+		fireTime = float.Parse(BossConfigParseXML.GetValueById("firstFireTime"), System.Globalization.CultureInfo.InvariantCulture);
+		tempFireTime = float.Parse(BossConfigParseXML.GetValueById("secondFireTime"), System.Globalization.CultureInfo.InvariantCulture);
 	}
 	
 	

@@ -94,10 +94,10 @@ public class CarGrowUpParseXML : BaseParseXML
 			// grade and currency must fit a byte, 0 to 255.
 			noit.grade = byte.Parse(element.GetAttribute("grade"));
 			noit.currency = byte.Parse(element.GetAttribute("currency"));
-			noit.upVal = float.Parse(element.GetAttribute("upVal"));
+			noit.upVal = float.Parse(element.GetAttribute("upVal"), System.Globalization.CultureInfo.InvariantCulture);
 			noit.costNum = int.Parse(element.GetAttribute("costNum"));
-			noit.addScore = float.Parse(element.GetAttribute("addScore"));
-			noit.addCorn = float.Parse(element.GetAttribute("addCorn"));
+			noit.addScore = float.Parse(element.GetAttribute("addScore"), System.Globalization.CultureInfo.InvariantCulture);
+			noit.addCorn = float.Parse(element.GetAttribute("addCorn"), System.Globalization.CultureInfo.InvariantCulture);
 			if (!carGrowUpDict.ContainsKey(noit.carId))
 			{
 				carGrowUpDict.Add(noit.carId, new Dictionary<byte, CarGrowUpEntity>());

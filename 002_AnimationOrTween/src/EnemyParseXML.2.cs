@@ -54,7 +54,7 @@ public class EnemyParseXML : BaseParseXML
                 }
 			}
 
-            entity.enemySpeed = float.Parse(itemEle.GetAttribute("enemySpeed"));
+            entity.enemySpeed = float.Parse(itemEle.GetAttribute("enemySpeed"), System.Globalization.CultureInfo.InvariantCulture);
             entity.enemyDirection = int.Parse(itemEle.GetAttribute("enemyDirection"));
             enemyDict.Add(entity.enemyId, entity);
         }

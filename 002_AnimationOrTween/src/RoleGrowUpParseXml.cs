@@ -110,12 +110,12 @@ public class RoleGrowUpParseXML : BaseParseXML
 			// grade and currency must be 0 to 255 or byte.Parse throws.
 			noit.grade = byte.Parse(element.GetAttribute("grade"));
 			noit.currency = byte.Parse(element.GetAttribute("currency"));
-			noit.upVal = float.Parse(element.GetAttribute("upVal"));
+			noit.upVal = float.Parse(element.GetAttribute("upVal"), System.Globalization.CultureInfo.InvariantCulture);
 			noit.costNum = int.Parse(element.GetAttribute("costNum"));
-			noit.flyCarTime = float.Parse(element.GetAttribute("flyCarTime"));
-			noit.magnetTime = float.Parse(element.GetAttribute("magnetTime"));
-			noit.godTime = float.Parse(element.GetAttribute("godTime"));
-			noit.flyStarRate = float.Parse(element.GetAttribute("flyStarRate"));
+			noit.flyCarTime = float.Parse(element.GetAttribute("flyCarTime"), System.Globalization.CultureInfo.InvariantCulture);
+			noit.magnetTime = float.Parse(element.GetAttribute("magnetTime"), System.Globalization.CultureInfo.InvariantCulture);
+			noit.godTime = float.Parse(element.GetAttribute("godTime"), System.Globalization.CultureInfo.InvariantCulture);
+			noit.flyStarRate = float.Parse(element.GetAttribute("flyStarRate"), System.Globalization.CultureInfo.InvariantCulture);
 			if (!roleGrowUpDict.ContainsKey(noit.roleId))
 			{
 				roleGrowUpDict.Add(noit.roleId, new Dictionary<byte, RoleGrowUpEntity>());
