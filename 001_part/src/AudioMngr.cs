@@ -137,7 +137,7 @@ public class AudioMngr : MonoBehaviour {
 	{
 		// Type 1 means music, and any other value means effects. Volume is on a 0 to 10 scale, so
 		// 7 gives 0.7.
-		if (type == 1) {
+		if (type == EffectType.BGMUSIC) {
 			bgVolume = volume;
 			bgMusic.volume = (float)volume / 10;
 			if(volume == 0)

@@ -139,12 +139,12 @@ public class ExitGameMediator : BaseMediator
         // off keeps its volume.
         if (AudioMngr.GetInstance().bgMusicON)
         {
-            AudioMngr.GetInstance().SetVolume(1, 10);
+            AudioMngr.GetInstance().SetVolume(AudioMngr.EffectType.BGMUSIC, 10);
         }
 
         if (AudioMngr.GetInstance().bgEffectON)
         {
-            AudioMngr.GetInstance().SetVolume(2, 10);
+            AudioMngr.GetInstance().SetVolume(AudioMngr.EffectType.BGEFFCT, 10);
         }
     }
 

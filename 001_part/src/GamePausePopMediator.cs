@@ -112,11 +112,11 @@ public class GamePausePopMediator : BaseMediator
         // only if the player left it switched on.
         if (AudioMngr.GetInstance().bgMusicON)
         {
-            AudioMngr.GetInstance().SetVolume(1, 10);
+            AudioMngr.GetInstance().SetVolume(AudioMngr.EffectType.BGMUSIC, 10);
         }
         if (AudioMngr.GetInstance().bgEffectON)
         {
-            AudioMngr.GetInstance().SetVolume(2, 10);
+            AudioMngr.GetInstance().SetVolume(AudioMngr.EffectType.BGEFFCT, 10);
         }
     }
     /// <summary>

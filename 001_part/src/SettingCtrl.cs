@@ -91,12 +91,12 @@ public class SettingCtrl : MonoBehaviour {
             if (!PlatformUserInfos.GetInstance().isOpenMusic)
             {
                 bgBtn.GetComponent<UISprite>().spriteName = "Zhujiemian13_Bth";
-                AudioMngr.GetInstance().SetVolume(1, 0);
+                AudioMngr.GetInstance().SetVolume(AudioMngr.EffectType.BGMUSIC, 0);
                 AudioMngr.GetInstance().SetbgMusicIsOn(false);
                 Setting.GetInstance().SetbgMusicON(0);
 
                 efbtn.GetComponent<UISprite>().spriteName = "Zhujiemian14_Bth";
-                AudioMngr.GetInstance().SetVolume(2, 0);
+                AudioMngr.GetInstance().SetVolume(AudioMngr.EffectType.BGEFFCT, 0);
                 AudioMngr.GetInstance().SetbgEffectIsOn(false);
                 Setting.GetInstance().SetbgEffectON(0);
             }
@@ -185,14 +185,14 @@ public class SettingCtrl : MonoBehaviour {
            if (AudioMngr.GetInstance().bgMusicON==true)
            {
                bgBtn.GetComponent<UISprite>().spriteName = "Zhujiemian13_Bth";
-               AudioMngr.GetInstance().SetVolume(1,0);
+               AudioMngr.GetInstance().SetVolume(AudioMngr.EffectType.BGMUSIC, 0);
                AudioMngr.GetInstance().SetbgMusicIsOn(false);
                Setting.GetInstance().SetbgMusicON(0);
            }
            else
            {
                bgBtn.GetComponent<UISprite>().spriteName = "Zhujiemian06_Bth";
-               AudioMngr.GetInstance().SetVolume(1, 10);
+               AudioMngr.GetInstance().SetVolume(AudioMngr.EffectType.BGMUSIC, 10);
                AudioMngr.GetInstance().SetbgMusicIsOn(true);
                Setting.GetInstance().SetbgMusicON(1);
            }
@@ -202,7 +202,7 @@ public class SettingCtrl : MonoBehaviour {
            if (AudioMngr.GetInstance().bgEffectON==true)
            {
                efbtn.GetComponent<UISprite>().spriteName = "Zhujiemian14_Bth";
-               AudioMngr.GetInstance().SetVolume(2, 0);
+               AudioMngr.GetInstance().SetVolume(AudioMngr.EffectType.BGEFFCT, 0);
                AudioMngr.GetInstance().SetbgEffectIsOn(false);
                Setting.GetInstance().SetbgEffectON(0);
            }
@@ -210,7 +210,7 @@ public class SettingCtrl : MonoBehaviour {
            {
                efbtn.GetComponent<UISprite>().spriteName = "Zhujiemian05_Bth";
                AudioMngr.GetInstance().efVolume = 10;
-               AudioMngr.GetInstance().SetVolume(2, 10);
+               AudioMngr.GetInstance().SetVolume(AudioMngr.EffectType.BGEFFCT, 10);
                AudioMngr.GetInstance().SetbgEffectIsOn(true);
                Setting.GetInstance().SetbgEffectON(1);
            }
