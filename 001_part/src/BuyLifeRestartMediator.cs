@@ -78,7 +78,7 @@ public class BuyLifeRestartMediator : BaseMediator
 		{
 			GameOver();
 		}
-		else if(ans.status == 0)//购买生命
+		else if(ans.status == (int)ResponseStatus.RESULT_SUCCESS)//购买生命
 		{
 			// Sets the new state before respawning, so the car flies in with isBuyLife already
 			// true.

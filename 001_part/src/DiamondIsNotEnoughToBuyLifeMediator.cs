@@ -130,7 +130,7 @@ public class DiamondIsNotEnoughToBuyLifeMediator : BaseMediator {
 			GameOver();
 		} else if (response.status == 205) {
 			GameOver();
-		} else if (response.status == 0) {
+		} else if (response.status == (int)ResponseStatus.RESULT_SUCCESS) {
 			// The diamond count sent by the server replaces the local count before the revive.
 			UserInfos.GetInstance().diamondNum = response.playerDiamond;
 			TestPlayerRelife();

@@ -153,7 +153,7 @@ public class ExitGameMediator : BaseMediator
         PropChangeResponse vo = ob as PropChangeResponse;
         // Only status 0 applies the result; any other status leaves prop counts and buff state
         // untouched.
-        if (vo.status == 0)
+        if (vo.status == (int)ResponseStatus.RESULT_SUCCESS)
         {
             for (int i = 0; i < vo.resultList.Count; i++)
             {

@@ -139,7 +139,7 @@ public class GamMediator : BaseMediator
         GameRes mess = value as GameRes;
         // Status 5 starts a reconnect instead of entering the game. The heartbeat is stopped until
         // ReconnectHandler turns it back on.
-        if (mess.status == 5)
+        if (mess.status == (int)ResponseStatus.PLAYER_HAS_CONNECT)
         {            
             UserInfos.GetInstance().isStopSendHeart = true;
             GLogger.LogError("==================================================================在    开始游戏   界面发送一次重连信息！！！！！！！！！！");

@@ -169,7 +169,7 @@ public class GamePausePopMediator : BaseMediator
         PropChangeResponse response = ob as PropChangeResponse;
         // Only status 0 refreshes buffs and clears per-game values. Any other status leaves
         // everything unchanged.
-        if (response.status == 0)
+        if (response.status == (int)ResponseStatus.RESULT_SUCCESS)
         {
             for (int i = 0; i < response.resultList.Count; i++)
             {

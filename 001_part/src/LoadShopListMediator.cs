@@ -182,7 +182,7 @@ public class LoadShopListMediator : BaseMediator
     {
         HandlePendantResponse hpr = (HandlePendantResponse)ob;
         // Status 0 is success; any other status shows nothing and marks nothing.
-        if (hpr.status == 0)
+        if (hpr.status == (int)ResponseStatus.RESULT_SUCCESS)
         {
             // The "*" is replaced by the name of tempPropId, the last bought prop, not a prop from
             // the response list.

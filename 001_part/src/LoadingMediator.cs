@@ -41,7 +41,7 @@ public class LoadingMediator : BaseMediator
         GameRes gameResponse = value as GameRes;
         // Status 5 takes the reconnect path: heartbeats pause and the socket target is reset
         // before the reconnect is sent. Any other status lets the view move to the next scene.
-        if(gameResponse.status == 5) {
+        if(gameResponse.status == (int)ResponseStatus.PLAYER_HAS_CONNECT) {
             UserInfos.GetInstance().isStopSendHeart = true;
             GLogger.LogError("==================================================================在    开始游戏   界面发送一次重连信息！！！！！！！！！！");
 

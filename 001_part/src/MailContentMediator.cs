@@ -127,7 +127,7 @@ GainGiftResponse result = ob as GainGiftResponse;
 string cornsText = null;
 string diamondsText = null;
 string pendantText = null;
-if(result.status == 0){
+if(result.status == (int)ResponseStatus.RESULT_SUCCESS){
 	if(result.cornsCount > 0){
 		cornsText = "玉米+" + result.cornsCount;
 	}else{
@@ -175,7 +175,7 @@ SendNotification(GetMainViewNotification.ShowMailRedPoints,GetMailContentView())
 /// </summary>
 void friendApply(object ob){
 ApplyReplyResponse result = ob as ApplyReplyResponse;
-if(result.status == 0){
+if(result.status == (int)ResponseStatus.RESULT_SUCCESS){
 if(result.replayState == 0){
 friendId = result.friendId;
 DeleteGiftMail(GetMailContentView().mailId);

@@ -350,7 +350,7 @@ public class MailMediator : BaseMediator {
 		GainAllResponse re = ob as GainAllResponse;
 		string cornCount = null;		string diamondCount = null;		string prop = null;
 		// The tip is shown only when status is 0; any other status shows nothing.
-		if (re.status == 0)
+		if (re.status == (int)ResponseStatus.RESULT_SUCCESS)
 		{
 			if(re.cornsCount > 0)
 			{

@@ -8,8 +8,8 @@ public enum ResponseStatus
     RESULT_SUCCESS = 0,
 
     /// <summary>
-    /// The session is not there any more and the client must reconnect; the raw 5 that GamMediator
-    /// and LoadingMediator check. NetworkSocket hands status 5 to its reconnect callback.
+    /// The session is not there any more and the client must reconnect; GamMediator and
+    /// LoadingMediator check it. NetworkSocket hands status 5 to its reconnect callback.
     /// </summary>
     PLAYER_HAS_CONNECT = 5,
 
