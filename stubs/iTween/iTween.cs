@@ -2,7 +2,7 @@
 // call applies its end value at once; when the tween's "time" (default 1 s; real time with
 // "ignoretimescale") has passed, an iTween component on the tweened object calls the "oncomplete"
 // method (by SendMessage, on "oncompletetarget" or else the tweened object) if the arguments name
-// one. "easetype" and "looptype" are accepted and have no effect.
+// one; Stop drops those pending calls. "easetype" and "looptype" are accepted and have no effect.
 using System;
 using System.Collections;
 using UnityEngine;
