@@ -47,6 +47,43 @@ public class ResourceTests
     [Fact]
     public void UpdateUnpacksTheConfigsWritesTheVersionsAndDownloadsAgainOnlyForAChangedVersion()
     {
+        AgainstAServer(7, (persistent, gets) =>
+        {
+            Update();
+            Assert.Contains(gets, g => g.EndsWith("xmlConfig.zip"));
+            Assert.Contains(gets, g => g.EndsWith(ResourcesUpdate.SERVER_CODE_DLL));
+            foreach (string file in Directory.GetFiles(Path.Combine(Stand.Root, "data", "Config")))
+            {
+                Assert.Equal(File.ReadAllBytes(file), File.ReadAllBytes(Path.Combine(persistent, "Config", Path.GetFileName(file))));
+            }
+            string written = File.ReadAllText(persistent + ResourcesUpdate.LOCAL_PERSISTENT_VERSION_FILE);
+            ParseVersion.GetInstance().LoadVersion(written);
+            Assert.Equal(7, ParseVersion.GetInstance().GetResVersionNum());
+
+            gets.Clear();
+            Update();
+            Assert.DoesNotContain(gets, g => g.EndsWith("xmlConfig.zip"));
+            Assert.Contains(gets, g => g.EndsWith("ServerVersion.txt"));
+        });
+    }
+
+    [Fact]
+    public void AFreshInstallWhoseVersionsMatchTheServersFetchesTheBundleAndTheCodeItLacks()
+    {
+        // LocalVersion.txt's "1.0.0": resources 0, code 0, as the server has them.
+        AgainstAServer(0, (persistent, gets) =>
+        {
+            Update();
+            Assert.Contains(gets, g => g.EndsWith("xmlConfig.zip"));
+            Assert.Contains(gets, g => g.EndsWith(ResourcesUpdate.SERVER_CODE_DLL));
+            Assert.True(File.Exists(Path.Combine(persistent, "Config", "propConfig.xml")));
+        });
+    }
+
+    // A new persistent folder and a server stand-in serving this resource and code version; the
+    // HTTP GETs it logs are collected.
+    static void AgainstAServer(int version, System.Action<string, List<string>> run)
+    {
         World.Ready();
         string keptPersistent = Host.PersistentDataPath;
         string keptHost = Host.UrlHostMap["res.example"];
@@ -56,59 +93,12 @@ public class ResourceTests
         try
         {
             Host.PersistentDataPath = persistent;
-            using (var server = new Server.StubServer(resVersion: 7, codeVersion: 7))
+            using (var server = new Server.StubServer(resVersion: version, codeVersion: version))
             {
                 server.Log = line => { lock (gets) if (line.StartsWith("http GET")) gets.Add(line); };
                 server.Start(0, 0, Path.Combine(Stand.Root, "data"));
                 Host.UrlHostMap["res.example"] = "127.0.0.1:" + server.HttpPort;
-
-                Update();
-                Assert.Contains(gets, g => g.EndsWith("xmlConfig.zip"));
-                Assert.Contains(gets, g => g.EndsWith(ResourcesUpdate.SERVER_CODE_DLL));
-                foreach (string file in Directory.GetFiles(Path.Combine(Stand.Root, "data", "Config")))
-                {
-                    Assert.Equal(File.ReadAllBytes(file), File.ReadAllBytes(Path.Combine(persistent, "Config", Path.GetFileName(file))));
-                }
-                string written = File.ReadAllText(persistent + ResourcesUpdate.LOCAL_PERSISTENT_VERSION_FILE);
-                ParseVersion.GetInstance().LoadVersion(written);
-                Assert.Equal(7, ParseVersion.GetInstance().GetResVersionNum());
-
-                gets.Clear();
-                Update();
-                Assert.DoesNotContain(gets, g => g.EndsWith("xmlConfig.zip"));
-                Assert.Contains(gets, g => g.EndsWith("ServerVersion.txt"));
-            }
-        }
-        finally
-        {
-            Host.PersistentDataPath = keptPersistent;
-            Host.UrlHostMap["res.example"] = keptHost;
-        }
-    }
-
-    [Fact]
-    public void AFreshInstallWhoseVersionsMatchTheServersFetchesTheBundleAndTheCodeItLacks()
-    {
-        World.Ready();
-        string keptPersistent = Host.PersistentDataPath;
-        string keptHost = Host.UrlHostMap["res.example"];
-        string persistent = Path.Combine(Path.GetTempPath(), "game-fresh-" + System.Guid.NewGuid().ToString("N"));
-        Directory.CreateDirectory(persistent);
-        var gets = new List<string>();
-        try
-        {
-            Host.PersistentDataPath = persistent;
-            // LocalVersion.txt's "1.0.0": resources 0, code 0, as the server has them.
-            using (var server = new Server.StubServer(resVersion: 0, codeVersion: 0))
-            {
-                server.Log = line => { lock (gets) if (line.StartsWith("http GET")) gets.Add(line); };
-                server.Start(0, 0, Path.Combine(Stand.Root, "data"));
-                Host.UrlHostMap["res.example"] = "127.0.0.1:" + server.HttpPort;
-
-                Update();
-                Assert.Contains(gets, g => g.EndsWith("xmlConfig.zip"));
-                Assert.Contains(gets, g => g.EndsWith(ResourcesUpdate.SERVER_CODE_DLL));
-                Assert.True(File.Exists(Path.Combine(persistent, "Config", "propConfig.xml")));
+                run(persistent, gets);
             }
         }
         finally
