@@ -10,9 +10,9 @@ public class GiftRewardItemElementMediator : BaseMediator
     public static string NAME = "GiftRewardItemElementMediator";
 	public GiftRewardItemElementMediator(string mediatorName, object viewComponent) : base(mediatorName, viewComponent) { }
 
-    public GiftRewardItemElementMediator GetGiftRewardItemElementView()
+    public GiftRewardItemElement GetGiftRewardItemElementView()
     {
-        return ViewComponent as GiftRewardItemElementMediator ;
+        return ViewComponent as GiftRewardItemElement ;
     }
 
     public override IList<string> ListNotificationInterests()
