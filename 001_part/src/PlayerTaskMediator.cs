@@ -42,9 +42,11 @@ public class PlayerTaskMediator : BaseMediator
 
     private void FinishTaskHandler(GameObject ob)
     {
-        // Claiming the task is sent as a PlayerTaskCommand notification, with the view as the
-        // body.
-        this.SendNotification(PlayerTaskCommand.Name,GetPlayerTaskView());
+        // Claiming the task is sent as a PlayerTaskCommand notification, with a reward request
+        // for the shown task as the body.
+        PlayerTaskRewardRequest request = new PlayerTaskRewardRequest();
+        request.taskId = PlayerTask.GetInstance().taskId;
+        this.SendNotification(PlayerTaskCommand.Name,request);
     }
     private void TaskAwardHandler(object value)
     {
