@@ -161,12 +161,13 @@ public class TouchMidScene : MonoBehaviour {
     }
 
     /// <summary>
-    /// Only changePosition is updated here; no DestroySelf is called for this boss.
+    /// Like the other bosses, the old ground pig is destroyed once changePosition is updated.
     /// </summary>
     void DestoryGroundPig()
     {
         GameObject gameobj = GameObject.FindGameObjectWithTag("GroundPig");
         BossConfig.GetInstant().changePosition = UserInfos.GetInstance().distance - carControlor.targetSpeed * 10;
+        Destroy(gameobj);
     }
 
 	void DestroyRainClouds()
