@@ -27,8 +27,8 @@ public class FinishGameMediator : BaseMediator {
 		// update highScore.
 		CheckIsHighestScore();		//判断是否为历史最高分数
 		RegisterBtnClickEvent();	//注册按钮点击事件
-		// The back button stays hidden until the server confirms the result in Back, so the player
-		// cannot leave before the run is reported.
+		// The back button stays hidden until the server answers the result in Back, so the player
+		// cannot leave before the server has taken or refused the run.
 		GetFinishGameView().HideBackBtn ();
 		// CheckIsPK and CheckIsAcceptFriendPk both set the guide tip, and the second call wins.
 		// The tip is shown unless an accept-PK is pending, even when isPK is set.
@@ -202,6 +202,8 @@ public class FinishGameMediator : BaseMediator {
 			NetworkSocket.GetInstance().SetHostAndPort(CoreConstant.IP, CoreConstant.PORT);
 			UserReconnectRequest req = new UserReconnectRequest();
 			SendNotification(ReconnectCommand.Name, req);
+		} else {
+			GetFinishGameView().ShowBackBtn();
 		}
 	}
 	//重连
