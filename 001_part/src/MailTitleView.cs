@@ -56,13 +56,13 @@ public class MailTitleView : MonoBehaviour {
 	}
 	
 	public void IsRead(byte isRead){
-		// readStatus 1 shows the not-read frame and 0 the read frame; any other value leaves the
-		// markers unchanged.
-		if (isRead ==1) {
+		// readStatus 0 (not read) shows the not-read frame and 1 the read frame; any other value
+		// leaves the markers unchanged.
+		if (isRead ==0) {
 			icon.spriteName = "Zhujiemian21_D";
 			read.gameObject.SetActive(false);
 			notRead.gameObject.SetActive(true);
-		} else if(isRead ==0) {
+		} else if(isRead ==1) {
 			icon.gameObject.SetActive(true);
 			read.gameObject.SetActive(true);//读取状态框
 			notRead.gameObject.SetActive(false);//未读取状态框
