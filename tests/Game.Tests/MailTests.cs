@@ -100,12 +100,16 @@ public class MailTests
         long id = MailDeliver(0, 0, "read me");
         MailView view = MailOpen();
         Assert.Equal(0, MailRow(view.SystemGrid, id).readStatus);
+        Assert.True(MailRow(view.SystemGrid, id).notRead.gameObject.activeSelf);
+        Assert.False(MailRow(view.SystemGrid, id).read.gameObject.activeSelf);
         Assert.True(view.SystemRedPoint.enabled);
 
         MailContentView content = MailRead(view.SystemGrid, id);
         Assert.Equal("read me", content.content.text);
         Assert.Equal(1, UserInfos.GetInstance().mailList.Single(m => m.mailId == id).readStatus);
         Assert.Equal(1, MailRow(view.SystemGrid, id).readStatus);
+        Assert.True(MailRow(view.SystemGrid, id).read.gameObject.activeSelf);
+        Assert.False(MailRow(view.SystemGrid, id).notRead.gameObject.activeSelf);
         lock (Stand.Server.Sync) Assert.Equal(1, MailPlayer().mails.Single(m => m.mailId == id).readStatus);
 
         MailClick(content.closeBtn.gameObject);
