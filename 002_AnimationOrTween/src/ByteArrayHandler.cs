@@ -122,9 +122,9 @@ public class ByteArrayHandler {
 		
 		int headFlag = newReader.ReadInt32();
 		GLogger.Log(headFlag+" is  headFlag");
-		// On a flag mismatch the bytes stay cached and are retried together with the next chunk.
+		// On a flag mismatch the bytes are dropped, since they would come first again with every
+		// later chunk; parsing starts afresh with the next chunk.
 		if (headFlag != SocketConstant.HEADER_FLAG) {
-			writeByteToCache(newBytes);
 			GLogger.Log("===============>>>>>>>>>>>>>>>>>>>>>>>>>>");
 			return;
 		}
