@@ -44,5 +44,11 @@ public class FrameTests
         Assert.Equal("1_1", got[2].GetKey());
         Assert.Equal(205, got[2].statuseCode);
         Assert.Null(got[2].body);
+
+        // A read that does not open with the flag is dropped, and the next frame is still handled.
+        handler.processBytes(new byte[] { 1, 2, 3, 4, 5, 6, 7, 8, 9 });
+        handler.processBytes(a);
+        Assert.Equal(4, got.Count);
+        Assert.Equal("14_1", got[3].GetKey());
     }
 }
