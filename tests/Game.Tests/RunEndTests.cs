@@ -260,6 +260,25 @@ public class RunEndTests : System.IDisposable
     }
 
     [Fact]
+    public void AResultTheServerRefusesStillLetsThePlayerLeaveTheResultScreen()
+    {
+        RunEnd.Ready();
+        FinishGameView view;
+        // The server takes no request while the test holds it, so the refusal is the first answer.
+        lock (Stand.Server.Sync)
+        {
+            Application.LoadLevel("GameOver");
+            Host.RunFrames(2);
+            view = RunEnd.Find<FinishGameView>();
+            Assert.False(view.backBtn.gameObject.activeSelf);
+            Assert.True(Stand.Server.Push(World.Device, new FinishGameResponse(), 1));
+            Assert.True(Host.RunUntil(() => view.backBtn.gameObject.activeSelf, 50));
+        }
+        RunEnd.Click(view.backBtn);
+        Assert.True(Host.RunUntil(() => Application.loadedLevelName == "Main", 30));
+    }
+
+    [Fact]
     public void GivingUpARunFromThePauseWindowReportsTheUsedBuffsAndGoesToMain()
     {
         RunEnd.Ready();
@@ -500,6 +519,13 @@ public class RunEndTests : System.IDisposable
         Host.Frame();
         Assert.True(boss == null);
         Assert.False(TempValue.GetInstance().isChangeBg);
+
+        // The ground pig of land type 2 goes the same way.
+        GameObject pig = RunEnd.Part("GroundPig", null, 0, "GroundPig");
+        TempValue.GetInstance().LastLandType = 2;
+        RunEnd.Pass(RunEnd.MidScenePiece(typeof(MidEnd), "MidChangeBg", "EndAcc", "MidEndPosition", "CarDeadFly"));
+        Host.Frame();
+        Assert.True(pig == null);
     }
 
     [Fact]
